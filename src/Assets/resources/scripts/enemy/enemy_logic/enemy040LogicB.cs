@@ -1,0 +1,635 @@
+using UnityEngine;
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+public class enemy040LogicB : MonoBehaviour {
+
+	/// <summary>
+	/// 五行元素属性
+	/// </summary>	
+
+
+	public const int ownFiveElement = 4;
+
+	/// <summary>
+	/// 状态
+	/// </summary>
+	private const int STATE_WAIT_FOR = 0 ; 
+	private const int STATE_DEBUT = 1 ; 
+	private const int STATE_ATTACK = 2 ; 
+	
+	private const int STATE_MOVE_LEFT = 3 ; 
+	private const int STATE_MOVE_RIGHT = 4 ; 
+	private const int STATE_STAND_STILL = 5 ; 
+	
+	
+	private const int STATE_DEAD = 20 ; 
+	
+	private const int STATE_RECYCLE = 30 ;
+	
+	private const int STATE_CHECK_BODY_ANGLE_X = 60 ; 
+	
+	
+	/// <summary>
+	/// 记录敌人数据来自文件中的位置索引
+	/// </summary>
+	private const int INI_HP = 0 ;
+	private const int INI_ATTACK = 1 ;
+	
+	private const int INI_STAND_STILL_SPEED = 2 ;
+	private const int INI_REST_ROTATE_SPEED = 3 ;
+	private const int INI_BODY_ANGLE_X = 4 ;
+	private const int INI_MOVE_SPEED = 5 ;
+	private const int INI_ANI_MOVE_SPEED = 6 ;
+	private const int INI_ROAD_DIS = 7 ;
+	
+	private const int INI_BULLET_POSITION_X = 8 ;
+	private const int INI_BULLET_POSITION_Y = 9 ;
+	private const int INI_BULLET_POSITION_Z = 10 ;
+	
+	private const int INI_BULLET_TYPE_COUNT = 11 ;
+	
+	/// <summary>
+	/// 逻辑
+	/// </summary>
+	private int currentState ;
+	private float currentHp ;
+	private float totalHp ; 
+	private Animator animator ; 
+	
+	// 静态属性时
+	public float restRotateSpeed ;
+	public float bodyAngleX ;
+	private float moveSpeed ;
+	private float moveAniEffectMin = 0.22f ;
+	private float moveAniEffectMax = 0.86f ;
+	private float aniMoveSpeed ;
+	private float roadDis ;
+	private float hpRate ;
+	private float standStillSpeed ;
+	
+	private int ani_debutState = Animator.StringToHash("debut");
+	private int ani_waitForState = Animator.StringToHash("waitFor");
+	private int ani_idleState = Animator.StringToHash("idle");
+	private int ani_moveState = Animator.StringToHash("move");
+	private int ani_attackState = Animator.StringToHash("attack2");
+	private int ani_deadState = Animator.StringToHash("dead");
+	
+	private bool isBeAttack ;
+	private bool isDead ; 
+	
+	
+	public Vector3 bulletCreateVec1 ;
+	
+	/// <summary>
+	/// 敌人属性
+	/// </summary>
+	
+	
+	private List<int> ownBulletIndexList ; 
+	
+	private GameObject bulletCreater1 ;
+	
+	
+	
+	private float attackValue1 ; 
+	
+	private float material_normal_Brigness ;
+	private Color material_normal_Color ;
+	
+	private float material_beAttack_Brigness ;
+	private Color material_beAttack_Color ;
+	
+	private int heroId ;
+	
+	
+	private GameObject bossHp ;
+	
+	void Start () {
+		isBeAttack = false ;
+		isDead = false ;
+		animator = this.gameObject.GetComponent<Animator>() ;
+		toStateDebut() ;
+		initOwnShader() ; 
+	}
+	
+	
+	/// <summary>
+	/// 初始化自体材质属性
+	/// </summary>
+	private void initOwnShader () {
+		 
+		Transform modelB = this.transform.GetChild(0) ; 
+		 
+		material_normal_Color = modelB.GetComponent<Renderer>().material.color ;
+		 
+		material_normal_Brigness = modelB.GetComponent<Renderer>().material.GetFloat("_V_CW_IBL_Intensity") ; 
+		
+		material_beAttack_Color = material_normal_Color ;
+		
+		material_beAttack_Brigness = 4.0f ;
+		
+	}
+	
+	private void toStateWaitFor () { 
+		currentState = STATE_WAIT_FOR ; 
+		
+		animator.Play(ani_waitForState) ; 
+	}
+	
+	private void toStateDebut() { 
+		currentState = STATE_DEBUT ; 
+		
+		animator.Play(ani_debutState) ;
+	}
+	
+	void Update () {
+		if( GameStateManager.Static.getIsGamePlaying() == false ) {
+			return ;
+		}
+		runGameLogic(Time.deltaTime) ;
+		
+		
+		if ( this.transform.position.x < playerManagerScript.getRoadScopeMin()) { 
+			this.transform.position = new Vector3(playerManagerScript.getRoadScopeMin() ,
+			                                      this.transform.position.y ,
+			                                      this.transform.position.z
+			                                      ) ; 
+		}
+		
+		if ( this.transform.position.x > playerManagerScript.getRoadScopeMax()) { 
+			this.transform.position = new Vector3(playerManagerScript.getRoadScopeMax() ,
+			                                      this.transform.position.y ,
+			                                      this.transform.position.z
+			                                      ) ; 
+		}
+	}
+	
+	/// <summary>
+	/// 运行游戏逻辑
+	/// </summary>
+	/// <param name="timePassed">Time passed.</param>
+	private void runGameLogic(float timePassed) {
+		if ( timePassed == 0.0f ) {
+			return ; 
+		}
+		switch(currentState ) { 
+		case STATE_WAIT_FOR : 
+			break ;	
+		case STATE_DEBUT : 
+			debutLogic(timePassed) ;
+			break ;
+		case STATE_CHECK_BODY_ANGLE_X : 
+			checkBodyAngleXLogic(timePassed) ;
+			break ;
+		case STATE_ATTACK : 
+			attackLogic(timePassed) ; 
+			break ;	
+		case STATE_MOVE_LEFT : 
+			moveLeftLogic(timePassed) ; 
+			break ;	
+		case STATE_MOVE_RIGHT : 
+			moveRightLogic(timePassed) ; 
+			break ;	
+		case STATE_STAND_STILL : 
+			standStillLogic(timePassed) ;
+			break ; 
+		case STATE_DEAD : 
+			deadLogic(timePassed) ;
+			break ;	
+		case STATE_RECYCLE :
+			break ;
+		}
+		
+	}
+	
+	private void deadLogic(float timePassed) { 
+		if ( animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_deadState ) { 
+			if ( animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f ) { 
+				
+				Object.Destroy(this.gameObject) ;
+				
+			}
+		}
+	}
+	
+	private void attackLogic(float timePassed) { 
+		if ( animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_attackState ) {
+			if ( animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f ) { 
+				toStateStandStill() ;	
+			}
+		}
+	}
+	
+	private void checkBodyAngleXLogic(float timePassed) {
+		
+		float tempRot_X = bodyAngleX * animator.GetCurrentAnimatorStateInfo(0).normalizedTime ;
+		
+		this.transform.rotation = Quaternion.Euler(new Vector3(tempRot_X ,
+		                                                       this.transform.eulerAngles.y ,
+		                                                       this.transform.eulerAngles.z)) ;
+		
+		
+		
+		
+		Vector3 targetVec = DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition() ;
+		
+		Quaternion targetQuart = DalmebexMathTools.Static.getQuaternion(targetVec - this.transform.position) ; 
+		
+		
+	
+		
+		float targetRight = targetQuart.eulerAngles.y ; 
+		
+		float animator_speed = Mathf.Abs(targetRight - this.transform.rotation.eulerAngles.y) / restRotateSpeed * standStillSpeed ; 
+		
+		
+		this.transform.rotation = 
+			Quaternion.Lerp(
+			                this.transform.rotation ,
+			                Quaternion.Euler(new Vector3(this.transform.rotation.eulerAngles.x ,targetRight , 0.0f)) ,
+			                timePassed / animator_speed
+			                ) ; 
+		
+		if ( animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_idleState ) { 
+			if ( animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f ) {
+				toStateAttack() ; 			
+			}
+		}
+		
+	}
+	
+	
+	private void moveLeftLogic(float timePassed) {
+		Vector3 targetVec = DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition() ; 
+		Quaternion targetQuart = DalmebexMathTools.Static.getQuaternion(targetVec - this.transform.position) ;
+		float targetRight = targetQuart.eulerAngles.y ;
+		
+		
+		
+		float animator_speed = Mathf.Abs(targetRight - this.transform.rotation.eulerAngles.y) / restRotateSpeed  ; 
+		
+		
+		this.transform.rotation = 
+			Quaternion.Lerp(
+			                this.transform.rotation ,
+			                Quaternion.Euler(new Vector3(bodyAngleX ,targetRight , 0.0f)) ,
+			                timePassed/animator_speed
+			                ) ; 
+		
+		Vector3 evec = new Vector3(-1.0f , 0.0f , 0.0f) * moveSpeed * timePassed ;
+		
+		if ( animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_moveState ) {
+			float pcet = animator.GetCurrentAnimatorStateInfo(0).normalizedTime ;
+			
+			if( pcet >= 1.0f ) {
+				toStateAttack() ;	
+			} else if ( pcet >= moveAniEffectMin && pcet <= moveAniEffectMax ) { 
+				this.transform.position += evec ;
+			}
+		}
+		
+		
+		if ( this.transform.position.x < playerManagerScript.getRoadScopeMin() + roadDis) { 
+			this.transform.position = new Vector3((playerManagerScript.getRoadScopeMin())+ roadDis ,
+			                                      this.transform.position.y ,
+			                                      this.transform.position.z
+			                                      ) ; 
+		}
+		
+	}
+	
+	
+	private void moveRightLogic(float timePassed) {
+		Vector3 targetVec = DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition() ; 
+		Quaternion targetQuart = DalmebexMathTools.Static.getQuaternion(targetVec - this.transform.position) ;
+		float targetRight = targetQuart.eulerAngles.y ;
+		
+	
+		
+		float animator_speed = Mathf.Abs(targetRight - this.transform.rotation.eulerAngles.y) / restRotateSpeed  ; 
+
+		
+		this.transform.rotation = 
+			Quaternion.Lerp(
+			                this.transform.rotation ,
+			                Quaternion.Euler(new Vector3(bodyAngleX ,targetRight , 0.0f)) ,
+			                timePassed/ animator_speed
+			                ) ; 
+		Vector3 evec = new Vector3(1.0f , 0.0f , 0.0f) * moveSpeed * timePassed;
+		
+		if ( animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_moveState ) {
+			
+			float pcet = animator.GetCurrentAnimatorStateInfo(0).normalizedTime ;
+			
+			if( pcet >= 1.0f ) {
+				toStateAttack() ;	
+			} else if ( pcet >= moveAniEffectMin && pcet <= moveAniEffectMax ) { 
+				this.transform.position += evec ;
+			}
+		}
+		
+		
+		if ( this.transform.position.x > playerManagerScript.getRoadScopeMax() - roadDis ) { 
+			this.transform.position = new Vector3(playerManagerScript.getRoadScopeMax() - roadDis,
+			                                      this.transform.position.y ,
+			                                      this.transform.position.z
+			                                      ) ; 
+		}
+		
+		
+	}
+	
+	private void toStateAttack () { 
+		currentState = STATE_ATTACK ;
+		
+		animator.Play(ani_attackState) ; 
+	}
+	
+	
+	private void debutLogic(float timePassed ) { 
+		
+		if ( animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_debutState ) { 
+			if ( animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f ) {
+				 
+				toStateCheckBodyAngleX() ;
+			}
+		}
+	}
+	
+	private void toStateStandStill()  { 
+		currentState = STATE_STAND_STILL ; 
+		
+		animator.Play(ani_idleState) ;
+		animator.SetFloat("idleSpeed" , standStillSpeed) ;
+	}
+	
+	private void toStateCheckBodyAngleX () {
+		currentState = STATE_CHECK_BODY_ANGLE_X ; 
+		
+		animator.Play(ani_idleState) ;
+		animator.SetFloat("idleSpeed" , standStillSpeed) ;
+	}
+	
+	private void standStillLogic(float timePassed) {
+		
+		
+		
+		Vector3 targetVec = DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition() ; 
+		Quaternion targetQuart = DalmebexMathTools.Static.getQuaternion(targetVec - this.transform.position) ;
+		float targetRight = targetQuart.eulerAngles.y ;
+		
+		
+		float animator_speed = Mathf.Abs(targetRight - this.transform.rotation.eulerAngles.y) / restRotateSpeed  ; 
+		
+		this.transform.rotation = 
+			Quaternion.Lerp(
+			                this.transform.rotation ,
+			                Quaternion.Euler(new Vector3(bodyAngleX ,targetRight , 0.0f)) ,
+			                timePassed/ animator_speed
+			                ) ; 
+		
+		if ( animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_idleState ) { 
+			if ( animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f ) { 
+				toRandomMove() ; 
+			}
+		}
+	}
+	
+	private void toRandomMove(){ 
+		
+		animator.SetFloat("moveSpeed" , aniMoveSpeed) ;
+		
+		float randF = Random.Range(0.0f , 100.0f) ; 
+		
+		if ( randF < 50.0f ) {
+			toStateMoveRight() ;
+		} else { 
+			toStateMoveLeft() ; 
+		}
+		
+	}
+	
+	private void toStateMoveRight () { 
+		currentState = STATE_MOVE_RIGHT ; 
+		
+		animator.Play(ani_moveState) ; 
+	}
+	
+	private void toStateMoveLeft () { 
+		currentState = STATE_MOVE_LEFT ; 
+		
+		animator.Play(ani_moveState) ; 
+	}
+	
+	private void toStateDead () { 
+		if(isDead) { 
+			return ; 
+		}
+		playerManagerScript.Static.receiveMessagePlayerKillSmallBoss(heroId) ;
+		
+		if ( bulletCreater1 != null) { 
+			if ( bulletCreater1.activeSelf ) { 
+				bulletCreater1.SendMessage("toStateDead") ;
+			}
+		}
+		
+		isDead = true ; 
+		
+		currentState = STATE_DEAD ; 
+		
+		this.transform.rotation = Quaternion.Euler(new Vector3(0.0f ,this.transform.rotation.eulerAngles.y , 0));
+		
+		animator.Play(ani_deadState) ;
+		
+		this.transform.parent = null ; 
+		
+		GamePassManager.Static.toKillOneEnemy() ; 
+	}
+	
+	private void toCreaterEffectHit( Collider other) { 
+		GameEffectCreator.Static.toCreateEffectHit(other.transform.position) ; 
+	}
+	private void toCreaterEffectDead( Collider other) { 
+		
+		GameEffectCreator.Static.toCreateEffectSmite( other.transform.position) ;
+		
+	}
+	
+	/// <summary>
+	/// 受击系统
+	/// </summary>
+	public void toBigSkillHurt(float valueP) {
+		if (isDead) { 
+			return ; 
+		}
+		toHurt(valueP) ;
+		
+		
+		if ( currentHp > 0.0f ) { 
+			if ( isBeAttack == false ) { 
+				isBeAttack = true ; 
+				
+				Transform modelB = this.transform.GetChild(0) ; 
+				modelB.GetComponent<Renderer>().material.color = material_beAttack_Color ;
+				
+				
+				modelB.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity" , material_beAttack_Brigness) ;
+				Invoke("changeShader" , 0.05f) ;
+			}
+		} else { 
+			Transform modelB = this.transform.GetChild(0) ; 
+			modelB.GetComponent<Renderer>().material.color = material_beAttack_Color ;
+			
+		
+			modelB.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity" , material_beAttack_Brigness) ;
+			Invoke("changeShader" , 0.05f) ;	
+			
+			toStateDead() ; 
+		}
+	}
+	
+	
+	
+	public void toHurt(float valueP) { 
+		currentHp -= valueP ; 
+		
+		if ( currentHp <= 0.0f ) {
+			
+			bossHp.SendMessage("setIsBossShow" , false) ; 
+			
+		} else {
+			
+			bossHp.SendMessage("setBossPercent" , currentHp / totalHp) ;
+		}
+	}
+	
+	public void setHeroId(int valueP) { 
+		heroId = valueP ; 
+	}
+	
+	void OnTriggerEnter(Collider other) {
+		if (isDead) {
+			return ; 
+		}
+		
+		if ( currentState == STATE_DEBUT) { 
+			if ( animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.21f ) { 
+				return ; 
+			}
+		}
+		
+		if ( other.tag.Contains("playerBullet")) { 
+			PlayerBulletColliderManager.Static.toHandleCollider(other, this.gameObject) ; 
+			
+			
+			if ( currentHp > 0.0f ) { 
+				toCreaterEffectHit(other) ; 
+				if ( isBeAttack == false ) { 
+					isBeAttack = true ; 
+					
+					Transform modelB = this.transform.GetChild(0) ; 
+					modelB.GetComponent<Renderer>().material.color = material_beAttack_Color ;
+					
+					
+					modelB.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity" , material_beAttack_Brigness) ;
+					Invoke("changeShader" , 0.05f) ;
+				}
+			} else { 
+				Transform modelB = this.transform.GetChild(0) ; 
+				modelB.GetComponent<Renderer>().material.color = material_beAttack_Color ;
+				
+				
+				modelB.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity" , material_beAttack_Brigness) ;
+				Invoke("changeShader" , 0.05f) ;
+				toCreaterEffectDead(other) ;	
+				toStateDead() ; 
+			}
+		}
+		
+	}
+	
+	private void changeShader () { 
+		
+		isBeAttack = false ;
+		
+		Transform modelB = this.transform.GetChild(0) ; 
+		
+		modelB.GetComponent<Renderer>().material.color = material_normal_Color ;
+		
+		
+		modelB.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity" , material_normal_Brigness) ;
+	}
+	
+	
+	
+	private void toAttack2() {
+		
+		int randI = Random.Range(0 , ownBulletIndexList.Count) ;
+		
+		 
+		
+		bulletCreater1 = 
+			EnemyBulletCreator.Static.toCreateBullet(
+				this.gameObject ,
+				bulletCreateVec1 ,
+				ownBulletIndexList[randI],
+				attackValue1,
+				4) ;
+		
+		
+	}
+	
+	public void toForceDead() {
+		
+		if ( isDead == false ) {
+			toHurt(totalHp) ;
+			toStateDead() ; 
+		}
+	}
+	
+	
+	public void loadLevelIni(int level) { 
+		
+		string iniString = GameEnemyIniManager.Static.getLevelEnemy("s040", level) ; 
+		
+		string[] iniContent = iniString.Split(',') ; 
+		
+		
+		totalHp = float.Parse(iniContent[INI_HP]) ; 
+		currentHp = totalHp ; 
+		
+		
+		attackValue1 = float.Parse(iniContent[INI_ATTACK]) ; 
+		
+		standStillSpeed = float.Parse(iniContent[INI_STAND_STILL_SPEED]) ;
+		restRotateSpeed = float.Parse(iniContent[INI_REST_ROTATE_SPEED]) ;
+		bodyAngleX = float.Parse(iniContent[INI_BODY_ANGLE_X]) ;
+		moveSpeed = float.Parse(iniContent[INI_MOVE_SPEED]) ;
+		aniMoveSpeed = float.Parse(iniContent[INI_ANI_MOVE_SPEED]) ;
+		roadDis = float.Parse(iniContent[INI_ROAD_DIS]) ;
+		
+		float bp1x = float.Parse(iniContent[INI_BULLET_POSITION_X]) ;
+		float bp1y = float.Parse(iniContent[INI_BULLET_POSITION_Y]) ; 
+		float bp1z = float.Parse(iniContent[INI_BULLET_POSITION_Z]) ;
+		
+		bulletCreateVec1 = new Vector3(bp1x , bp1y , bp1z) ;
+		
+		int bulletTypeCount = int.Parse(iniContent[INI_BULLET_TYPE_COUNT]) ; 
+		
+		
+		
+		ownBulletIndexList = new List<int>() ; 
+		for ( int i = 0 ; i < bulletTypeCount ; i++ ) { 
+			ownBulletIndexList.Add(GameBulletManager.Static.getBulletIndex(iniContent[(INI_BULLET_TYPE_COUNT +1) + i])) ; 
+		}
+		
+	}
+	
+	
+	public void setBossHp(GameObject obj) {
+		bossHp = obj ;
+	}
+	
+	
+}

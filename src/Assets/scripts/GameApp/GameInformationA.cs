@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class GameInformationA : MonoBehaviour
+{
+	public static float getOneMapLength()
+	{
+		return 20f;
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}

@@ -1,0 +1,677 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class enemy200LogicB : MonoBehaviour
+{
+	public const int ownFiveElement = 4;
+
+	private const int STATE_WAIT_FOR = 0;
+	private const int STATE_DEBUT = 1;
+	private const int STATE_ATTACK = 2;
+	private const int STATE_MOVE_LEFT = 3;
+	private const int STATE_MOVE_RIGHT = 4;
+	private const int STATE_STAND_STILL = 5;
+	private const int STATE_DEAD = 20;
+	private const int STATE_RECYCLE = 30;
+	private const int STATE_CHECK_BODY_ANGLE_X = 60;
+	
+	
+	
+	
+	private const int INI_HP = 0;
+	private const int INI_ATTACK = 1;
+	private const int INI_STAND_STILL_SPEED = 2;
+	private const int INI_REST_ROTATE_SPEED = 3;
+	private const int INI_BODY_ANGLE_X = 4;
+	private const int INI_MOVE_SPEED = 5;
+	private const int INI_ANI_MOVE_SPEED = 6;
+	private const int INI_ROAD_DIS = 7;
+	private const int INI_BULLET_POSITION_X = 8;
+	private const int INI_BULLET_POSITION_Y = 9;
+	private const int INI_BULLET_POSITION_Z = 10;
+	private const int INI_BULLET_TYPE_COUNT = 11;
+	
+	
+	
+	
+	private int currentState;
+	private float currentHp;	
+	private float totalHp;
+	private Animator animator;
+	public float restRotateSpeed;
+	public float bodyAngleX;
+	private float moveSpeed;
+	private float aniMoveSpeed;
+	private float roadDis;
+	private float hpRate;
+	private float standStillSpeed;
+	private bool isBeAttack;
+	private bool isDead;
+	public Vector3 bulletCreateVec1;
+	private float moveAniEffectMin = 0.18f;
+	private float moveAniEffectMax = 0.74f;
+	private List<int> ownBulletIndexList;
+	private GameObject bulletCreater1;
+	
+	private float attackValue1;
+	
+	private float material_normal_Brigness;
+	private Color material_normal_Color;
+	private	float material_beAttack_Brigness;
+	private Color material_beAttack_Color;
+	
+	private int heroId;
+	private GameObject bossHp;
+	
+	
+	 
+	private int ani_debutState = Animator.StringToHash("debut");
+	private int ani_waitForState = Animator.StringToHash("waitFor");
+	private int ani_idleState = Animator.StringToHash("idle");
+	private int ani_moveState = Animator.StringToHash("move");
+	private int ani_attackState = Animator.StringToHash("attack2");
+	private int ani_deadState = Animator.StringToHash("dead");
+	 
+	
+	
+	 
+	
+	
+	
+ 	void Start() 
+	{
+		isBeAttack = false;
+		isDead = false;
+ 		animator = gameObject.GetComponent<Animator>();
+		
+		toStateDebut();
+		
+		initOwnShader();
+	}
+	
+	void initOwnShader()
+	{
+		Transform transformTemp = transform.GetChild(0);
+		material_normal_Color = transformTemp.GetComponent<Renderer>().material.color;
+		material_normal_Brigness = transformTemp.GetComponent<Renderer>().material.GetFloat("_V_CW_IBL_Intensity");
+		
+		material_beAttack_Color = material_normal_Color;
+		material_beAttack_Brigness = 4.0f;
+	}
+		
+ 	void toStateWaitFor()
+	{
+		currentState = STATE_WAIT_FOR;
+		animator.Play(ani_waitForState);
+ 	}
+	
+ 	void toStateDebut()
+	{
+		currentState = STATE_DEBUT;
+		animator.Play(ani_debutState);
+ 	}
+	 
+	 
+ 	void Update() 
+	{
+		if(!GameStateManager.Static.getIsGamePlaying())
+			return;
+		
+		runGameLogic(Time.deltaTime);
+ 		
+ 
+		if(transform.position.x < playerManagerScript.getRoadScopeMin())
+		{
+			transform.position = new Vector3(playerManagerScript.getRoadScopeMin(), 
+											transform.position.y, 
+											transform.position.z);
+		}
+		
+		
+		
+		
+		if(transform.position.x > playerManagerScript.getRoadScopeMax())
+		{
+			transform.position = new Vector3(playerManagerScript.getRoadScopeMax(), 
+											transform.position.y, 
+											transform.position.z);
+		}
+	}
+	 
+	 
+	void runGameLogic(float timePassed)
+	{
+		if(timePassed == 0)
+			return;
+		
+		switch(currentState)
+		{
+			case STATE_WAIT_FOR:
+			break;
+			case STATE_DEBUT:
+			debutLogic(timePassed);
+			break;
+			case STATE_CHECK_BODY_ANGLE_X:
+			checkBodyAngleXLogic(timePassed);
+			break;
+			
+			case STATE_ATTACK:
+			attackLogic(timePassed);
+			break;
+			
+			case STATE_MOVE_LEFT:
+			moveLeftLogic(timePassed);
+			break;
+			
+			case STATE_MOVE_RIGHT:
+			moveRightLogic(timePassed);
+			break;
+			
+			case STATE_STAND_STILL:
+			standStillLogic(timePassed);
+			break;
+			
+			case STATE_DEAD:
+			deadLogic(timePassed);
+			break;
+			
+			case STATE_RECYCLE:	
+			break;
+		}
+		
+		
+		
+		
+	}
+	 
+ 
+ 
+	void deadLogic(float timePassed)
+	{
+		if(animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_deadState)
+		{
+			if(animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f)
+			{
+				Destroy(gameObject);
+			}			
+		}
+	}
+	 
+	void attackLogic(float timePassed)
+	{	
+			if(animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_attackState)
+			{
+				if(animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f)
+				{
+					toStateStandStill();
+ 				}
+			}
+ 	}
+	
+	 void checkBodyAngleXLogic(float timePassed)
+	{
+		float currentBodyAngleX = bodyAngleX * animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+		
+		transform.rotation = Quaternion.Euler(new Vector3(currentBodyAngleX, 
+														transform.eulerAngles.y, 
+														transform.eulerAngles.z));
+		
+		
+		
+		
+		Vector3 middlePlayerCurrentPositionTemp =  DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition();
+		Quaternion quaternionBossToMiddlePlayerTemp =   DalmebexMathTools.Static.getQuaternion(middlePlayerCurrentPositionTemp - transform.position);
+		
+		
+		float angleYAdjusted = quaternionBossToMiddlePlayerTemp.eulerAngles.y;
+		
+		float restTimeBySpeed = Mathf.Abs(angleYAdjusted - transform.rotation.eulerAngles.y) / restRotateSpeed * standStillSpeed;
+		
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(transform.rotation.eulerAngles.x , angleYAdjusted, 0)), timePassed/restTimeBySpeed);
+		
+		
+		if(animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_idleState)
+		{
+			if(animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f)
+			{
+				toStateAttack();
+ 			}
+		}
+	}
+ 
+	
+	void moveLeftLogic(float timePassed)
+	{
+		
+		Vector3 middlePlayerCurrentPositionTemp =  DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition();
+		Quaternion quaternionBossToMiddlePlayerTemp =   DalmebexMathTools.Static.getQuaternion(middlePlayerCurrentPositionTemp - transform.position);
+		
+		
+		float angleYAdjusted = quaternionBossToMiddlePlayerTemp.eulerAngles.y;
+		
+		float restTimeBySpeed = Mathf.Abs(angleYAdjusted - transform.rotation.eulerAngles.y) / restRotateSpeed;
+		
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(bodyAngleX , angleYAdjusted, 0)), timePassed/restTimeBySpeed);
+		
+		
+		
+		
+		
+		Vector3 moveVec = new Vector3(-1.0f, 0, 0) * moveSpeed * timePassed;
+		
+		if(animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_moveState)
+		{
+ 			float currentTime = animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+			if(currentTime >= 1.0f)
+			{
+ 				toStateAttack();
+ 			}
+			else if(currentTime >= moveAniEffectMin && currentTime <= moveAniEffectMax)
+			{
+				transform.position += moveVec;
+			}
+				
+ 		}
+			
+			
+			if(transform.position.x < playerManagerScript.getRoadScopeMin() + roadDis)
+ 			{
+				transform.position = new Vector3(playerManagerScript.getRoadScopeMin() + roadDis, 
+						transform.position.y, 
+						transform.position.z);
+			}
+	}
+	
+	
+	void moveRightLogic(float timePassed)
+	{
+		
+		
+		Vector3 middlePlayerCurrentPositionTemp =  DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition();
+		Quaternion quaternionBossToMiddlePlayerTemp =   DalmebexMathTools.Static.getQuaternion(middlePlayerCurrentPositionTemp - transform.position);
+		
+		
+		float angleYAdjusted = quaternionBossToMiddlePlayerTemp.eulerAngles.y;
+		
+		float restTimeBySpeed = Mathf.Abs(angleYAdjusted - transform.rotation.eulerAngles.y) / restRotateSpeed;
+		
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(bodyAngleX , angleYAdjusted, 0)), timePassed/restTimeBySpeed);
+		
+		
+		
+		Vector3 moveVec = new Vector3(1.0f, 0, 0) * moveSpeed * timePassed;
+		if(animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_moveState)
+		{
+			float currentTime = animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+			
+ 			if(currentTime >= 1.0f)
+			{
+ 				toStateAttack();
+ 			}
+			else if(currentTime >= moveAniEffectMin && currentTime <= moveAniEffectMax)
+			{
+				transform.position += moveVec;
+ 			}
+				
+ 		}
+			
+			if(transform.position.x > playerManagerScript.getRoadScopeMax() - roadDis)
+ 			{
+				transform.position = new Vector3(playerManagerScript.getRoadScopeMax() - roadDis, 
+						transform.position.y, 
+						transform.position.z);
+			}
+			
+ 	}
+	
+ 	void toStateAttack()
+	{
+		currentState = STATE_ATTACK;
+		
+ 		animator.Play(ani_attackState);
+	}
+	
+	
+	void debutLogic(float timePassed)
+	{
+		
+			if(animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_debutState)
+			{
+				if(animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f)
+				{
+					toStateCheckBodyAngleX();
+ 				}
+			}
+ 	}
+	
+	
+	
+	void toStateStandStill()
+	{
+		currentState = STATE_STAND_STILL;
+		
+ 		animator.Play(ani_idleState);
+		
+		animator.SetFloat("idleSpeed", standStillSpeed);
+	}
+	
+	void toStateCheckBodyAngleX()
+	{
+		currentState = STATE_CHECK_BODY_ANGLE_X;
+		
+ 		animator.Play(ani_idleState);
+		
+		animator.SetFloat("idleSpeed", standStillSpeed);
+	}
+	
+	void standStillLogic(float timePassed)
+	{
+		
+		
+		
+		Vector3 middlePlayerCurrentPositionTemp =  DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition();
+		Quaternion quaternionBossToMiddlePlayerTemp =   DalmebexMathTools.Static.getQuaternion(middlePlayerCurrentPositionTemp - transform.position);
+		
+		
+		float angleYAdjusted = quaternionBossToMiddlePlayerTemp.eulerAngles.y;
+		
+		float restTimeBySpeed = Mathf.Abs(angleYAdjusted - transform.rotation.eulerAngles.y) / restRotateSpeed;
+		
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(bodyAngleX , angleYAdjusted, 0)), timePassed/restTimeBySpeed);
+		
+		
+		
+		if(animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_idleState)
+		{
+			if(animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f)
+			{
+				toRandomMove();
+			}
+		}
+		
+		
+		
+	
+	}
+	
+	void toRandomMove()
+	{
+ 		animator.SetFloat("moveSpeed", aniMoveSpeed);
+		
+ 		float randomTemp = Random.Range(0f, 100f);
+		
+		if(randomTemp < 50)
+ 			toStateMoveRight();
+		else
+			toStateMoveLeft();
+			
+			
+ 	}
+	
+	void toStateMoveRight()
+	{
+		
+ 		currentState = STATE_MOVE_RIGHT;
+		animator.Play(ani_moveState);
+		
+		
+		
+ 		
+ 	}
+	
+	void toStateMoveLeft()
+	{
+ 		currentState = STATE_MOVE_LEFT;
+		animator.Play(ani_moveState);
+ 		
+ 	}
+		
+	void toStateDead ()
+	{
+		if(isDead)
+			return;
+		
+		
+		
+		playerManagerScript.Static.receiveMessagePlayerKillSmallBoss(heroId);
+		
+		
+		
+		if(bulletCreater1 != null && bulletCreater1.activeSelf)
+			bulletCreater1.SendMessage("toStateDead");
+			
+		
+		
+		
+		
+		isDead = true;
+		currentState = STATE_DEAD;
+		
+		
+		
+		
+		
+		transform.rotation = Quaternion.Euler(new Vector3(0, transform.rotation.eulerAngles.y, 0));
+		
+		
+		animator.Play(ani_deadState);
+ 		
+		
+		transform.parent = null;
+		
+		
+		GamePassManager.Static.toKillOneEnemy();
+	}
+	
+	void toCreaterEffectHit(Collider other)
+	{
+		GameEffectCreator.Static.toCreateEffectHit(other.transform.position);
+	}
+	
+	
+	void toCreaterEffectDead(Collider other)
+	{
+		GameEffectCreator.Static.toCreateEffectSmite(other.transform.position);
+ 
+	}
+	
+	void changeShader()
+	{
+		isBeAttack = false;
+		
+					Transform transformTemp = transform.GetChild(0);
+					transformTemp.GetComponent<Renderer>().material.color = material_normal_Color;
+					transformTemp.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", 
+					material_normal_Brigness);
+					
+	}
+	
+	
+	void toAttack2()
+	{
+		int randomIndex = Random.Range(0, ownBulletIndexList.Count);
+		bulletCreater1 = EnemyBulletCreator.Static.toCreateBullet(gameObject, bulletCreateVec1, ownBulletIndexList[randomIndex],attackValue1, ownFiveElement);
+	}
+	
+	
+	public void toBigSkillHurt(float valueP)
+	{
+		if(isDead)
+			return;
+		
+		toHurt(valueP);
+		
+		if(currentHp > 0)
+		{
+			if(isBeAttack == false)
+			{
+					isBeAttack = true;
+					
+					Transform transformTemp = transform.GetChild(0);
+					transformTemp.GetComponent<Renderer>().material.color = material_beAttack_Color;
+					transformTemp.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", 
+					material_beAttack_Brigness);
+					
+					Invoke("changeShader", 0.05f);
+			
+			}
+		}
+		else
+		{
+			
+			Transform transformTemp = transform.GetChild(0);
+					transformTemp.GetComponent<Renderer>().material.color = material_beAttack_Color;
+					transformTemp.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", 
+					material_beAttack_Brigness);
+					
+					Invoke("changeShader", 0.05f);
+			toStateDead();
+		}
+	
+	}
+	
+	public void toForceDead()
+	{
+		if(!isDead)
+		{
+			toHurt(totalHp);
+			toStateDead();
+		}
+	}
+	
+	
+	
+	public void toHurt(float valueP)
+	{
+		currentHp -= valueP;
+		
+		if(currentHp <= 0)
+		{
+			this.bossHp.SendMessage("setIsBossShow", false);
+		}
+		else
+		{
+			this.bossHp.SendMessage("setBossPercent", currentHp/totalHp);
+		}
+		
+	}
+	
+	
+	void OnTriggerEnter (Collider other) 
+	{
+ 		if(isDead)
+			return;
+		
+		if(currentState == STATE_DEBUT)
+			if(animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.14f)
+				return;
+		
+		if(other.tag.Contains("playerBullet"))
+		{
+		
+			PlayerBulletColliderManager.Static.toHandleCollider(other, gameObject);
+ 			
+			
+			if(currentHp > 0)
+			{
+						toCreaterEffectHit(other);
+				
+						if(isBeAttack == false)
+						{
+							isBeAttack = true;
+							
+							Transform transformTemp = transform.GetChild(0);
+							transformTemp.GetComponent<Renderer>().material.color = material_beAttack_Color;
+							transformTemp.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", 
+							material_beAttack_Brigness);
+						
+							Invoke("changeShader", 0.05f);
+							
+							
+							
+						
+						}
+				
+			}
+			
+			else
+			{
+				
+				Transform transformTemp = transform.GetChild(0);
+							transformTemp.GetComponent<Renderer>().material.color = material_beAttack_Color;
+							transformTemp.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", 
+							material_beAttack_Brigness);
+						
+							Invoke("changeShader", 0.05f);
+				
+				toCreaterEffectDead(other);
+				toStateDead();
+				
+				
+				
+			}
+		}
+	}
+	
+ 
+ 
+ 
+	
+ 	public void loadLevelIni(int level)
+	{
+ 		string iniStr;
+ 		
+		
+ 		iniStr = GameEnemyIniManager.Static.getLevelEnemy("s200", level);
+		
+		string[] strings = iniStr.Split(',');
+ 		
+		 
+		totalHp = float.Parse(strings[INI_HP]);
+		currentHp = totalHp;
+ 		attackValue1 = float.Parse(strings[INI_ATTACK]);
+		standStillSpeed = float.Parse(strings[INI_STAND_STILL_SPEED]);
+		
+		
+		restRotateSpeed = float.Parse(strings[INI_REST_ROTATE_SPEED]);
+		bodyAngleX = float.Parse(strings[INI_BODY_ANGLE_X]);
+		moveSpeed = float.Parse(strings[INI_MOVE_SPEED]);
+		aniMoveSpeed = float.Parse(strings[INI_ANI_MOVE_SPEED]);
+		roadDis = float.Parse(strings[INI_ROAD_DIS]);
+ 		
+		
+		float bulletPositionX1 = float.Parse(strings[INI_BULLET_POSITION_X]);
+		float bulletPositionY1 = float.Parse(strings[INI_BULLET_POSITION_Y]);
+		float bulletPositionZ1 = float.Parse(strings[INI_BULLET_POSITION_Z]);
+		bulletCreateVec1 = new Vector3(bulletPositionX1, bulletPositionY1, bulletPositionZ1);
+		
+		
+		
+		
+		
+		
+		int bulletTypeCount = int.Parse(strings[INI_BULLET_TYPE_COUNT]);
+		
+		ownBulletIndexList = new List<int>();
+		for(int i = 0; i < bulletTypeCount; i ++)
+		{
+			ownBulletIndexList.Add(GameBulletManager.Static.getBulletIndex(strings[INI_BULLET_TYPE_COUNT + i + 1]));
+		}
+		
+		
+
+	} 
+	
+	
+	public void setHeroId (int valueP)
+	{
+		heroId = valueP;
+	}
+	
+	public void setBossHp(GameObject obj)
+	{
+		this.bossHp = obj;
+	}
+ 	
+	 
+}

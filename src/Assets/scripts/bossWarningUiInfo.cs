@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class bossWarningUiInfo : MonoBehaviour {
+    public static bossWarningUiInfo Static;
+    public GameObject bossAppearEffect_Mould;
+    private GameObject gameObject;
+	// Use this for initialization
+	void Start () {
+        Static = this;
+	    
+	}
+	
+
+    
+
+    public void toPlayAppear()
+    {
+        gameObject = (GameObject)Instantiate(bossAppearEffect_Mould);
+        gameObject.transform.parent = gameObject.transform;
+    }
+
+    public void toPlayDisAppear()
+    {
+       
+    }
+
+    public void toShowSelf()
+    {
+       
+    }
+
+    public void toHideSelf()
+    {
+        Destroy(gameObject);
+    }
+}

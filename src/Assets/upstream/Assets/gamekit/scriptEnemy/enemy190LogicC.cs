@@ -1,0 +1,607 @@
+using UnityEngine;
+using System.Collections.Generic;
+using VacuumShaders.CurvedWorld;
+
+public class enemy190LogicC : MonoBehaviour
+{
+
+    private const int STATE_WAIT_FOR = 0;
+    private const int STATE_DEBUT = 1;
+    private const int STATE_ATTACK_1 = 2;
+    private const int STATE_ATTACK_2 = 3;
+    private const int STATE_STAND_STILL = 5;
+    private const int STATE_STAND_STILL_2 = 6;
+    private const int STATE_DEAD = 20;
+    private const int STATE_RECYCLE = 30;
+    private const int STATE_INJURED = 40;
+    private const int STATE_CHECK_BODY_ANGLE_X = 60;
+
+    private const int INI_HP = 0;
+    private const int INI_ATTACK_1 = 1;
+    private const int INI_ATTACK_2 = 2;
+    private const int INI_BODY_ANGLE_X = 3;
+    private const int INI_REST_ROTATE_SPEED = 4;
+    private const int INI_ACTION_RATE = 5;
+    private const int INI_BULLET_1_P_X = 6;
+    private const int INI_BULLET_1_P_Y = 7;
+    private const int INI_BULLET_1_P_Z = 8;
+    private const int INI_BULLET_2_P_X = 9;
+    private const int INI_BULLET_2_P_Y = 10;
+    private const int INI_BULLET_2_P_Z = 11;
+    private const int INI_BULLET_1_TOTAL = 12;
+    private const int INI_BULLET_2_TOTAL = 13;
+
+    [HideInInspector] public const int ownFiveElement = 3;//五行属性
+
+    private int currentState;
+    private int hpState;
+    private float currentHp;
+    private float totalHp;
+    private Animator animator;
+    [HideInInspector] public float currentActionSpeed;
+    [HideInInspector] public float actionSpeedRate;//动作播放速度系数
+
+    private bool isBeAttack;
+    private bool isDead;
+
+    [HideInInspector]
+    public float restRotateSpeed;
+    [HideInInspector]
+    public float bodyAngleX;
+    private float hpRate;
+
+    private int ani_debutState = Animator.StringToHash("debut");
+    private int ani_idleState = Animator.StringToHash("idle");
+    private int ani_attackState1 = Animator.StringToHash("attack1");
+    private int ani_attackState2 = Animator.StringToHash("attack2");
+    private int ani_deadState = Animator.StringToHash("dead");
+    private int ani_injuredState = Animator.StringToHash("injured");
+
+
+    //生成物
+    [HideInInspector]
+    public Vector3 bulletCreateVec1;
+    private int ownBulletIndex1;
+    private List<int> ownBulletIndexList1;
+    private GameObject bulletCreater1;
+    //攻击力
+    private float attackValue1;
+
+
+    //生成物
+    [HideInInspector]
+    public Vector3 bulletCreateVec2;
+    private int ownBulletIndex2;
+    private List<int> ownBulletIndexList2;
+    private GameObject bulletCreater2;
+    //攻击力
+    private float attackValue2;
+
+
+    private float material_normal_Brigness;
+    private Color material_normal_Color;
+
+    private float material_beAttack_Brigness;
+    private Color material_beAttack_Color;
+
+    private int HP_STATE_NORMAL = 1;
+    private int HP_STATE_LOW = 2;
+    private int HP_STATE_DANGE = 3;
+
+    int heroId;
+    GameObject bossHp;
+
+    // Use this for initialization
+    void Start()
+    {
+        hpState = HP_STATE_NORMAL;
+        isBeAttack = false;
+        isDead = false;
+        animator = gameObject.GetComponent<Animator>();
+        initOwnShader();
+        toStateDebut();
+    }
+
+    private void toStateInjured()
+    {
+        currentState = STATE_INJURED;
+        animator.Play(ani_injuredState);
+        animator.SetFloat("injuredSpeed", currentActionSpeed);
+    }
+
+    private void toStateDebut()
+    {
+        currentState = STATE_DEBUT;
+        animator.Play(ani_debutState);
+    }
+
+
+    private void initOwnShader()
+    {
+        Transform childTransform = transform.GetChild(0);
+        material_normal_Color = childTransform.GetComponent<Renderer>().material.color;
+        material_normal_Brigness = childTransform.GetComponent<Renderer>().material.GetFloat("_V_CW_IBL_Intensity");
+        material_beAttack_Color = material_normal_Color;
+        material_beAttack_Brigness = 4.0f;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (!GameStateManager.Static.getIsGamePlaying())
+        {
+            return;
+        }
+        float timePassed = Time.deltaTime;
+        runGameLogic(timePassed);
+
+
+        if (transform.position.x < playerManagerScript.getRoadScopeMin())
+        {
+            transform.position = new Vector3(playerManagerScript.getRoadScopeMin(), transform.position.y, transform.position.z);
+        }
+
+        if (transform.position.x > playerManagerScript.getRoadScopeMax())
+        {
+            transform.position = new Vector3(playerManagerScript.getRoadScopeMax(), transform.position.y, transform.position.z);
+        }
+
+
+    }
+
+    private void runGameLogic(float timePassed)
+    {
+
+        if (timePassed == 0)
+        {
+            return;
+        }
+
+        switch (currentState)
+        {
+            case STATE_WAIT_FOR:
+                break;
+            case STATE_DEBUT:
+                debutLogic(timePassed);
+                break;
+            case STATE_STAND_STILL:
+                standStillLogic(timePassed);
+                break;
+            case STATE_STAND_STILL_2:
+                standStill2Logic(timePassed);
+                break;
+            case STATE_CHECK_BODY_ANGLE_X:
+                checkBodyAngleXLogic(timePassed);
+                break;
+            case STATE_ATTACK_1:
+                attack1Logic(timePassed);
+                break;
+            case STATE_ATTACK_2:
+                attack2Logic(timePassed);
+                break;
+            case STATE_DEAD:
+                deadLogic(timePassed);
+                break;
+            case STATE_INJURED:
+                injuredLogic(timePassed);
+                break;
+        }
+
+    }
+
+    private void injuredLogic(float timePassed)
+    {
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_injuredState)
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
+            {
+                toStateStandStill();
+            }
+        }
+    }
+
+    private void deadLogic(float timePassed)
+    {
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_deadState)
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
+            {
+                Destroy(gameObject);
+            }
+        }
+    }
+
+
+    private void debutLogic(float timePassed)
+    {
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_debutState)
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
+            {
+                toStateCheckBodyAngleX();
+            }
+        }
+    }
+
+    private void attack1Logic(float timePassed)
+    {
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_attackState1)
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
+            {
+                toStateStandStill2();
+            }
+        }
+    }
+
+    private void attack2Logic(float timePassed)
+    {
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_attackState2)
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
+            {
+                toStateStandStill();
+            }
+        }
+    }
+
+    private void standStillLogic(float timePassed)
+    {
+        Vector3 middleVec = DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition();
+        Quaternion targetRotation = DalmebexMathTools.Static.getQuaternion(middleVec - transform.position);
+        float angleTarget = targetRotation.eulerAngles.y;
+
+        float angleOwn = transform.rotation.eulerAngles.y;
+        float spinTime = Mathf.Abs(angleTarget - angleOwn) / restRotateSpeed * currentActionSpeed;
+        transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(bodyAngleX, angleTarget, 0)), timePassed / spinTime);
+
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_idleState)
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
+            {
+                toStateAttack1();
+            }
+        }
+    }
+
+    private void standStill2Logic(float timePassed)
+    {
+        float angleTarget = 180;
+        float angleOwn = transform.rotation.eulerAngles.y;
+        float spinTime = Mathf.Abs(angleTarget - angleOwn) / restRotateSpeed * currentActionSpeed;
+        transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(bodyAngleX, angleTarget, 0)), timePassed / spinTime);
+
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_idleState)
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
+            {
+                toStateAttack2();
+            }
+        }
+    }
+
+    private void checkBodyAngleXLogic(float timePassed)
+    {
+        //第一步计算出
+        float bodyAngleXNow = bodyAngleX * animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+        transform.rotation = Quaternion.Euler(new Vector3(bodyAngleXNow, transform.eulerAngles.y, transform.eulerAngles.z));
+
+
+        Vector3 middleVec = DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition();
+        Quaternion targetRotation = DalmebexMathTools.Static.getQuaternion(middleVec - transform.position);
+        float angleTarget = targetRotation.eulerAngles.y;
+
+        //第一步计算出转向需要的时间
+        float angleOwn = transform.rotation.eulerAngles.y;
+        float spinTime = Mathf.Abs(angleTarget - angleOwn) / restRotateSpeed * currentActionSpeed;
+
+        //第二步转向
+        transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(transform.rotation.eulerAngles.x, angleTarget, 0)), timePassed / spinTime);
+
+
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_idleState)
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1)
+            {
+                toStateAttack1();
+            }
+        }
+    }
+
+    private void toStateAttack1()
+    {
+        currentState = STATE_ATTACK_1;
+        animator.Play(ani_attackState1);
+        animator.SetFloat("attackSpeed", currentActionSpeed);
+    }
+
+    private void toStateAttack2()
+    {
+        currentState = STATE_ATTACK_2;
+        animator.Play(ani_attackState2);
+        animator.SetFloat("attackSpeed", currentActionSpeed);
+    }
+
+    private void toStateStandStill()
+    {
+        currentState = STATE_STAND_STILL;
+        animator.Play(ani_idleState);
+        animator.SetFloat("idleSpeed", currentActionSpeed);
+    }
+
+    private void toStateStandStill2()
+    {
+        currentState = STATE_STAND_STILL_2;
+        animator.Play(ani_idleState);
+        animator.SetFloat("idleSpeed", currentActionSpeed);
+    }
+
+    private void toStateCheckBodyAngleX()
+    {
+        currentState = STATE_CHECK_BODY_ANGLE_X;
+        animator.Play(ani_idleState);
+        animator.SetFloat("idleSpeed", currentActionSpeed);
+    }
+
+    private void toAttack2()
+    {
+        int randomCount = Random.Range(0, ownBulletIndexList2.Count);
+        bulletCreater2 = EnemyBulletCreator.Static.toCreateBullet(gameObject, bulletCreateVec2, ownBulletIndexList2[randomCount], attackValue2, ownFiveElement);
+    }
+
+    private void toAttack1()
+    {
+        int randomCount = Random.Range(0, ownBulletIndexList1.Count);
+        bulletCreater1 = EnemyBulletCreator.Static.toCreateBullet(gameObject, bulletCreateVec1, ownBulletIndexList1[randomCount], attackValue1, ownFiveElement);
+    }
+
+    void toCreaterEffectHit(Collider other)
+    {
+        GameEffectCreator.Static.toCreateEffectHit(other.transform.position);
+    }
+
+    void toCreaterEffectSmite(Collider other)
+    {
+        GameEffectCreator.Static.toCreateEffectSmite(other.transform.position);
+    }
+
+    void toCreaterEffectDead(Collider other)
+    {
+        GameEffectCreator.Static.toCreateEffectSmite(other.transform.position);
+    }
+
+    public void toBigSkillHurt(float valueP)
+    {
+        if (isDead)
+        {
+            return;
+        }
+
+        toHurt(valueP);
+
+        if (currentHp > 0)
+        {
+            if (!isBeAttack)
+            {
+                isBeAttack = true;
+                Transform childTransform = transform.GetChild(0);
+                childTransform.GetComponent<Renderer>().material.color = material_beAttack_Color;
+                childTransform.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", material_beAttack_Brigness);
+                Invoke("changeShader", 0.05f);
+            }
+            if (hpState == HP_STATE_NORMAL)
+            {
+                if (currentHp < totalHp * 0.5f)
+                {
+                    hpState = HP_STATE_LOW;
+                    currentActionSpeed = 1 * actionSpeedRate;
+                    toStateInjured();
+                }
+            }
+            else if (hpState == HP_STATE_LOW)
+            {
+                if (currentHp < totalHp * 0.2f)
+                {
+                    hpState = HP_STATE_DANGE;
+                    currentActionSpeed = 1.1f * actionSpeedRate;
+                    toStateInjured();
+                }
+            }
+        }
+        else
+        {
+            Transform childTransform = transform.GetChild(0);
+            childTransform.GetComponent<Renderer>().material.color = material_beAttack_Color;
+            childTransform.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", material_beAttack_Brigness);
+            Invoke("changeShader", 0.05f);
+
+            toStateDead();
+        }
+    }
+
+    public void toHurt(float valueP)
+    {
+        currentHp = currentHp - valueP;
+
+        if (currentHp <= 0)
+        {
+            bossHp.SendMessage("setIsBossShow", false);
+        }
+        else
+        {
+            bossHp.SendMessage("setBossPercent", currentHp / totalHp);
+        }
+    }
+
+    public void setHeroId(int valueP)
+    {
+        heroId = valueP;
+    }
+
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (isDead)
+        {
+            return;
+        }
+
+        if (other.tag.Contains("playerBullet"))
+        {
+            PlayerBulletColliderManager.Static.toHandleBossCollider(other, gameObject);
+
+            if (currentHp > 0)
+            {
+                if (!isBeAttack)
+                {
+                    isBeAttack = true;
+                    Transform childTransform = transform.GetChild(0);
+                    childTransform.GetComponent<Renderer>().material.color = material_beAttack_Color;
+                    childTransform.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", material_beAttack_Brigness);
+                    Invoke("changeShader", 0.05f);
+                }
+                if (hpState == HP_STATE_NORMAL)
+                {
+                    if (currentHp < totalHp * 0.5f)
+                    {
+                        hpState = HP_STATE_LOW;
+                        currentActionSpeed = 1 * actionSpeedRate;
+                        toStateInjured();
+                        toCreaterEffectSmite(other);
+                    }
+                    else
+                    {
+                        toCreaterEffectHit(other);
+                    }
+                }
+                else if (hpState == HP_STATE_LOW)
+                {
+                    if (currentHp < totalHp * 0.2f)
+                    {
+                        hpState = HP_STATE_DANGE;
+                        currentActionSpeed = 1.1f * actionSpeedRate;
+                        toStateInjured();
+                        toCreaterEffectSmite(other);
+                    }
+                    else
+                    {
+                        toCreaterEffectHit(other);
+                    }
+                }
+                else
+                {
+                    toCreaterEffectHit(other);
+                }
+            }
+            else
+            {
+                toCreaterEffectDead(other);
+                toStateDead();
+            }
+        }
+    }
+
+    private void toStateDead()
+    {
+        if (isDead)
+        {
+            return;
+        }
+        playerManagerScript.Static.receiveMessagePlayerKillBigBoss(heroId);
+
+        if (bulletCreater1 != null)
+        {
+            if (bulletCreater1.activeSelf)
+            {
+                bulletCreater1.SendMessage("toStateDead");
+            }
+        }
+
+        if (bulletCreater2 != null)
+        {
+            if (bulletCreater2.activeSelf)
+            {
+                bulletCreater2.SendMessage("toStateDead");
+            }
+        }
+
+        isDead = true;
+
+        currentState = STATE_DEAD;
+        transform.rotation = Quaternion.Euler(new Vector3(0, transform.rotation.eulerAngles.y, 0)); ;
+        animator.Play(ani_deadState);
+
+
+        transform.parent = null;
+
+        GamePassManager.Static.toKillBigBoss();
+    }
+
+    private void changeShader()
+    {
+        isBeAttack = false;
+        Transform childTransform = transform.GetChild(0);
+        childTransform.GetComponent<Renderer>().material.color = material_normal_Color;
+        childTransform.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", material_normal_Brigness);
+    }
+
+
+    public void toForceDead()
+    {
+        if (!isDead)
+        {
+            toHurt(totalHp);
+            toStateDead();
+        }
+    }
+
+    public void setBossHp(GameObject obj)
+    {
+        this.bossHp = obj;
+    }
+
+    public void loadLevelIni(int level)
+    {
+        string iniData = GameEnemyIniManager.Static.getLevelEnemy("b190", level);
+        string[] dataArray = iniData.Split(',');
+
+        //最大生命值
+        totalHp = float.Parse(dataArray[INI_HP]);
+        currentHp = totalHp;
+        attackValue1 = float.Parse(dataArray[INI_ATTACK_1]);
+        attackValue2 = float.Parse(dataArray[INI_ATTACK_2]);
+        bodyAngleX = float.Parse(dataArray[INI_BODY_ANGLE_X]);
+        restRotateSpeed = float.Parse(dataArray[INI_REST_ROTATE_SPEED]);
+        actionSpeedRate = float.Parse(dataArray[INI_ACTION_RATE]);
+        currentActionSpeed = 0.8f * actionSpeedRate;
+
+        float bulletP1X = float.Parse(dataArray[INI_BULLET_1_P_X]);
+        float bulletP1Y = float.Parse(dataArray[INI_BULLET_1_P_Y]);
+        float bulletP1Z = float.Parse(dataArray[INI_BULLET_1_P_Z]);
+        bulletCreateVec1 = new Vector3(bulletP1X, bulletP1Y, bulletP1Z);
+
+        float bulletP2X = float.Parse(dataArray[INI_BULLET_2_P_X]);
+        float bulletP2Y = float.Parse(dataArray[INI_BULLET_2_P_Y]);
+        float bulletP2Z = float.Parse(dataArray[INI_BULLET_2_P_Z]);
+        bulletCreateVec2 = new Vector3(bulletP2X, bulletP2Y, bulletP2Z);
+
+
+        //子弹特性
+        int bulletTotal1 = int.Parse(dataArray[INI_BULLET_1_TOTAL]);
+        int bulletTotal2 = int.Parse(dataArray[INI_BULLET_2_TOTAL]);
+
+        ownBulletIndexList1 = new List<int>();
+        for (int i = 0; i < bulletTotal1; i++)
+        {
+            ownBulletIndexList1.Add(GameBulletManager.Static.getBulletIndex(dataArray[14 + i]));
+        }
+        ownBulletIndexList2 = new List<int>();
+        for (int i = 0; i < bulletTotal2; i++)
+        {
+            ownBulletIndexList2.Add(GameBulletManager.Static.getBulletIndex(dataArray[14 + bulletTotal1 + i]));
+        }
+
+
+    }
+
+}

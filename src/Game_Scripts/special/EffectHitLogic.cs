@@ -1,0 +1,24 @@
+using UnityEngine;
+
+
+public class EffectHitLogic : MonoBehaviour {
+	private float timeCount;
+	
+	// Use this for initialization
+	void Start () {
+		timeCount = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(!GameStateManager.Static.getIsGamePlaying()){
+			return;
+		}
+		timeCount += Time.deltaTime;
+		if(timeCount >= 2)
+		{
+			timeCount = 0;
+			this.gameObject.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,698 @@
+using UnityEngine;
+
+public class enemy021LogicA : MonoBehaviour
+{
+
+    public const int ownFiveElement = 1;
+
+    private const int STATE_WAIT_FOR = 1;
+    private const int STATE_IDLE = 2;
+    private const int STATE_GO_LEFT = 3;
+    private const int STATE_GO_RIGHT = 4;
+    private const int STATE_ATTACK = 5;
+    private const int STATE_REST = 6;
+
+    private const int STATE_READY_GO_LEFT = 7;
+    private const int STATE_READY_GO_RIGHT = 8;
+    private const int STATE_READY_ATTACK = 9;
+
+    private const int STATE_DEAD = 20;
+    private const int STATE_RECYCLE = 30;
+
+    private const int INI_HP = 0;
+    private const int INI_ATTACK = 1;
+    private const int INI_ATTACK_RANDOM = 2;
+    private const int INI_WAIT_FOR_LENGTH = 3;
+    private const int INI_ANGLE_X = 4;
+    private const int INI_REST_TIME = 5;
+    private const int INI_MOVE_SPEED = 6;
+    private const int INI_ROTATE_SPEED = 7;
+    private const int INI_REST_ROTATE_SPEED = 8;
+    private const int INI_FORCE_TURN_DIS = 9;
+    private const int INI_MOVE_ANGLE_MIN = 10;
+    private const int INI_MOVE_ANGLE_MAX = 11;
+    private const int INI_ANI_MOVE_SPEED = 12;
+    private const int INI_ANI_IDLE_SPEED = 13;
+    private const int INI_ANI_ATTACK_SPEED = 14;
+    private const int INI_BULLET_POSITION_X = 15;
+    private const int INI_BULLET_POSITION_Y = 16;
+    private const int INI_BULLET_POSITION_Z = 17;
+    private const int INI_BULLET_TYPE_COUNT = 18;
+
+    private const int STATE_DISAPPEAR = 40;
+    private int currentState;
+
+    private Animator animator;
+
+    private float moveAniEffectMin = 0.30f;
+    private float moveAniEffectMax = 0.87f;
+
+    public float moveSpeed;
+
+    private float rotateTimeCount;
+    private float rotateNeedTime;
+    public float rotateSpeed;
+    private Quaternion beginQuaternion;
+    private Quaternion targetQuaternion;
+
+    public float waitForLength;
+    public float forceTurnDis;
+
+    private float restTimeCount;
+    public float restRotateSpeed;
+
+    public float attackRandom;
+    public float moveAngleScopeMin;
+    public float moveAngleScopeMax;
+    public float bodyAngleX;
+
+    public float restTime;
+
+    private int ani_waitForState = Animator.StringToHash("waitFor");
+    private int ani_idleState = Animator.StringToHash("idle");
+    private int ani_moveState = Animator.StringToHash("move");
+    private int ani_attackState = Animator.StringToHash("attack1");
+    private int ani_deadState = Animator.StringToHash("dead");
+
+    public float ani_moveSpeed;
+    public float ani_attackSpeed;
+    public float ani_idleSpeed;
+
+    private float currentHp;
+    private float totalHp;
+    private float attackValue;
+    private bool isBeAttack;
+    private bool isDead;
+
+    public Vector3 bulletCreateVec1;
+
+    private System.Collections.Generic.List<int> ownBulletIndexList;
+
+    private GameObject bulletCreater1;
+
+    private GameObject enemyHpObject;
+
+    private Material ownTextureMaterial;
+    private float material_normal_Brigness;
+    private Color material_normal_Color;
+
+    private float material_beAttack_Brigness;
+    private Color material_beAttack_Color;
+
+    private int heroId;
+
+    private Transform attackPoint1;
+
+    private int ownLevel;
+
+    // Use this for initialization
+    void Start()
+    {
+    	isBeAttack = false;
+        isDead = false;
+
+        animator = gameObject.GetComponent<Animator>();
+
+        toStateWaitFor();
+        initOwnShader();
+
+    }//End Start Function
+
+    private void initOwnShader()
+    {
+        Transform body = transform.GetChild(0);
+        ownTextureMaterial = body.GetComponent<Renderer>().material;
+        material_normal_Color = body.GetComponent<Renderer>().material.color;
+        material_normal_Brigness = body.GetComponent<Renderer>().material.GetFloat("_V_CW_IBL_Intensity");
+
+        material_beAttack_Color = material_normal_Color;
+        material_beAttack_Brigness = 4;
+    }
+
+    private void toStateWaitFor()
+    {
+        currentState = STATE_WAIT_FOR;
+        animator.Play(ani_waitForState);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (!GameStateManager.Static.getIsGamePlaying()) {
+            return;
+        }
+
+        runGameLogic(Time.deltaTime);
+
+        if (transform.position.x < playerManagerScript.getRoadScopeMin())
+        {
+            transform.position = new Vector3(playerManagerScript.getRoadScopeMin(),
+                transform.position.y,
+                transform.position.z);
+        }
+
+        if (transform.position.x > playerManagerScript.getRoadScopeMax())
+        {
+            transform.position = new Vector3(playerManagerScript.getRoadScopeMax(),
+                transform.position.y,
+                transform.position.z);
+        }
+
+        if (transform.position.z < 0) {
+            Destroy(gameObject);
+        }
+
+    }//End Update Function
+
+    private void runGameLogic(float timePassed)
+    {
+        if (timePassed == 0)
+        {
+            return;
+        }
+
+        switch (currentState)
+        {
+            case STATE_WAIT_FOR:
+                waitForLogic(timePassed);
+                break;
+            case STATE_IDLE:
+                idleLogic(timePassed);
+                break;
+            case STATE_ATTACK:
+                attackLogic(timePassed);
+                break;
+            case STATE_GO_LEFT:
+                goLeftLogic(timePassed);
+                break;
+            case STATE_GO_RIGHT:
+                goRightLogic(timePassed);
+                break;
+            case STATE_REST:
+                restLogic(timePassed);
+                break;
+            case STATE_READY_GO_LEFT:
+                readyGoLeftLogic(timePassed);
+                break;
+            case STATE_READY_GO_RIGHT:
+                readGoRightLogic(timePassed);
+                break;
+            case STATE_READY_ATTACK:
+                readyAttackLogic(timePassed);
+                break;
+            case STATE_DEAD:
+                deadLogic(timePassed);
+                break;
+            case STATE_DISAPPEAR:
+                disappearLogic(timePassed);
+                break;
+            default:
+                break;
+        }
+    }//End runGameLogic Function
+
+    private void deadLogic(float timePassed)
+    {
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_deadState)
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f)
+            {
+                toStateDisappear();
+            }
+        }
+    }//End deadLogic Function
+
+    private void waitForLogic(float timePassed)
+    {
+        if (transform.position.z < waitForLength)
+        {
+            toStateIdle();
+        }
+    }//End waitForLogic Function
+
+    private void toStateIdle()
+    {
+        currentState = STATE_IDLE;
+        animator.Play(ani_idleState);
+    }//End toStateIdle Function
+
+    private void idleLogic(float timePassed)
+    {
+        if (transform.position.x > playerManagerScript.getRoadScopeMax() - forceTurnDis)
+        {
+            toStateReadyGoLeft();
+        }
+        else if (transform.position.x < playerManagerScript.getRoadScopeMin() + forceTurnDis)
+        {
+            toStateReadyGoRight();
+        }
+        else
+        {
+            float value = UnityEngine.Random.Range(0.0f, 100.0f);
+            if (value < attackRandom)
+            {
+                toStateReadyAttack();
+            }
+            else 
+            {
+                value = UnityEngine.Random.Range(0.0f, 100.0f);
+                if (value < 50.0f)
+                {
+                    toStateReadyGoRight();
+                }
+                else 
+                {
+                    toStateReadyGoLeft();
+                }
+            }
+        }
+    }//End idleLogic Function
+
+    private void toStateGoLeft()
+    {
+        currentState = STATE_GO_LEFT;
+        animator.Play(ani_moveState);
+        animator.SetFloat("moveSpeed", ani_moveSpeed);
+    }
+
+    private void toStateReadyGoLeft()
+    {
+        rotateTimeCount = 0;
+
+        float oldAngle = transform.rotation.eulerAngles.y;
+
+        float nowAngle = 180.0f + UnityEngine.Random.Range(moveAngleScopeMin, moveAngleScopeMax);
+
+        beginQuaternion = transform.rotation;
+        targetQuaternion = Quaternion.Euler(new Vector3(bodyAngleX, nowAngle, 0));
+        rotateNeedTime = Mathf.Abs(nowAngle - oldAngle) / rotateSpeed;
+
+        currentState = STATE_READY_GO_LEFT;
+    }
+
+    private void toStateReadyGoRight()
+    {
+        rotateTimeCount = 0;
+
+        float oldAngle = transform.rotation.eulerAngles.y;
+
+        float nowAngle = 180.0f - UnityEngine.Random.Range(moveAngleScopeMin, moveAngleScopeMax);
+
+        beginQuaternion = transform.rotation;
+        targetQuaternion = Quaternion.Euler(new Vector3(bodyAngleX, nowAngle, 0));
+        rotateNeedTime = Mathf.Abs(nowAngle - oldAngle) / rotateSpeed;
+
+        currentState = STATE_READY_GO_RIGHT;
+    }
+    
+    private void toStateReadyAttack()
+    {
+        rotateTimeCount = 0;
+        
+        float oldAngle = transform.rotation.eulerAngles.y;
+        
+        Vector3 middleHeroPos = DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition();
+        Quaternion checkAllQuaternion = DalmebexMathTools.Static.getQuaternion(middleHeroPos - transform.position);
+        float nowAngle = checkAllQuaternion.eulerAngles.y;
+        
+        beginQuaternion = transform.rotation;
+        targetQuaternion = Quaternion.Euler(new Vector3(bodyAngleX, nowAngle, 0));
+        rotateNeedTime = Mathf.Abs(nowAngle - oldAngle) / rotateSpeed;
+        
+        currentState = STATE_READY_ATTACK;
+
+        animator.Play(ani_idleState);
+    }
+
+    private void toStateGoRight()
+    {
+        currentState = STATE_GO_RIGHT;
+        animator.Play(ani_moveState);
+        animator.SetFloat("moveSpeed", ani_moveSpeed);
+    }
+
+    private void toStateAttack()
+    {
+        currentState = STATE_ATTACK;
+        animator.Play(ani_attackState);
+        animator.SetFloat("attackSpeed", ani_attackSpeed);
+    }
+
+    private void attackLogic(float timePassed)
+    {
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_attackState)
+        {
+            if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f)
+            {
+                toStateRest();
+            }
+        }
+    }//End attackLogic Function
+
+    private void goLeftLogic(float timePassed)
+    {
+        Vector3 moveVec = DalmebexMathTools.Static.getVector3(0, transform.rotation.eulerAngles.y, 0) * moveSpeed * timePassed;
+
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_moveState)
+        {
+            float per = animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+            if (per >= 1.0f)
+            {
+                toStateRest();
+            }
+            else if (per >= moveAniEffectMin && per <= moveAniEffectMax)
+            {
+                transform.position += moveVec;
+            }
+        }
+
+        if (transform.position.x < playerManagerScript.getRoadScopeMin())
+        {
+            transform.position = new Vector3(playerManagerScript.getRoadScopeMin(),
+                transform.position.y,
+                transform.position.z);
+        }
+    }//End goLeftLogic Function
+
+    private void goRightLogic(float timePassed)
+    {
+        Vector3 moveVec = DalmebexMathTools.Static.getVector3(0, transform.rotation.eulerAngles.y, 0) * moveSpeed * timePassed;
+
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_moveState)
+        {
+            float per = animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+            if (per >= 1.0f)
+            {
+                toStateRest();
+            }
+            else if (per >= moveAniEffectMin && per <= moveAniEffectMax)
+            {
+                transform.position += moveVec;
+            }
+        }
+
+        if (transform.position.x > playerManagerScript.getRoadScopeMax())
+        {
+            transform.position = new Vector3(playerManagerScript.getRoadScopeMax(),
+                transform.position.y,
+                transform.position.z);
+        }
+    }//End goRightLogic Function
+
+    private void toStateRest()
+    {
+        currentState = STATE_REST;
+        animator.Play(ani_idleState);
+        animator.SetFloat("idleSpeed", ani_idleSpeed);
+
+        restTimeCount = 0;
+    }
+
+    private void restLogic(float timePassed)
+    {
+        Vector3 middleHeroPos = DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition();
+        Quaternion checkAllQuaternion = DalmebexMathTools.Static.getQuaternion(middleHeroPos - transform.position);
+        float nowAngle = checkAllQuaternion.eulerAngles.y;
+        float useTime = Mathf.Abs(nowAngle - transform.rotation.eulerAngles.y) / restRotateSpeed;
+        transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(bodyAngleX, nowAngle, 0)),
+            timePassed / useTime);
+
+        if (animator.GetCurrentAnimatorStateInfo(0).shortNameHash == ani_idleState)
+        {
+            restTimeCount += timePassed;
+            if (restTimeCount > restTime)
+            {
+                toStateIdle();
+            }
+        }
+    }//End restLogic Function
+
+    private void readyGoLeftLogic(float timePassed)
+    {
+        rotateTimeCount += timePassed / rotateNeedTime;
+
+        Quaternion targetQuaternion2 = Quaternion.Lerp(beginQuaternion, targetQuaternion, rotateTimeCount);
+
+        transform.rotation = targetQuaternion2;
+        if (rotateTimeCount >= 1.0f)
+        {
+            toStateGoLeft();
+        }
+    }
+
+    private void readGoRightLogic(float timePassed)
+    {
+        rotateTimeCount += timePassed / rotateNeedTime;
+
+        Quaternion targetQuaternion2 = Quaternion.Lerp(beginQuaternion, targetQuaternion, rotateTimeCount);
+
+        transform.rotation = targetQuaternion2;
+        if (rotateTimeCount >= 1.0f)
+        {
+            toStateGoRight();
+        }
+    }
+
+    private void readyAttackLogic(float timePassed)
+    {
+        rotateTimeCount += timePassed / rotateNeedTime;
+        
+        Quaternion targetQuaternion2 = Quaternion.Lerp(beginQuaternion, targetQuaternion, rotateTimeCount);
+        
+        transform.rotation = targetQuaternion2;
+        if (rotateTimeCount >= 1.0f)
+        {
+            toStateAttack();
+        }
+    }
+
+    private void toCreaterEffectHit(Collider other)
+    {
+        GameEffectCreator.Static.toCreateEffectHit(other.transform.position);
+    }
+
+    private void toCreaterEffectDead(Collider other)
+    {
+        GameEffectCreator.Static.toCreateEffectHit(other.transform.position);
+    }
+
+    public void toBigSkillHurt(float valueP)
+    {
+        if (isDead) {
+            return;
+        }
+
+        toHurt(valueP);
+
+        if (currentHp > 0)
+        {
+            if (!isBeAttack) {
+                isBeAttack = true;
+                
+                Transform body1 = transform.GetChild(0);
+                
+                body1.GetComponent<Renderer>().material.color = material_beAttack_Color;
+                body1.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", material_beAttack_Brigness);
+                
+                Invoke("changeShader", 0.05f);
+            }
+        }
+        else
+        {
+            Transform body1 = transform.GetChild(0);
+            
+            body1.GetComponent<Renderer>().material.color = material_beAttack_Color;
+            body1.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", material_beAttack_Brigness);
+            
+            Invoke("changeShader", 0.05f);
+            
+            toStateDead();
+        }
+    }
+
+    public void toHurt(float valueP)
+    {
+        currentHp -= valueP;
+
+        enemyHpObject.SendMessage("setValue", currentHp / totalHp);
+    }
+
+    public void setHeroId(int valueP) {
+        heroId = valueP;
+    }
+
+    void OnTriggerEnter(Collider other) {
+        if (isDead) {
+            return;
+        }
+
+        if (other.tag.Contains("playerBullet"))
+        {
+            PlayerBulletColliderManager.Static.toHandleCollider(other, gameObject);
+
+            if (currentHp > 0)
+            {
+                toCreaterEffectHit(other);
+
+                if (!isBeAttack) {
+                    isBeAttack = true;
+                    
+                    Transform body1 = transform.GetChild(0);
+                    
+                    body1.GetComponent<Renderer>().material.color = material_beAttack_Color;
+                    body1.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", material_beAttack_Brigness);
+                    
+                    Invoke("changeShader", 0.05f);
+                }
+            }
+            else {
+                Transform body1 = transform.GetChild(0);
+
+                body1.GetComponent<Renderer>().material.color = material_beAttack_Color;
+                body1.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", material_beAttack_Brigness);
+
+                Invoke("changeShader", 0.05f);
+
+                toCreaterEffectDead(other);
+
+                toStateDead();
+
+            }
+        }
+
+    }//End OnTriggerEnter Function
+
+    private void toStateDead()
+    {
+        if (isDead) {
+            return;
+        }
+
+        playerManagerScript.Static.receiveMessagePlayerKilledNormalEnemy(heroId, transform.position);
+        
+        if (bulletCreater1 != null && bulletCreater1.activeSelf) {
+            bulletCreater1.SendMessage("toStateDead");
+        }
+
+        GameGoldCreate.Static.toCreateEnemyGold(transform.position, ownLevel);
+        TeamManager.Static.toCreateEnemyExp(ownLevel);
+
+        isDead = true;
+        currentState = STATE_DEAD;
+        transform.rotation = Quaternion.Euler(new Vector3(0, transform.rotation.eulerAngles.y, 0));
+        animator.Play(ani_deadState);
+        transform.parent = null;
+
+        GamePassManager.Static.toKillOneEnemy();
+
+        if (GameValueTools.Static.getIsCanCreateEnemyDeadAni()) {
+            GameEffectCreator.Static.toCreateEnemyDeadAni(transform.position, guanKaScale, ownTextureMaterial.mainTexture);
+            Destroy(gameObject);
+        }
+    }//End toStateDead Function
+
+    private void changeShader()
+    {
+        isBeAttack = false;
+
+        Transform body1 = transform.GetChild(0);
+
+        body1.GetComponent<Renderer>().material.color = material_normal_Color;
+        body1.GetComponent<Renderer>().material.SetFloat("_V_CW_IBL_Intensity", material_normal_Brigness);
+
+    }// End changeShader Function
+
+    private void toAttack1()
+    {
+        int bulletState = UnityEngine.Random.Range(0, ownBulletIndexList.Count);
+
+        bulletCreater1 = EnemyBulletCreator.Static.toCreateBullet(gameObject,
+            bulletCreateVec1, ownBulletIndexList[bulletState], attackValue, 1);
+    }//End toAttack1 Function
+
+    public void toForceDead()
+    {
+        if (!isDead)
+        {
+            toHurt(totalHp);
+            toStateDead();
+        }
+    }//End toForceDead Function
+
+
+    public void loadLevelIni(int level) {
+
+        ownLevel = level;
+
+        string getS = GameEnemyIniManager.Static.getLevelEnemy("e021", level);
+        string[] info = getS.Split(',');
+
+        totalHp = float.Parse(info[INI_HP]);
+        currentHp = totalHp;
+        attackValue = float.Parse(info[INI_ATTACK]);
+        attackRandom = float.Parse(info[INI_ATTACK_RANDOM]);
+        waitForLength = float.Parse(info[INI_WAIT_FOR_LENGTH]);
+        bodyAngleX = float.Parse(info[INI_ANGLE_X]);
+        restTime = float.Parse(info[INI_REST_TIME]);
+        moveSpeed = float.Parse(info[INI_MOVE_SPEED]);
+        rotateSpeed = float.Parse(info[INI_ROTATE_SPEED]);
+        restRotateSpeed = float.Parse(info[INI_REST_ROTATE_SPEED]);
+        forceTurnDis = float.Parse(info[INI_FORCE_TURN_DIS]);
+        moveAngleScopeMin = float.Parse(info[INI_MOVE_ANGLE_MIN]);
+        moveAngleScopeMax = float.Parse(info[INI_MOVE_ANGLE_MAX]);
+
+        ani_moveSpeed = float.Parse(info[INI_ANI_MOVE_SPEED]);
+        ani_idleSpeed = float.Parse(info[INI_ANI_IDLE_SPEED]);
+        ani_attackSpeed = float.Parse(info[INI_ANI_ATTACK_SPEED]);
+
+        float px = float.Parse(info[INI_BULLET_POSITION_X]);
+        float py = float.Parse(info[INI_BULLET_POSITION_Y]);
+        float pz = float.Parse(info[INI_BULLET_POSITION_Z]);
+        bulletCreateVec1 = new Vector3(px, py, pz);
+
+        attackPoint1 = transform.GetChild(1);
+        bulletCreateVec1 = new Vector3(attackPoint1.position.x - transform.position.x,
+            attackPoint1.position.y - transform.position.y,
+            transform.position.z - attackPoint1.position.z);
+
+
+        int bulletTypeCount = int.Parse(info[INI_BULLET_TYPE_COUNT]);
+        ownBulletIndexList = new System.Collections.Generic.List<int>();
+        for (int i = 0; i < bulletTypeCount; i++) {
+            ownBulletIndexList.Add(GameBulletManager.Static.getBulletIndex(info[INI_BULLET_TYPE_COUNT + 1 + i]));
+        }
+    }//End loadLevelIni Function
+
+    private float guanKaScale;
+
+    public void setGuanKaScale(float s) {
+        guanKaScale = s;
+
+        transform.localScale = transform.localScale * guanKaScale;
+    }
+
+    public void setHpObject(GameObject obj)
+    {
+        enemyHpObject = obj;
+        enemyHpObject.SendMessage("setHpPosition", new Vector3(0, 0.88f, -0) * guanKaScale);
+    }
+
+
+
+
+    private void toStateDisappear() {
+        currentState = STATE_DISAPPEAR;
+    }//End toStateDisappear Function
+
+    private void disappearLogic(float timePassed) {
+        float moveValue = timePassed * EnemyInfoManager.Static.getDisappearMoveSpeed() * gameObject.transform.lossyScale.y;
+        Vector3 nextPosition = gameObject.transform.position;
+        nextPosition.y -= moveValue;
+        gameObject.transform.position = nextPosition;
+
+        if (nextPosition.y < -transform.lossyScale.y) {
+            Destroy(gameObject);
+        }
+    }//End disappearLogic Function
+
+}//End File
