@@ -21,7 +21,7 @@ public class pkhero02SpBulletLogic2 : MonoBehaviour
 	void Start ()
 	{
 		timeCount = 0 ;
-		this.gameObject.SetActive(false);
+		toStateMove1();
 	}
 	
 	public void toStateMove1()

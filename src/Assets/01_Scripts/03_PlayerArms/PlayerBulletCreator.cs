@@ -148,7 +148,7 @@ public class PlayerBulletCreator : MonoBehaviour {
         //获取组件
         obj.transform.position = beginPosition;
         obj.transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
-        hero01SpBulletLogic hero01Sp = obj.GetComponent<hero01SpBulletLogic>();
+        pkhero01SpBulletLogic hero01Sp = obj.GetComponent<pkhero01SpBulletLogic>();
         hero01Sp.dir = (targetPosition - beginPosition).normalized;
 
         hero01Sp.moveSpeed = 20f;
@@ -177,7 +177,7 @@ public class PlayerBulletCreator : MonoBehaviour {
         //获取组件
         obj.transform.position = beginPosition;
         obj.transform.rotation = Quaternion.Euler(new Vector3(0,0,angle));
-        hero01SpBulletLogic hero01Sp = obj.GetComponent<hero01SpBulletLogic>();
+        pkhero01SpBulletLogic hero01Sp = obj.GetComponent<pkhero01SpBulletLogic>();
         hero01Sp.dir = (targetPosition - beginPosition).normalized;
 
         hero01Sp.moveSpeed = 20f;
@@ -208,7 +208,7 @@ public class PlayerBulletCreator : MonoBehaviour {
         //获取组件
         obj.transform.position = beginPosition;
         obj.transform.rotation = Quaternion.Euler(new Vector3(0,0,angle));
-        hero02SpBulletLogic2 hero02Sp = obj.GetComponent<hero02SpBulletLogic2>();
+        pkhero02SpBulletLogic2 hero02Sp = obj.GetComponent<pkhero02SpBulletLogic2>();
         hero02Sp.dir = (targetPosition - beginPosition).normalized;
 
         hero02Sp.moveSpeed = 6;
@@ -236,7 +236,7 @@ public class PlayerBulletCreator : MonoBehaviour {
         //获取组件
         obj.transform.position = beginPosition;
         obj.transform.rotation = Quaternion.Euler(new Vector3(0,0,Random.Range(0,40)));
-        hero01BulletLogic hero01 = obj.GetComponent<hero01BulletLogic>();
+        pkhero01SpBulletLogic hero01 = obj.GetComponent<pkhero01SpBulletLogic>();
         hero01.dir = (targetPosition - beginPosition).normalized;
         hero01.moveSpeed = 20f;
         PlayerBulletInfo info = obj.GetComponent<PlayerBulletInfo>();
@@ -268,7 +268,7 @@ public class PlayerBulletCreator : MonoBehaviour {
         //获取组件
         obj.transform.position = beginPosition;
         obj.transform.rotation = Quaternion.Euler(new Vector3(0, 0, Random.Range(-40, 0)));
-        hero01BulletLogic hero01 = obj.GetComponent<hero01BulletLogic>();
+        pkhero01SpBulletLogic hero01 = obj.GetComponent<pkhero01SpBulletLogic>();
         hero01.dir = (targetPosition - beginPosition).normalized;
 
         hero01.moveSpeed = 20f;
@@ -305,7 +305,7 @@ public class PlayerBulletCreator : MonoBehaviour {
         //获取组件
         obj.transform.position = beginPosition;
         obj.transform.rotation = Quaternion.Euler(new Vector3(0, 0, Random.Range(0, 0)));
-        hero05BulletLogic hero05 = obj.GetComponent<hero05BulletLogic>();
+        pkhero01SpBulletLogic hero05 = obj.GetComponent<pkhero01SpBulletLogic>();
         hero05.dir = (targetPosition - beginPosition).normalized;
         hero05.moveSpeed = 20f;
         PlayerBulletInfo info = obj.GetComponent<PlayerBulletInfo>();
@@ -336,7 +336,7 @@ public class PlayerBulletCreator : MonoBehaviour {
         //获取组件
         obj.transform.position = beginPosition;
         obj.transform.rotation = Quaternion.Euler(new Vector3(0, 0, Random.Range(0, 0)));
-        hero05BulletLogic hero05 = obj.GetComponent<hero05BulletLogic>();
+        pkhero01SpBulletLogic hero05 = obj.GetComponent<pkhero01SpBulletLogic>();
         hero05.dir = (targetPosition - beginPosition).normalized;
 
         hero05.moveSpeed = 20f;
@@ -374,7 +374,7 @@ public class PlayerBulletCreator : MonoBehaviour {
         obj.transform.position = beginPosition;
 
         obj.transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
-        hero05SpBulletLogic hero05Sp = obj.GetComponent<hero05SpBulletLogic>();
+        pkhero01SpBulletLogic hero05Sp = obj.GetComponent<pkhero01SpBulletLogic>();
         hero05Sp.dir = (targetPosition - beginPosition).normalized;
 
         hero05Sp.moveSpeed = 4;
@@ -403,7 +403,7 @@ public class PlayerBulletCreator : MonoBehaviour {
         //获取组件
         obj.transform.position = beginPosition;
         obj.transform.rotation = Quaternion.Euler(new Vector3(0, 0, Random.Range(0, 0)));
-        hero02BulletLogic hero02 = obj.GetComponent<hero02BulletLogic>();
+        pkhero01SpBulletLogic hero02 = obj.GetComponent<pkhero01SpBulletLogic>();
         hero02.dir = (targetPosition - beginPosition).normalized;
         hero02.moveSpeed = 16f;
         PlayerBulletInfo info = obj.GetComponent<PlayerBulletInfo>();
@@ -434,7 +434,7 @@ public class PlayerBulletCreator : MonoBehaviour {
         //获取组件
         obj.transform.position = beginPosition;
         obj.transform.rotation = Quaternion.Euler(new Vector3(0, 0, Random.Range(0, 0)));
-        hero02BulletLogic hero02 = obj.GetComponent<hero02BulletLogic>();
+        pkhero01SpBulletLogic hero02 = obj.GetComponent<pkhero01SpBulletLogic>();
         hero02.dir = (targetPosition - beginPosition).normalized;
 
         hero02.moveSpeed = 22f;

@@ -170,17 +170,17 @@ public class hero05Logic : MonoBehaviour {
 	}
 
 	public void setPlayerSiteMiddle(){
-		playerSite = Constant.PLAYER_SITE_MIDDLE;
+		playerSite = DalmebexPlayerFormationInfo.PLAYER_SITE_MIDDLE;
 		transform.position = DalmebexPlayerFormationInfo.Static.getMiddleAutoPosition ();
 	}
 
 	public void setPlayerSiteLeft(){
-		playerSite = Constant.PLAYER_SITE_LEFT;
+		playerSite = DalmebexPlayerFormationInfo.PLAYER_SITE_LEFT;
 		transform.position = DalmebexPlayerFormationInfo.Static.getLeftAutoPosition();
 	}
 
 	public void setPlayerSiteRight(){
-		playerSite = Constant.PLAYER_SITE_RIGHT;
+		playerSite = DalmebexPlayerFormationInfo.PLAYER_SITE_RIGHT;
 		transform.position = DalmebexPlayerFormationInfo.Static.getRightAutoPosition();
 	}
 
@@ -596,13 +596,13 @@ public class hero05Logic : MonoBehaviour {
 		Vector3 followPosition = DalmebexPlayerFormationInfo.Static.getFollowPosition (playerSite);
 		Vector3 currentPosition = transform.position;
 		Vector3 differenceVector = followPosition - transform.position;
-		if (playerSite == Constant.PLAYER_SITE_LEFT) {
+		if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_LEFT) {
 			float disRate = timePassed / leftFollowNeedTime;
 			transform.position += new Vector3 (differenceVector.x * disRate, differenceVector.y * disRate, differenceVector.z * disRate);
-		} else if (playerSite == Constant.PLAYER_SITE_RIGHT) {
+		} else if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_RIGHT) {
 			float disRate = timePassed / rightFollowNeedTime;
 			transform.position += new Vector3 (differenceVector.x * disRate, differenceVector.y * disRate, differenceVector.z * disRate);
-		} else if (playerSite == Constant.PLAYER_SITE_MIDDLE) {
+		} else if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_MIDDLE) {
 			float disRate = timePassed / middleFollowNeedTime;
 			transform.position += new Vector3 (differenceVector.x * disRate, differenceVector.y * disRate, differenceVector.z * disRate);
 		}
@@ -962,21 +962,21 @@ public class hero05Logic : MonoBehaviour {
 
 	float getBestShootPositionX(float xP){
 		float result = xP;
-		if (playerSite == Constant.PLAYER_SITE_MIDDLE) {
+		if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_MIDDLE) {
 			result = xP;
 			if (result < SITE_MIDDLE_BEST_SHOOT_X_MIN) {
 				result = SITE_MIDDLE_BEST_SHOOT_X_MIN;
 			} else if (result > SITE_MIDDLE_BEST_SHOOT_X_MAX) {
 				result = SITE_MIDDLE_BEST_SHOOT_X_MAX;
 			}
-		} else if (playerSite == Constant.PLAYER_SITE_LEFT) {
+		} else if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_LEFT) {
 			result = xP - 0.5f;
 			if (result < SITE_LEFT_BEST_SHOOT_X_MIN) {
 				result = SITE_LEFT_BEST_SHOOT_X_MIN;
 			} else if (result > SITE_LEFT_BEST_SHOOT_X_MAX) {
 				result = SITE_LEFT_BEST_SHOOT_X_MAX;
 			}
-		} else if (playerSite == Constant.PLAYER_SITE_RIGHT) {
+		} else if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_RIGHT) {
 			result = xP + 0.5f;
 			if (result < SITE_RIGHT_BEST_SHOOT_X_MIN) {
 				result = SITE_RIGHT_BEST_SHOOT_X_MIN;
@@ -990,9 +990,9 @@ public class hero05Logic : MonoBehaviour {
 	void stateAutoForceFollowLogic(float timePassed){
 		float realFollowDis = followDis * 0.5f;
 		float targetX = DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition ().x;
-		if (playerSite == Constant.PLAYER_SITE_RIGHT) {
+		if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_RIGHT) {
 			targetX += realFollowDis;
-		} else if (playerSite == Constant.PLAYER_SITE_LEFT) {
+		} else if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_LEFT) {
 			targetX -= realFollowDis;
 		}
 		Vector3 targetPosition = new Vector3 (targetX, 0, DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition ().z);
@@ -1071,7 +1071,7 @@ public class hero05Logic : MonoBehaviour {
 	}
 
 	void rightPlayerLogic(Vector3 lastPosition,float timePassed){
-		if (playerSite == Constant.PLAYER_SITE_RIGHT) {
+		if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_RIGHT) {
 			if (Vector3.Distance (transform.position, DalmebexPlayerFormationInfo.Static.getLeftPlayerCurrentPosition ()) < LEFT_SITE_AND_RIGHT_SITE_MIN_DIS) {
 				transform.position += new Vector3 (1.0f * timePassed, 0, 0);
 			}
@@ -1200,7 +1200,7 @@ public class hero05Logic : MonoBehaviour {
 	}
 
 	void judgeForceFollowLogic(){
-		if (playerSite == Constant.PLAYER_SITE_LEFT || playerSite == Constant.PLAYER_SITE_RIGHT) {
+		if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_LEFT || playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_RIGHT) {
 			if (playerCurrentState == STATE_AUTO_WALK_FORWARD_LOCK_ENEMY_ATTACK || playerCurrentState == STATE_AUTO_STAND_LOCK_ENEMY_ATTACK || playerCurrentState == STATE_AUTO_WALK_BACKWARD_LOCK_ENEMY_ATTACK) {
 				float disBetweenLeftPlayerThisTime = Mathf.Abs (transform.position.x - DalmebexPlayerFormationInfo.Static.getMiddlePlayerCurrentPosition ().x);
 				if (disBetweenLeftPlayerThisTime > followDis) {
@@ -1220,11 +1220,11 @@ public class hero05Logic : MonoBehaviour {
 	}
 
 	void toCheckPlayerPosition(){
-		if (playerSite == Constant.PLAYER_SITE_LEFT) {
+		if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_LEFT) {
 			DalmebexPlayerFormationInfo.Static.setLeftPlayerCurrentPosition (transform.position);
-		} else if (playerSite == Constant.PLAYER_SITE_MIDDLE) {
+		} else if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_MIDDLE) {
 			DalmebexPlayerFormationInfo.Static.setMiddlePlayerCurrentPosition (transform.position);
-		} else if (playerSite == Constant.PLAYER_SITE_RIGHT) {
+		} else if (playerSite == DalmebexPlayerFormationInfo.PLAYER_SITE_RIGHT) {
 			DalmebexPlayerFormationInfo.Static.setRightPlayerCurrentPosition (transform.position);
 		}
 	}

@@ -1,0 +1,211 @@
+// The host: plays Unity's part for the game's scripts. It builds the game scene, then reads commands, one a line, from
+// standard input or from the files named on the command line, and runs frames. What the game logs goes to stdout/stderr.
+//
+//   run N              run N seconds of game time (frames of Time.deltaTime)        frames N   run N frames
+//   click NAME         touch an object by name (NGUI click: UIButton/UIEventTrigger delegates and OnClick)
+//   press NAME 0|1     NGUI press / release
+//   send NAME METHOD [ARG]     SendMessage to an object (ARG: int, float, true/false or text)
+//   call CLASS METHOD [ARG...] call a method of CLASS.Static (or a static method of CLASS), arguments converted as needed
+//   add SCRIPT         put SCRIPT on a new object named after it (it Awakes now, Starts on the next frame)
+//   label NAME         print the UILabel texts on and under an object       show NAME   print an object and its scripts' fields
+//   tree [NAME] [D]    print the hierarchy (roots, or under NAME, D levels)  status      a short summary of the battle
+//   key KEY 0|1        a key down/up (UnityEngine.KeyCode name)              mouse X Y 0|1   mouse position and button 0
+//   pk                 a new scene: the PK battle                            game        a new scene: the game again
+//   seed N             seed UnityEngine.Random                               quit        stop
+// Options: --data DIR keeps the save (Application.persistentDataPath) in DIR; without it each run starts a fresh save.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static class Program
+	{
+		static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+		const BindingFlags F = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		public static int Main(string[] args)
+		{
+			CultureInfo.DefaultThreadCurrentCulture = Inv;
+			CultureInfo.CurrentCulture = Inv;
+			// the save folder: --data DIR (kept between runs), else a fresh one per run
+			var files = new List<string>(args);
+			string data = Path.Combine(Path.GetTempPath(), "game-host-" + Environment.ProcessId);
+			int at = files.IndexOf("--data");
+			if (at >= 0 && at + 1 < files.Count) { data = files[at + 1]; files.RemoveRange(at, 2); }
+			Directory.CreateDirectory(data);
+			Application.persistentDataPath = data;
+			UnityEngine.Random.InitState(1);
+			Scene.BuildGame();
+			Console.WriteLine("[host] game scene built: " + Scene.Roots.Count + " objects; save folder " + data);
+			if (MissingClasses.Count > 0) Console.WriteLine("[host] classes not in the game yet (skipped): " + string.Join(" ", MissingClasses));
+
+			var inputs = new List<TextReader>();
+			foreach (string a in files) inputs.Add(new StreamReader(a));
+			if (files.Count == 0) inputs.Add(Console.In);
+			foreach (TextReader r in inputs)
+				for (string line; (line = r.ReadLine()) != null;)
+				{
+					line = line.Trim();
+					if (line.Length == 0 || line.StartsWith("#")) continue;
+					Console.WriteLine("> " + line);
+					try { if (!Do(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))) return 0; }
+					catch (Exception e) { Console.WriteLine("[host] " + e.GetType().Name + ": " + e.Message); }
+					if (Application.quitRequested) { Console.WriteLine("[host] the game quit"); return 0; }
+				}
+			return 0;
+		}
+
+		static bool Do(string[] w)
+		{
+			string cmd = w[0].ToLowerInvariant();
+			switch (cmd)
+			{
+				case "quit": case "exit": return false;
+				case "run": EngineLoop.Run(float.Parse(w[1], Inv)); Console.WriteLine("[host] t=" + Time.time.ToString("0.00", Inv) + "s frame " + EngineLoop.frameCount); break;
+				case "frames": for (int i = int.Parse(w[1]); i > 0; i--) EngineLoop.Step(); break;
+				case "click": Console.WriteLine("[host] click " + w[1] + ": " + (NGUIHost.Click(Need(w[1])) ? "done" : "not touchable")); break;
+				case "press": NGUIHost.Press(Need(w[1]), w.Length < 3 || w[2] != "0"); break;
+				case "send": Need(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(w[3]) : null); break;
+				case "call": Call(w); break;
+				case "add":
+					{
+						Type t = T(w[1]);
+						if (t == null || !typeof(Component).IsAssignableFrom(t)) { Console.WriteLine("[host] no script " + w[1]); break; }
+						var g = new GameObject(w[1]);
+						g.AddComponent(t);
+						Fill(g);
+						Scene.Roots.Add(g);
+						Console.WriteLine("[host] added " + w[1]);
+						break;
+					}
+				case "label": foreach (UILabel l in Need(w[1]).GetComponentsInChildren<UILabel>(true)) Console.WriteLine("  " + l.name + ": " + l.text); break;
+				case "show": Show(Need(w[1])); break;
+				case "tree":
+					if (w.Length > 1) Tree(Need(w[1]).transform, 0, w.Length > 2 ? int.Parse(w[2]) : 2);
+					else foreach (GameObject g in Scene.Roots) if (g != null) Tree(g.transform, 0, 0);
+					break;
+				case "status": Status(); break;
+				case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w.Length < 3 || w[2] != "0"); break;
+				case "mouse":
+					Input.SetMousePosition(new Vector3(float.Parse(w[1], Inv), float.Parse(w[2], Inv), 0));
+					if (w.Length > 3) Input.SetMouseButton(0, w[3] != "0");
+					break;
+				case "seed": UnityEngine.Random.InitState(int.Parse(w[1])); break;
+				case "pk": EngineLoop.Reset(); Scene.BuildPk(); Console.WriteLine("[host] PK scene built"); break;
+				case "game": EngineLoop.Reset(); Scene.BuildGame(); Console.WriteLine("[host] game scene built"); break;
+				default: Console.WriteLine("[host] unknown command " + w[0]); break;
+			}
+			return true;
+		}
+
+		static GameObject Need(string name)
+		{
+			GameObject g = Find(name);
+			if (g == null) throw new ArgumentException("no object named " + name);
+			return g;
+		}
+
+		static object Arg(string s)
+		{
+			if (int.TryParse(s, NumberStyles.Integer, Inv, out int i)) return i;
+			if (float.TryParse(s, NumberStyles.Float, Inv, out float f)) return f;
+			if (s == "true" || s == "false") return s == "true";
+			return s;
+		}
+
+		// call CLASS METHOD args: on CLASS.Static when it has one, else a static method
+		static void Call(string[] w)
+		{
+			Type t = T(w[1]);
+			if (t == null) { Console.WriteLine("[host] no class " + w[1]); return; }
+			object target = t.GetField("Static", BindingFlags.Static | BindingFlags.Public)?.GetValue(null);
+			foreach (MethodInfo m in t.GetMethods(F | BindingFlags.Static))
+			{
+				if (m.Name != w[2] || m.GetParameters().Length != w.Length - 3 || (!m.IsStatic && target == null)) continue;
+				ParameterInfo[] ps = m.GetParameters();
+				var a = new object[ps.Length];
+				for (int i = 0; i < ps.Length; i++) a[i] = Convert.ChangeType(Arg(w[3 + i]), ps[i].ParameterType, Inv);
+				object r = m.Invoke(m.IsStatic ? null : target, a);
+				Console.WriteLine("[host] " + w[1] + "." + w[2] + (m.ReturnType == typeof(void) ? " done" : " = " + Fmt(r)));
+				return;
+			}
+			Console.WriteLine("[host] no method " + w[1] + "." + w[2] + " with " + (w.Length - 3) + " argument(s)" + (target == null ? " (no Static yet)" : ""));
+		}
+
+		static string Fmt(object v)
+		{
+			if (v == null) return "null";
+			if (v is float f) return f.ToString("0.###", Inv);
+			if (v is UnityEngine.Object o) return o ? o.name : "null";
+			if (v is ICollection c && !(v is string)) return "[" + c.Count + "]";
+			return v.ToString();
+		}
+
+		static void Show(GameObject g)
+		{
+			Console.WriteLine("  " + g.name + " active=" + g.activeSelf + "/" + g.activeInHierarchy + " tag=" + g.tag + " pos=" + g.transform.position +
+				" children=" + g.transform.childCount + (g.isPlaceholder ? " (placeholder)" : ""));
+			foreach (Component c in g.GetComponents<Component>())
+			{
+				if (c is Transform) continue;
+				var parts = new List<string>();
+				if (c is UILabel l) parts.Add("text=" + l.text);
+				if (c is UISlider s) parts.Add("value=" + s.value.ToString("0.###", Inv));
+				if (c is Animator a) parts.Add("state0=" + a.GetCurrentAnimatorStateInfo(0).normalizedTime.ToString("0.00", Inv));
+				if (c.GetType().GetCustomAttribute<StandInAttribute>(true) == null)
+					for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+						foreach (FieldInfo f in t.GetFields(F | BindingFlags.DeclaredOnly))
+							if (!f.IsStatic && (f.FieldType.IsPrimitive || f.FieldType == typeof(string) || f.FieldType == typeof(Vector3)))
+								parts.Add(f.Name + "=" + Fmt(f.GetValue(c)));
+				Console.WriteLine("   [" + c.GetType().Name + "] " + string.Join(" ", parts));
+			}
+		}
+
+		static void Tree(Transform t, int depth, int max)
+		{
+			var names = new List<string>();
+			foreach (Component c in t.GetComponents<Component>()) if (!(c is Transform)) names.Add(c.GetType().Name);
+			Console.WriteLine(new string(' ', 2 + depth * 2) + t.name + " @" + t.position + (t.gameObject.activeSelf ? "" : " (off)") + " [" + string.Join(",", names) + "]" +
+				(t.childCount > 0 && depth >= max ? " +" + t.childCount : ""));
+			if (depth < max) for (int i = 0; i < t.childCount; i++) Tree(t.GetChild(i), depth + 1, max);
+		}
+
+		// one line on the battle: loading, state, counters, the team and the enemies on the field
+		static void Status()
+		{
+			var s = new List<string>();
+			s.Add("t=" + Time.time.ToString("0.0", Inv));
+			Probe(s, "gameLoadingScript", "currentState");
+			Probe(s, "gameLoadingUi", null);
+			Probe(s, "GameStateManager", "getIsGamePlaying");
+			Probe(s, "MapMoveManager", "getMapMoveSpeed");
+			Probe(s, "GamePassManager", "getGuanKaCurrentEnemy");
+			Probe(s, "GuanKaInfo", "getCurrentPlayerStage");
+			GameObject ec = Find("GameEnemyCreate");
+			if (ec != null) s.Add("enemies=" + ec.transform.childCount);
+			GameObject pm = Find("playerManagerScript");
+			if (pm != null)
+				for (int i = 0; i < pm.transform.childCount; i++)
+				{
+					Transform h = pm.transform.GetChild(i);
+					s.Add(h.name + "@" + h.position.x.ToString("0.0", Inv) + "," + h.position.z.ToString("0.0", Inv));
+				}
+			Console.WriteLine("[status] " + string.Join(" ", s));
+		}
+		static void Probe(List<string> s, string cls, string member)
+		{
+			Type t = T(cls);
+			object st = t?.GetField("Static", BindingFlags.Static | BindingFlags.Public)?.GetValue(null);
+			if (st == null) return;
+			if (member == null) { if (((Component)st).GetComponent<UISlider>() is UISlider sl) s.Add("loading=" + sl.value.ToString("0.00", Inv)); return; }
+			object v = t.GetMethod(member, F, null, Type.EmptyTypes, null)?.Invoke(st, null) ?? t.GetField(member, F)?.GetValue(st);
+			s.Add(cls + "." + member + "=" + Fmt(v));
+		}
+	}
+}

@@ -1,0 +1,59 @@
+// Stand-in for the analytics SDK (Umeng "统计"; own code, not the vendor's): every event is recorded and logged, nothing is sent.
+// Static is a ready instance, so no scene object is needed.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class GameTongji
+{
+	public enum Reason
+	{
+		REASON_DEAD,
+		REASON_TIME_OVER,
+	}
+
+	public static GameTongji Static = new GameTongji();
+
+	//every event, e.g. "UM_winLevel 3"
+	public static readonly List<string> events = new List<string>();
+
+	static void record(string eventStr)
+	{
+		events.Add(eventStr);
+		Debug.Log("[tongji stand-in] " + eventStr);
+	}
+
+	public static void UM_startLevel(int stage)
+	{
+		record("UM_startLevel " + stage);
+	}
+
+	public static void UM_winLevel(int stage)
+	{
+		record("UM_winLevel " + stage);
+	}
+
+	public static void UM_OnPaySuccess(int payID)
+	{
+		record("UM_OnPaySuccess " + payID);
+	}
+
+	public void Count_OnChargeSuccess()
+	{
+		record("Count_OnChargeSuccess");
+	}
+
+	public void receiveMessageWinLevel(int stage)
+	{
+		record("receiveMessageWinLevel " + stage);
+	}
+
+	public void receiveMessageLoseLevel(int stage, Reason reason)
+	{
+		record("receiveMessageLoseLevel " + stage + " " + reason);
+	}
+
+	public void setCurPlayLevel(int stage, int teamLevel)
+	{
+		record("setCurPlayLevel " + stage + " " + teamLevel);
+	}
+}
