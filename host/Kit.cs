@@ -188,19 +188,22 @@ namespace Host
 			return b;
 		}
 
+		// an object by name (GameObject.Find, then anywhere under the scene's roots, inactive too); "name#2" is the second
 		public static GameObject Find(string name)
 		{
-			GameObject g = GameObject.Find(name);
+			int n = 1, hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+			else n = 1;
+			GameObject g = n == 1 ? GameObject.Find(name) : null;
 			if (g != null) return g;
-			foreach (GameObject r in Scene.Roots) { Transform t = Deep(r.transform, name); if (t != null) return t.gameObject; }
-			return null;
+			var all = new List<Transform>();
+			foreach (GameObject r in Scene.Roots) if (r != null) Deep(r.transform, name, all);
+			return all.Count >= n ? all[n - 1].gameObject : null;
 		}
-		static Transform Deep(Transform t, string name)
+		static void Deep(Transform t, string name, List<Transform> found)
 		{
-			if (t == null) return null;
-			if (t.name == name) return t;
-			for (int i = 0; i < t.childCount; i++) { Transform r = Deep(t.GetChild(i), name); if (r != null) return r; }
-			return null;
+			if (t.name == name) found.Add(t);
+			for (int i = 0; i < t.childCount; i++) Deep(t.GetChild(i), name, found);
 		}
 	}
 }

@@ -37,7 +37,14 @@ namespace Host
 			var files = new List<string>(args);
 			string data = Path.Combine(Path.GetTempPath(), "game-host-" + Environment.ProcessId);
 			int at = files.IndexOf("--data");
-			if (at >= 0 && at + 1 < files.Count) { data = files[at + 1]; files.RemoveRange(at, 2); }
+			bool fresh = at < 0 || at + 1 >= files.Count;
+			if (!fresh) { data = files[at + 1]; files.RemoveRange(at, 2); }
+			try { return Session(data, files); }
+			finally { if (fresh) try { Directory.Delete(data, true); } catch (IOException) { } }
+		}
+
+		static int Session(string data, List<string> files)
+		{
 			Directory.CreateDirectory(data);
 			Application.persistentDataPath = data;
 			UnityEngine.Random.InitState(1);
@@ -196,13 +203,45 @@ namespace Host
 					Transform h = pm.transform.GetChild(i);
 					s.Add(h.name + "@" + h.position.x.ToString("0.0", Inv) + "," + h.position.z.ToString("0.0", Inv));
 				}
+			PkStatus(s);
 			Console.WriteLine("[status] " + string.Join(" ", s));
+		}
+		// the PK scene: the map's z, each team's heroes (x,z:what they do), bullets in flight per team, hit sparks showing
+		static void PkStatus(List<string> s)
+		{
+			GameObject map = Find("PkMapManager");
+			if (map == null) return;
+			s.Add("map.z=" + map.transform.position.z.ToString("0.0", Inv));
+			var acts = new Dictionary<int, string> { { 0, "-" }, { 1, "battle" }, { 111, "walk" }, { 161, "DODGE" }, { 301, "left" }, { 302, "right" }, { 303, "stand" }, { 304, "chase" } };
+			foreach (string team in new[] { "PkTeamDown", "PkTeamUp" })
+			{
+				GameObject tm = Find(team);
+				if (tm == null) continue;
+				var hs = new List<string>();
+				for (int i = 0; i < tm.transform.childCount; i++)
+				{
+					Transform h = tm.transform.GetChild(i);
+					hs.Add(h.name.Replace("(Clone)", "") + "@" + h.position.x.ToString("0.0", Inv) + "," + h.position.z.ToString("0.0", Inv) + ":" +
+						(Get(C(h.gameObject, "pkHeroLogic"), "playerCurrentState") is int st && acts.ContainsKey(st) ? acts[st] : "?"));
+				}
+				s.Add(team + "[" + string.Join(" ", hs) + "]");
+			}
+			int down = 0, up = 0, sparks = 0;
+			GameObject bc = Find("pkPlayerBulletCreator"), fx = Find("pkEffectCreator");
+			for (int i = 0; bc != null && i < bc.transform.childCount; i++)
+			{
+				GameObject b = bc.transform.GetChild(i).gameObject;
+				if (b.activeSelf && b.tag == "pkBulletTeamDown") down++;
+				if (b.activeSelf && b.tag == "pkBulletTeamUp") up++;
+			}
+			for (int i = 0; fx != null && i < fx.transform.childCount; i++) if (fx.transform.GetChild(i).gameObject.activeSelf) sparks++;
+			s.Add("bullets down=" + down + " up=" + up + " sparks=" + sparks);
 		}
 		static void Probe(List<string> s, string cls, string member)
 		{
 			Type t = T(cls);
 			object st = t?.GetField("Static", BindingFlags.Static | BindingFlags.Public)?.GetValue(null);
-			if (st == null) return;
+			if (st == null || (st is UnityEngine.Object o && !o)) return;
 			if (member == null) { if (((Component)st).GetComponent<UISlider>() is UISlider sl) s.Add("loading=" + sl.value.ToString("0.00", Inv)); return; }
 			object v = t.GetMethod(member, F, null, Type.EmptyTypes, null)?.Invoke(st, null) ?? t.GetField(member, F)?.GetValue(st);
 			s.Add(cls + "." + member + "=" + Fmt(v));

@@ -170,6 +170,7 @@ namespace Host
 			Set(S("normalHurtLabelManager", "normalHurtLabelManager"), "normalHurtLabelManager", "normalHurtLabel_Mould", Prefabs.normalLabel);
 			Set(S("critHurtLabelManager", "critHurtLabelManager"), "critHurtLabelManager", "critHurtLabel_Mould", Prefabs.critLabel);
 
+			Btn("teachingBigSkill", "playerUiManager", "toTouchTeachingBigSkill", "playerUiManager");
 			Btn("bossButton", "GamePassManager", "toTouchBossButton", "GamePassManager");
 			Btn("mainMenuButton", "GameHcbManager", "toTouchGamePlayingMainIcon", "GameHcbManager");
 			Btn("shenZhuangButton", "shenZhuangButton", "toTouchShenZhuangButton");

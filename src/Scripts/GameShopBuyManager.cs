@@ -246,7 +246,7 @@ public class GameShopBuyManager : MonoBehaviour
     {
         if (typeP == ZUAN_SHI)
         {
-            DalmebexGameSaveManager.Static.setTotalStrengthenStone(DalmebexGameSaveManager.Static.getTotalStrengthenStone() - priceP);
+            DalmebexGameSaveManager.Static.setTotalDiamond(DalmebexGameSaveManager.Static.getTotalDiamond() - priceP);
         }
         else
         {

@@ -266,6 +266,7 @@ public static class ADmanager  {
 		else if(curADid==4)//钻石
 		{
 			GameBuyResult.Static.setPayInfor(gamePayManager.PAYID_ZuanShi_1);
+			GameShopPanel.Static.PayZuanShiOk(GameShopPanel.Static.payID);
 			GameBuyResult.Static.DoPayResult("1");
 			int seconds = 24*60*60;
 			SetADcutDownTime(curADid,seconds);

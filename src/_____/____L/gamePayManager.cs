@@ -15,9 +15,9 @@ public static class gamePayManager
 	public const int PAYID_ShengZhuang_HONG = 203;
 
 	//商店英雄装备（人民币，shop_equip 的 Paynum）
-	public const int PAYID_SD_ShengZhuang_ZI = 211;
-	public const int PAYID_SD_ShengZhuang_CHENG = 212;
-	public const int PAYID_SD_ShengZhuang_HONG = 213;
+	public const int PAYID_SD_ShengZhuang_ZI = 204;
+	public const int PAYID_SD_ShengZhuang_CHENG = 205;
+	public const int PAYID_SD_ShengZhuang_HONG = 206;
 
 	//钻石包  商店第tag个 = 306 - tag
 	public const int PAYID_ZuanShi_1 = 306;
@@ -28,17 +28,17 @@ public static class gamePayManager
 	public const int PAYID_ZuanShi_6 = 301;
 
 	//解锁英雄 11 12 15（钻石，shop_price_zs）
-	public const int PAYID_TieQuanHuJieSuo = 401;
-	public const int PAYID_HuoYanHeJieSuo = 402;
-	public const int PAYID_BingFengLuJieSuo = 403;
+	public const int PAYID_TieQuanHuJieSuo = 101;
+	public const int PAYID_HuoYanHeJieSuo = 102;
+	public const int PAYID_BingFengLuJieSuo = 103;
 
 	//成长大礼包
-	public const int PAYID_ChengZhangLibao = 404;
+	public const int PAYID_ChengZhangLibao = 104;
 
 	//战斗内支付
-	public const int PAYID_PLAYING_FuHuo = 501;
-	public const int PAYID_PLAYING_XiaoDuiShengJi = 502;
-	public const int PAYID_PLAYING_ZhuangBeiShengJi = 503;
+	public const int PAYID_PLAYING_FuHuo = 401;
+	public const int PAYID_PLAYING_XiaoDuiShengJi = 402;
+	public const int PAYID_PLAYING_ZhuangBeiShengJi = 403;
 
 	//礼包
 	public const int PAYID_libao_JStqh = 601;

@@ -64,7 +64,7 @@ public class ShangCheng: MonoBehaviour {
 		musicManager.Static.playButtonEffect();
 		float curMoney = UiSaveDateManager.Static.getTotalDiamond();
 
-		if(curMoney>=150){
+		if(curMoney>=moneyNum){
 			UiSaveDateManager.Static.setTotalDiamond (curMoney-moneyNum);
 			NGUITools.SetActive(shangChengPanel.gameObject,false);
 			UiSaveDateManager.Static.toBuyChengZhangDaLiBaoSucess(GameDateShare.getCurRoleID());

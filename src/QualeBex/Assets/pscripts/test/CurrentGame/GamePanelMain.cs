@@ -1786,11 +1786,11 @@ public class GamePanelMain : MonoBehaviour
         isChanging = true;
         Invoke("destoryTestObj", .8f);
         heroItem curHeroItem = curHeroObject.GetComponent<heroItem>();
-        if (!userDateManger.Static.getHeroHaslockByID(curHeroIndex))
+        if (!userDateManger.Static.getHeroHaslockByID(curHeroID))
         {
 
             bianshenLable.text = "变身";
-            userDateManger.Static.setHeroHaslockByID(curHeroIndex, true);
+            userDateManger.Static.setHeroHaslockByID(curHeroID, true);
             curHeroItem.getLockImg().enabled = false;
             NGUITools.SetActive(curHeroObject.transform.Find("GameObject1").gameObject, false);
             NGUITools.SetActive(curHeroObject.transform.Find("GameObject2").gameObject, true);
@@ -1915,7 +1915,7 @@ public class GamePanelMain : MonoBehaviour
             }
         }
 
-        if (userDateManger.Static.getHeroHaslockByID(curHeroIndex))
+        if (userDateManger.Static.getHeroHaslockByID(curHeroID))
         {
             bianshenLable.text = "变身";
         }
