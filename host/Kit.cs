@@ -18,6 +18,9 @@ namespace Host
 		public static readonly SortedSet<string> MissingClasses = new SortedSet<string>();
 		static GameObject slotHolder;
 
+		// a class of the game that may be absent by design (no note of it)
+		public static bool Has(string name) { return game.GetType(name) != null; }
+
 		public static Type T(string name)
 		{
 			Type t = game.GetType(name) ?? game.GetType("UnityEngine." + name) ?? game.GetType("Spine.Unity." + name);

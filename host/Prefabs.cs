@@ -16,20 +16,52 @@ namespace Host
 		public static readonly string[] EnemyIds = { "010", "020", "021", "022", "030", "040", "050", "060", "070", "080", "090", "100",
 			"110", "120", "130", "140", "150", "160", "170", "180", "190", "200", "210", "220", "230" };
 
+		const int CoinLayer = 10;
 		public static GameObject playerUi, playerJumpUi, enemyHp, extraEffect, equipDrop, normalLabel, critLabel, pkHit;
 		public static Dictionary<string, GameObject> heroBullets, enemyCreators, effects, gold, pkBullets;
 		static bool built;
+
+		// the name of an animator state hash (for the host's "show")
+		static readonly string[] stateNames = { "walk", "stand", "backward", "jumpDown", "deadDown", "reviveDown", "spActionDown", "bigSkillDown",
+			"run", "attack", "jumpUp", "deadUp", "reviveUp", "spActionUp", "bigSkillUp", "waitFor", "idle", "move", "attack1", "attack2",
+			"dead", "debut", "injured" };
+		public static readonly HashSet<AnimatorController> TwoLayers = new HashSet<AnimatorController>();
+		public static string StateName(int hash)
+		{
+			foreach (string n in stateNames) if (Animator.StringToHash(n) == hash) return n;
+			return hash == 0 ? "-" : hash.ToString();
+		}
 
 		public static void Build()
 		{
 			if (built) return;
 			built = true;
+			Tiles();
 			Heroes();
 			Enemies();
 			Bullets();
 			Panels();
 			Ui();
 			Pk();
+		}
+
+		// ---- map/<tile>: plain road tiles 20 units long, named in the stage map files (guanKa*.csv column 0) and pkMap.csv ---
+		static void Tiles()
+		{
+			var names = new SortedSet<string>();
+			string root = Resources.DataRoot;
+			if (!Directory.Exists(root)) return;
+			var mapFiles = new SortedSet<string>();
+			foreach (string f in Directory.GetFiles(root, "guanKaTest*.csv"))
+				foreach (string line in File.ReadAllLines(f)) { string c = line.Split(',')[0].Trim(); if (c.EndsWith(".csv")) mapFiles.Add(c); }
+			foreach (string mf in mapFiles)
+				if (File.Exists(Path.Combine(root, mf)))
+					foreach (string line in File.ReadAllLines(Path.Combine(root, mf))) foreach (string n in line.Split(',')[0].Split('#')) names.Add(n.Trim());
+			if (File.Exists(Path.Combine(root, "pkMap.csv")))
+				foreach (string line in File.ReadAllLines(Path.Combine(root, "pkMap.csv")))
+					if (line.Split(',').Length > 1) foreach (string n in line.Split(',')[1].Split('#')) names.Add(n.Trim());
+			foreach (string n in names)
+				if (n.Length > 0 && n != "tiles" && n != "blocks") Kid(Prefab("map/" + n), "ground", "MeshRenderer").transform.localPosition = new Vector3(0, 0, 10);
 		}
 
 		// ---- heroes: players/heroNN -------------------------------------------------------------------------------
@@ -71,6 +103,7 @@ namespace Host
 			c.AddEvent("bigSkillUp", 0.4f, "toBigSkillEffectCreate");
 			c.AddEvent("bigSkillUp", 0.45f, "playExtraEffect");
 			c.AddEvent("bigSkillUp", 0.95f, "toBigSkillActionEnd");
+			TwoLayers.Add(c);
 			return c;
 		}
 
@@ -91,6 +124,10 @@ namespace Host
 					Set(h, logic, "leftGun", Kid(model, "leftGun"));
 					Set(h, logic, "rightGun", Kid(model, "rightGun"));
 				}
+				// each hero picks up the coins and stones (layer CoinLayer) it runs over
+				Add(h, "GameCoinMagneticLogic");
+				Set(h, "GameCoinMagneticLogic", "coinLayer", new LayerMask { value = 1 << CoinLayer });
+				Set(h, "GameCoinMagneticLogic", "m_radius", 0.5f);
 				Fill(h);
 			}
 		}
@@ -126,7 +163,7 @@ namespace Host
 
 		static void Enemy(string path, string logic, string kind, AnimatorController ctl, bool approach)
 		{
-			if (T(logic) == null) return;
+			if (!Has(logic)) return;    // b230 has no C class: a stage naming it gets a blank boss (see notes/3)
 			GameObject e = Prefab(path, "Animator " + logic + (approach ? " mapMoveScript" : ""));
 			e.GetComponent<Animator>().controller = ctl;
 			Box(e, new Vector3(0, 0.8f, 0), kind == "A" ? new Vector3(1f, 1.6f, 1f) : new Vector3(2.4f, 2.4f, 2f));
@@ -209,8 +246,9 @@ namespace Host
 			gold = new Dictionary<string, GameObject>();
 			foreach (string g in new[] { "gold_Mould", "silver_Mould", "strengthStone_Mould" })
 			{
-				GameObject m = Mould(g, "Rigidbody GameGoldLogic");
+				GameObject m = Mould(g, "Rigidbody GameGoldLogic mapMoveScript");   // dropped on the road: it scrolls with the map
 				m.AddComponent<SphereCollider>().isTrigger = true;
+				m.layer = CoinLayer;
 				Kid(m, "view", "MeshRenderer");
 				Fill(m);
 				gold[g] = m;
@@ -240,6 +278,32 @@ namespace Host
 			{
 				OnDone(l, "TweenScale", 0, "toAnimation1End");
 				OnDone(l, "TweenScale", 1, "toAnimation2End");
+			}
+		}
+
+		// ---- what a script put on a new object by the host's "add" needs from the inspector (the rest: Standalone.Setup) ------
+		public static void Preset(GameObject g, string script)
+		{
+			if (script != "GameUiPanelManager") return;
+			// the old three-panel start: panels with their buttons at child 1-2 (C: its tweens on child 1), wired as in Unity
+			foreach (string k in new[] { "A", "B", "C" })
+			{
+				GameObject p = Mould("uiPanel" + k, "UIPanel GameUiPanelLogic" + k);
+				Kid(p, "bg", "UISprite");
+				GameObject b1 = Kid(p, "b1", k == "C" ? "UIWidget TweenPosition*2" : "UISprite UIButton BoxCollider");
+				GameObject b2 = Kid(p, "b2", k == "B" ? "UISprite" : "UISprite UIButton BoxCollider");
+				var logic = (MonoBehaviour)C(p, "GameUiPanelLogic" + k);
+				if (logic == null) continue;
+				if (k == "A") { b1.GetComponent<UIButton>().onClick.Add(new EventDelegate(logic, "toPressButtonStartGame")); b2.GetComponent<UIButton>().onClick.Add(new EventDelegate(logic, "toPressButtonInfo")); }
+				if (k == "B") b1.GetComponent<UIButton>().onClick.Add(new EventDelegate(logic, "toPressButtonA"));
+				if (k == "C")
+				{
+					b2.GetComponent<UIButton>().onClick.Add(new EventDelegate(logic, "toPressButtonA"));
+					((UITweener)C(b1, "TweenPosition", 0)).onFinished.Add(new EventDelegate(logic, "playApearAnimationEnd"));
+					((UITweener)C(b1, "TweenPosition", 1)).onFinished.Add(new EventDelegate(logic, "playDisApearAnimationEnd"));
+				}
+				Fill(p);
+				Set(g, script, "uiPanelMould" + k, p);
 			}
 		}
 

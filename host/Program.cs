@@ -2,17 +2,21 @@
 // standard input or from the files named on the command line, and runs frames. What the game logs goes to stdout/stderr.
 //
 //   run N              run N seconds of game time (frames of Time.deltaTime)        frames N   run N frames
+//   until CLASS MEMBER VALUE [MAX]   run until CLASS.Static.MEMBER (method or field) shows VALUE, at most MAX s (60)
 //   click NAME         touch an object by name (NGUI click: UIButton/UIEventTrigger delegates and OnClick)
 //   press NAME 0|1     NGUI press / release
+//   drag NAME DX DY    NGUI drag: press, OnDrag(DX,DY), release              audio       the audio sources playing now
 //   send NAME METHOD [ARG]     SendMessage to an object (ARG: int, float, true/false or text)
 //   call CLASS METHOD [ARG...] call a method of CLASS.Static (or a static method of CLASS), arguments converted as needed
 //   add SCRIPT         put SCRIPT on a new object named after it (it Awakes now, Starts on the next frame)
 //   label NAME         print the UILabel texts on and under an object       show NAME   print an object and its scripts' fields
+//                      (NAME: an object's name, "name#2" for the second of that name, or "object.field" for a script's field)
 //   tree [NAME] [D]    print the hierarchy (roots, or under NAME, D levels)  status      a short summary of the battle
 //   key KEY 0|1        a key down/up (UnityEngine.KeyCode name)              mouse X Y 0|1   mouse position and button 0
 //   pk                 a new scene: the PK battle                            game        a new scene: the game again
 //   seed N             seed UnityEngine.Random                               quit        stop
 // Options: --data DIR keeps the save (Application.persistentDataPath) in DIR; without it each run starts a fresh save.
+//          --ads switches the game's own ad setting on (ADmanager.IS_OPEN_AD): the ad stand-in then reports videos as watched.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,6 +49,8 @@ namespace Host
 
 		static int Session(string data, List<string> files)
 		{
+			int ads = files.IndexOf("--ads");
+			if (ads >= 0) { ADmanager.IS_OPEN_AD = true; files.RemoveAt(ads); }
 			Directory.CreateDirectory(data);
 			Application.persistentDataPath = data;
 			UnityEngine.Random.InitState(1);
@@ -68,16 +74,26 @@ namespace Host
 			return 0;
 		}
 
-		static bool Do(string[] w)
+		public static bool Do(string[] w)
 		{
 			string cmd = w[0].ToLowerInvariant();
 			switch (cmd)
 			{
 				case "quit": case "exit": return false;
 				case "run": EngineLoop.Run(float.Parse(w[1], Inv)); Console.WriteLine("[host] t=" + Time.time.ToString("0.00", Inv) + "s frame " + EngineLoop.frameCount); break;
+				case "until": Until(w); break;
 				case "frames": for (int i = int.Parse(w[1]); i > 0; i--) EngineLoop.Step(); break;
 				case "click": Console.WriteLine("[host] click " + w[1] + ": " + (NGUIHost.Click(Need(w[1])) ? "done" : "not touchable")); break;
 				case "press": NGUIHost.Press(Need(w[1]), w.Length < 3 || w[2] != "0"); break;
+				case "drag":
+					{
+						GameObject g = Need(w[1]);
+						NGUIHost.Press(g, true);
+						g.SendMessage("OnDrag", new Vector2(float.Parse(w[2], Inv), float.Parse(w[3], Inv)));
+						NGUIHost.Press(g, false);
+						break;
+					}
+				case "audio": Audio(); break;
 				case "send": Need(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(w[3]) : null); break;
 				case "call": Call(w); break;
 				case "add":
@@ -85,8 +101,12 @@ namespace Host
 						Type t = T(w[1]);
 						if (t == null || !typeof(Component).IsAssignableFrom(t)) { Console.WriteLine("[host] no script " + w[1]); break; }
 						var g = new GameObject(w[1]);
+						g.SetActive(false);
 						g.AddComponent(t);
+						Prefabs.Preset(g, w[1]);
+						Standalone.Setup(g, w[1]);
 						Fill(g);
+						g.SetActive(true);
 						Scene.Roots.Add(g);
 						Console.WriteLine("[host] added " + w[1]);
 						break;
@@ -111,11 +131,40 @@ namespace Host
 			return true;
 		}
 
+		// an object by name ("name#2" the second of that name), or "object.field" for what a script's field holds
 		static GameObject Need(string name)
 		{
 			GameObject g = Find(name);
+			int dot = name.LastIndexOf('.');
+			if (g == null && dot > 0 && Find(name.Substring(0, dot)) is GameObject owner)
+				foreach (Component c in owner.GetComponents<Component>())
+				{
+					object v = Get(c, name.Substring(dot + 1));
+					if (v is Component vc && vc) return vc.gameObject;
+					if (v is GameObject vg && vg) return vg;
+				}
 			if (g == null) throw new ArgumentException("no object named " + name);
 			return g;
+		}
+
+		// until CLASS MEMBER VALUE [MAX]: run frames until CLASS.Static's method/field MEMBER shows VALUE (at most MAX s, default 60)
+		static void Until(string[] w)
+		{
+			Type t = T(w[1]);
+			float max = w.Length > 4 ? float.Parse(w[4], Inv) : 60f, end = Time.time + max;
+			string seen = "?";
+			while (Time.time < end)
+			{
+				object st = t?.GetField("Static", BindingFlags.Static | BindingFlags.Public)?.GetValue(null);
+				if (st != null)
+				{
+					object v = t.GetMethod(w[2], F, null, Type.EmptyTypes, null)?.Invoke(st, null) ?? t.GetField(w[2], F)?.GetValue(st);
+					seen = Fmt(v);
+					if (string.Equals(seen, w[3], StringComparison.OrdinalIgnoreCase)) break;
+				}
+				EngineLoop.Step();
+			}
+			Console.WriteLine("[host] until " + w[1] + "." + w[2] + "=" + w[3] + ": " + seen + " at t=" + Time.time.ToString("0.00", Inv));
 		}
 
 		static object Arg(string s)
@@ -156,7 +205,7 @@ namespace Host
 
 		static void Show(GameObject g)
 		{
-			Console.WriteLine("  " + g.name + " active=" + g.activeSelf + "/" + g.activeInHierarchy + " tag=" + g.tag + " pos=" + g.transform.position +
+			Console.WriteLine("  " + g.name + " active=" + g.activeSelf + "/" + g.activeInHierarchy + " tag=" + g.tag + " pos=" + g.transform.position + " rot=" + g.transform.eulerAngles +
 				" children=" + g.transform.childCount + (g.isPlaceholder ? " (placeholder)" : ""));
 			foreach (Component c in g.GetComponents<Component>())
 			{
@@ -164,7 +213,12 @@ namespace Host
 				var parts = new List<string>();
 				if (c is UILabel l) parts.Add("text=" + l.text);
 				if (c is UISlider s) parts.Add("value=" + s.value.ToString("0.###", Inv));
-				if (c is Animator a) parts.Add("state0=" + a.GetCurrentAnimatorStateInfo(0).normalizedTime.ToString("0.00", Inv));
+				if (c is Animator a)
+					for (int layer = 0; layer < (Prefabs.TwoLayers.Contains(a.controller) ? 2 : 1); layer++)
+					{
+						AnimatorStateInfo si = a.GetCurrentAnimatorStateInfo(layer);
+						parts.Add("layer" + layer + "=" + Prefabs.StateName(si.shortNameHash) + "@" + si.normalizedTime.ToString("0.00", Inv));
+					}
 				if (c.GetType().GetCustomAttribute<StandInAttribute>(true) == null)
 					for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 						foreach (FieldInfo f in t.GetFields(F | BindingFlags.DeclaredOnly))
@@ -172,6 +226,26 @@ namespace Host
 								parts.Add(f.Name + "=" + Fmt(f.GetValue(c)));
 				Console.WriteLine("   [" + c.GetType().Name + "] " + string.Join(" ", parts));
 			}
+		}
+
+		// every AudioSource (or list of them) held by a scene script that is playing: owner.field, object and volume
+		static void Audio()
+		{
+			var seen = new HashSet<AudioSource>();
+			foreach (GameObject r in Scene.Roots)
+				if (r != null)
+					foreach (MonoBehaviour mb in r.GetComponentsInChildren<MonoBehaviour>(true))
+						for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+							foreach (FieldInfo f in t.GetFields(F | BindingFlags.DeclaredOnly))
+							{
+								var list = new List<AudioSource>();
+								if (f.GetValue(mb) is AudioSource one) list.Add(one);
+								else if (f.GetValue(mb) is IEnumerable<AudioSource> many) list.AddRange(many);
+								foreach (AudioSource a in list)
+									if (a != null && a.isPlaying && seen.Add(a))
+										Console.WriteLine("  " + t.Name + "." + f.Name + ": " + a.name + " volume=" + a.volume.ToString("0.###", Inv));
+							}
+			if (seen.Count == 0) Console.WriteLine("  (no audio playing)");
 		}
 
 		static void Tree(Transform t, int depth, int max)

@@ -54,7 +54,7 @@ namespace Host
 				FiveElementsManager GameTongji DalmebexADManager PriceManager FirstGameDataManager GameValueTools GameEquipIconShowTools
 				GameStatisticsManager DalmebexGameSaveManager DalmebexGameSaveManager2 GameSaveDateManager UiSaveDateManager userDateManger
 				DalmebexAtlasManager GameStateManager MapMoveManager GameHcbManager GameLoadEnemyHelper EnemyInfoManager
-				GamePlayingPayManager DalmebexGameAudioManager gameNewSoundEffect GameResult
+				GamePlayingPayManager DalmebexGameAudioManager gameNewSoundEffect GameResult GameMovieManager ADunity
 				EquipStarCreateManager EquipEffectValueCreateManager EquipSingleEffectCreateManager EquipEffectInfo
 				StarEffectNumCreateManager HeroExtraEquipmentManager EquipDropManager BossDropManager BossDropEquipStarCreateManager
 				BoxDropManager BoxDropEquipStarCreateManager RewardManager RandomBoxCreator SmeltManager GameShopBuyManager TeamManager
@@ -120,7 +120,7 @@ namespace Host
 			foreach (string b in new[] { "TeHuiLiBaoButton", "BianShenLiBaoButton", "ZuanShiLiBaoButton", "shenZhuangButton", "randomVideoRewardButton" })
 				if (T(b) != null) S(b, "UISprite UIButton BoxCollider " + b);
 			M(@"guanKaAnimationLogic gamePassAnimationLogic bossWarnningAnimationLogic freeLibaoPannel GamePanelQuit ShareUIpannel GetInfoManager
-				teachSprite spineTeachingMove guideHand spineMainButtonFinger spineGuaJi dalmebexInputController");
+				teachSprite spineTeachingMove guideHand spineMainButtonFinger spineGuaJi");
 			GameObject freeLibao = Find("freeLibaoPannel");
 			if (freeLibao != null) foreach (string k in new[] { "BG", "Label1", "Label2", "Label3", "Label4", "widget1" }) Ph(k, freeLibao.transform);
 			S("gameEnemyBullet");
@@ -131,7 +131,8 @@ namespace Host
 			cam.transform.position = new Vector3(0, 4.18f, -0.13f);
 			cam.transform.rotation = Quaternion.Euler(38, 0, 0);
 			Set(cam, "camerFollowScript", "mainCamera", cam.GetComponent<Camera>());
-			M("playerManagerScript");
+			// the drag input after playerManagerScript: its Update moves the centre that playerManagerScript.Update resets to the middle hero
+			M("playerManagerScript dalmebexInputController");
 			GameObject pui = S("playerUiManager", "playerUiManager");
 			Set(pui, "playerUiManager", "playerUiMould", Prefabs.playerUi);
 			Set(pui, "playerUiManager", "teachingBigSkill", S("teachingBigSkill", "UISprite teachBigSkill"));
@@ -170,6 +171,11 @@ namespace Host
 			Set(S("normalHurtLabelManager", "normalHurtLabelManager"), "normalHurtLabelManager", "normalHurtLabel_Mould", Prefabs.normalLabel);
 			Set(S("critHurtLabelManager", "critHurtLabelManager"), "critHurtLabelManager", "critHurtLabel_Mould", Prefabs.critLabel);
 
+			// the coin magnet in front of the team (the coins carry layer 8)
+			GameObject magnet = S("coinMagnet", "GameCoinMagneticLogic");
+			magnet.transform.position = new Vector3(0, 0, 3);
+			Set(magnet, "GameCoinMagneticLogic", "coinLayer", new LayerMask { value = 1 << 8 });
+			Set(magnet, "GameCoinMagneticLogic", "m_radius", 3f);
 			Btn("teachingBigSkill", "playerUiManager", "toTouchTeachingBigSkill", "playerUiManager");
 			Btn("bossButton", "GamePassManager", "toTouchBossButton", "GamePassManager");
 			Btn("mainMenuButton", "GameHcbManager", "toTouchGamePlayingMainIcon", "GameHcbManager");
@@ -178,6 +184,7 @@ namespace Host
 			Btn("TeHuiLiBaoButton", "TeHuiLiBaoButton", "toTouchTeHuiButton");
 			Btn("BianShenLiBaoButton", "BianShenLiBaoButton", "toTouchBianShenButton");
 			Btn("ZuanShiLiBaoButton", "ZuanShiLiBaoButton", "toTouchZuanShiButton");
+			Menus.Build(main);
 			Go();
 			// fields that the code fills itself at run time (a placeholder there would pass its null checks)
 			foreach (var f in new[] { "playerManagerScript.playerMiddle", "playerManagerScript.playerLeft", "playerManagerScript.playerRight",
@@ -187,6 +194,7 @@ namespace Host
 				GameObject g = Find(p[0]);
 				if (g != null && C(g, p[0]) != null && Get(C(g, p[0]), p[1]) is GameObject o && o.isPlaceholder) Set(C(g, p[0]), p[1], null);
 			}
+			Menus.AfterGo();
 		}
 
 		// the PK scene (no entry in the game: a separate Unity scene): map, two teams, bullets, effects, camera

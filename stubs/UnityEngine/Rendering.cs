@@ -17,7 +17,8 @@ namespace UnityEngine
 			get { if (!ownsMaterial) { shared = shared == null ? new Material() : new Material(shared); ownsMaterial = true; } return shared; }
 			set { shared = value; ownsMaterial = true; }
 		}
-		public Material sharedMaterial { get { return shared; } set { shared = value; ownsMaterial = false; } }
+		// a renderer of missing art still has a (blank) material, as the game's renderers all had one
+		public Material sharedMaterial { get { if (shared == null) shared = new Material(); return shared; } set { shared = value; ownsMaterial = false; } }
 	}
 
 	[StandIn]

@@ -46,6 +46,8 @@ public class GameHcbManager : MonoBehaviour {
 			mainMenuButton.Static.spineFinger.SetActive(false);
 			spineMainButtonFinger.Static.toStopAnimation();
 			teachSprite.Static.toClose();
+			//主界面的新手引导（guideHand：升级、一键强化、一键换装、战斗）
+			GameDateShare.setIsUIGuide(true);
 			this.isTeachingFuHuoWaiting = true;
 		}
 		this.toSetHcbUiShow();

@@ -129,7 +129,7 @@ public class uiGuaJiManager : MonoBehaviour
 
 		//开始对一些缓存的数据进行介绍
 		int currentStage = DalmebexGameSaveManager.Static.getCurrentStage ();//关卡
-		if (currentStage < 30)
+		if (currentStage <= 30)
 		{
 			spStrA = "" + (30 - currentStage)  ;
 			spStrB = "1.5" ;

@@ -281,7 +281,7 @@ public class uiTimeLogic : MonoBehaviour
 			totalSecond -- ;
 			msecTimeCount -- ;
 			
-			refreshMsecLabel ((int)(msecTimeCount * 100));
+			refreshMsecLabel (99 - (int)(msecTimeCount * 100));
 			//刷新标签
 			refreshTimeValue (totalSecond);
 			
@@ -298,7 +298,7 @@ public class uiTimeLogic : MonoBehaviour
 		}
 		else
 		{
-			refreshMsecLabel ((int)(msecTimeCount * 100));
+			refreshMsecLabel (99 - (int)(msecTimeCount * 100));
 		}
 	}
 	private void refreshMsecLabel(int valueP)

@@ -298,7 +298,7 @@ public class playerManagerScript : MonoBehaviour {
             camerFollowScript.Static.toStateBigSkill(playerMiddle.transform.GetChild(0));
             playerMiddle.SendMessage("toStateBigSkill");
             EnemyBulletCreator.Static.toClearAllBullet();
-            MapMoveManager.Static.toBigSkill(DalmebexGameSaveManager.Static.getMiddleHeroId());
+            MapMoveManager.Static.toBigSkill(playerMiddleHeroId);
         }
     }
 
@@ -324,7 +324,7 @@ public class playerManagerScript : MonoBehaviour {
             camerFollowScript.Static.toStateBigSkill(playerLeft.transform.GetChild(0));
             playerLeft.SendMessage("toStateBigSkill");
             EnemyBulletCreator.Static.toClearAllBullet();
-            MapMoveManager.Static.toBigSkill(DalmebexGameSaveManager.Static.getLeftHeroId());
+            MapMoveManager.Static.toBigSkill(playerLeftHeroId);
         }
     }
 
@@ -350,7 +350,7 @@ public class playerManagerScript : MonoBehaviour {
             camerFollowScript.Static.toStateBigSkill(playerRight.transform.GetChild(0));
             playerRight.SendMessage("toStateBigSkill");
             EnemyBulletCreator.Static.toClearAllBullet();
-            MapMoveManager.Static.toBigSkill(DalmebexGameSaveManager.Static.getRightHeroId());
+            MapMoveManager.Static.toBigSkill(playerRightHeroId);
         }
     }
 
@@ -525,6 +525,7 @@ public class playerManagerScript : MonoBehaviour {
             if (!DalmebexGameSaveManager.Static.getIsBagFull())
             {
                 EquipDropCreate.Static.toCreateEquipDrop(position);
+                EquipDropManager.Static.toCreateOneDropEquip();
             }
         }
     }

@@ -26,4 +26,8 @@ public class bossHp : MonoBehaviour {
         // 显示场景对象
         this.gameObject.SetActive(isP);
     }
+
+    // 小boss(enemyNNNLogicB)发来的血条消息
+    public void setBossPercent(float valueP) { setPercent(valueP); }
+    public void setIsBossShow(bool isP) { setIsShow(isP); }
 }

@@ -24,7 +24,7 @@ public class gameCoin : MonoBehaviour {
 	public void setNumber(float valueP)
 	{
 		numLabel.text = GameValueTools.Static.getCoinLabelString(valueP);
-		currentCoin = targetCoin;
+		currentCoin = valueP;
 		targetCoin = valueP;
 		addSpeed = 0;
 		lastCoin = currentCoin;

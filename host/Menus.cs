@@ -1,0 +1,182 @@
+// The main menu (GamePanelMain) as the game scene's UI prefab had it: the sub-panels that carry the game's scripts
+// (skills, shop, formation, bag, growth pack, guide), the buttons that Unity's inspector wired to GamePanelMain's and the
+// panels' click methods, the quit dialog's buttons and the divine-gear panel. Called by Scene.BuildGame before Go().
+// Names are the ones the code looks up (Find) or the prefab's button names; the clicks only reach the game's own methods.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static class Menus
+	{
+		// a button (a placeholder: its label and sprites are made as code asks) named name under parent, wired to target.method (and set on target's field when given)
+		static GameObject Bt(GameObject parent, string name, Component target, string method, string field = null)
+		{
+			GameObject b = Add(Ph(name, parent.transform), "UIButton BoxCollider");
+			if (target != null) NGUIHost.Wire(b, (MonoBehaviour)target, method);
+			if (field != null) Set(target, field, b);
+			return b;
+		}
+		// a sub-panel of the menu: a placeholder object (missing layout) with the game's script on it, set on owner.field
+		static GameObject Panel(Component owner, string field, Transform parent, string spec)
+		{
+			GameObject p = Ph(field, parent);
+			Add(p, "UIPanel " + spec);
+			Set(owner, field, p);
+			return p;
+		}
+
+		public static void Build(GameObject main)
+		{
+			WirePrefabs();
+			Component gpm = C(main, "GamePanelMain");
+			GameObject uiRoot = Find("UI Root");
+			if (gpm == null || uiRoot == null) return;
+			UIPanel mainPanel = main.GetComponent<UIPanel>();
+			// the shop and the formation panel look GamePanelMain up beside themselves (parent.Find("GamePanelMain"))
+			main.transform.SetParent(uiRoot.transform, false);
+
+			// the hero head buttons, named as moveToSelectHero reads them (index order of checkHeroHeadUpRedTishi)
+			var heads = (System.Collections.IList)Get(gpm, "listHeadBt");
+			int[] headIds = { 2, 1, 5, 15, 12, 11 };
+			for (int i = 0; i < heads.Count && i < 6; i++) ((Component)heads[i]).gameObject.name = "head" + headIds[i];
+			Ph("renWuSlectWidget", main.transform);
+
+			// skills
+			GameObject jn = Panel(gpm, "jinengWidget", main.transform, "jinengWidget");
+			Set(jn, "jinengWidget", "gamePanelMain", mainPanel);
+			// bag and smelting
+			GameObject bag = Panel(gpm, "beibaoPannel", main.transform, "beibaoRonglianPannel");
+			Component bb = C(bag, "beibaoRonglianPannel");
+			Set(bb, "beibaoPannel", bag);
+			Set(bb, "gameMain_Panel", mainPanel);
+			Bt(bag, "bt_ronglian", bb, "bt_ronglian_click", "bt_ronglian");
+			Bt(bag, "bt_beibao_close", bb, "bt_closePanel");
+			Bt(bag, "bt_addItem", bb, "bt_addItem_click");
+			GameObject more = Panel(bb, "kuochongBeiBaoPanel", bag.transform, "");
+			Bt(more, "bt_kuochong_sure", bb, "bt_kuochongBeiBao_sure_click");
+			Bt(more, "bt_kuochong_cancel", bb, "bt_kuochongBeiBao_cancle_click");
+			// growth pack / hero unlock
+			GameObject sc = Panel(gpm, "shangChengPanel", main.transform, "ShangCheng");
+			Component scc = C(sc, "ShangCheng");
+			Set(scc, "shangChengPanel", sc);
+			Set(scc, "gamePanelMain", mainPanel);
+			Bt(sc, "bt_chengzhang_buy", scc, "bt_buy_click", "bt_buy");
+			Bt(sc, "bt_jiesuo_buy", scc, "bt_buy1_click", "bt_buyH");
+			// the shop (tabs and items wire themselves in Awake/initData)
+			GameObject shop = (GameObject)Get(gpm, "shopPanel");
+			shop.transform.SetParent(uiRoot.transform, false);
+			Add(shop, "UIPanel GameShopPanel");
+			// formation: three places (middle, left, right) and a draggable head per hero
+			GameObject zx = Panel(gpm, "zhenxing_Panel", uiRoot.transform, "GameZhenxingPanel");
+			Component zxc = C(zx, "GameZhenxingPanel");
+			Set(zxc, "_zhenxingPanel", zx);
+			Set(zxc, "gameMain_Panel", mainPanel);
+			GameObject heroes = Kid(zx, "HeroWidget");
+			Set(zxc, "_HeroWidget", heroes);
+			Kid(heroes, "LocalPos1", "GameZhenLocalPos").transform.localPosition = new Vector3(0, 100, 0);
+			Kid(heroes, "LocalPos2", "GameZhenLocalPos").transform.localPosition = new Vector3(-200, 0, 0);
+			Kid(heroes, "LocalPos3", "GameZhenLocalPos").transform.localPosition = new Vector3(200, 0, 0);
+			foreach (int id in new[] { 1, 2, 3, 4, 5, 11, 12, 13, 14, 15 }) Kid(heroes, "hero" + id, "UISprite BoxCollider GameZhenLocalMove").transform.localPosition = new Vector3(500, 0, 0);
+			List(zxc, "_iconItem", 10, "UIButton");
+			Set(zxc, "_ItemWidget", Ph("ItemWidget", zx.transform));
+			Bt(zx, "bt_zhenxing_close", zxc, "Do_Close_click");
+			// the guide's hand
+			GameObject guide = Panel(gpm, "guidePanel", main.transform, "");
+			Add(Kid(guide, "handWidget"), "UIWidget guideHand");
+			Add((GameObject)Set2(gpm, "texiaoNextWidget", Ph("texiaoNextWidget", main.transform)), "liZiMoveTest");
+
+			// GamePanelMain's own buttons (the prefab's inspector wiring)
+			Bt(main, "bt_update", gpm, "updateButtonClick", "updateBt");
+			Bt(main, "bt_yijianqianghua", gpm, "yijianqianghuaButtonClick", "bt_yijianqianghua");
+			Bt(main, "bt_yijianhuanzhuang", gpm, "yijianhuanzhuangButtonClick", "bt_yijianhuanzhuang");
+			Bt(main, "bt_jiesuo", gpm, "jiesuoButtonClick", "bt_jiesuo");
+			Bt(main, "bt_left", gpm, "leftButtonClick");
+			Bt(main, "bt_right", gpm, "rightButtonClick");
+			Bt(main, "bt_zhandou", gpm, "bt_zhandou");
+			Bt(main, "bt_zhenxing", gpm, "bt_zhenxing_click");
+			Bt(main, "bt_jineng", gpm, "bt_jineng_click");
+			Bt(main, "bt_beibao", gpm, "bt_beibao_click");
+			Bt(main, "bt_shop", gpm, "bt_shopClick");
+			Bt(main, "bt_jinbi", gpm, "bt_jinbiClick");
+			Bt(main, "bt_zuanshi", gpm, "bt_zuanshiClick");
+			Bt(main, "bt_tongji", gpm, "bt_tongjiClick");
+			Bt(main, "bt_set", gpm, "bt_setClick");
+			Bt(main, "bt_set_fanhui", gpm, "bt_set_fanhuiClick");
+			Bt(main, "bt_shenqi", gpm, "be_shenqiClick", "bt_shenqi");
+			Bt(main, "bt_ADshenqi", gpm, "bt_ADshenqiClick", "bt_ADshenqi");
+
+			// the quit dialog (GamePanelQuit hides itself in Awake; Escape opens it)
+			GameObject quit = Find("GamePanelQuit");
+			if (quit != null)
+			{
+				Component q = C(quit, "GamePanelQuit");
+				Bt(quit, "bt_quit_yes", q, "toTouchButtonYes");
+				Bt(quit, "bt_quit_no", q, "toTouchButtonNo");
+			}
+			// divine gear (ShareUIpannel.showPanel(0) opens it)
+			GameObject share = Find("ShareUIpannel");
+			if (share != null)
+			{
+				Component s = C(share, "ShareUIpannel");
+				GameObject sz = Panel(s, "shenZhuangPanel", share.transform, "ZhuangBeiPanel");
+				Set(s, "shareUIpanel", share);
+			}
+		}
+
+		// the in-battle panel prefabs' buttons as their inspector wired them (the prefabs are built once per process)
+		static bool prefabsWired;
+		static void WirePrefabs()
+		{
+			if (prefabsWired) return;
+			prefabsWired = true;
+			GameObject box = Resources.Load("GamePanelPrefab/GamePanelRadnomBox") as GameObject;
+			Component rb = box == null ? null : C(box, "RandomBox");
+			if (rb != null)
+			{
+				Bt(box, "bt_box_yes", rb, "toTouchButtonYes", "buttonYes");
+				Set(rb, "buttonNo", Ph("buttonNo", box.transform));
+				Set(rb, "timeCountLabel", Kid(box, "timeCountLabel", "UILabel"));
+				Bt(box, "bt_box_close", rb, "toTouchButtonClose");
+			}
+			GameObject warn = Resources.Load("GamePanelPrefab/GamePanelSmeltWarning") as GameObject;
+			Component sw = warn == null ? null : C(warn, "SpriteWarning");
+			if (sw != null)
+			{
+				Set(sw, "label", Kid(warn, "label", "UILabel"));
+				Set(sw, "timeLabel", Kid(warn, "timeLabel", "UILabel"));
+				Bt(warn, "bt_warning_yes", sw, "toTouchButtonYes");
+				Bt(warn, "bt_warning_no", sw, "toTouchButtonNo");
+			}
+			GameObject ad = Resources.Load("GamePanelPrefab/GamePanelRewardAD") as GameObject;
+			Component av = ad == null ? null : C(ad, "ADviewUI");
+			if (av != null)
+			{
+				Bt(ad, "bt_ad_watch", av, "bt_showADclick", "_bottomYes");
+				Bt(ad, "bt_ad_wait", av, "bt_timeclick", "_bottomCutTime");
+				Set(av, "_timeLabel", Kid(ad, "_timeLabel", "UILabel"));
+				Bt(ad, "bt_ad_close", av, "bt_closeClick");
+			}
+			GameObject libao = Resources.Load("GamePanelPrefab/GamePanelLibao") as GameObject;
+			Component lb = libao == null ? null : C(libao, "GameLiBaoPanel");
+			if (lb != null)
+			{
+				foreach (string w in new[] { "LB_BianShen", "LB_XianShi", "LB_ZuanShi", "LB_ZuanShi2", "LB_New_BianShenBao2", "LB_New_ZuanShiBao2",
+					"LB_New_BianShenBao2_CL2", "LB_New_ZuanShiBao2_CL2" })
+					Bt(Kid(libao, w), "bt_buy", lb, "do_BuyLibao");
+				Bt(libao, "bt_libao_close", lb, "hiddenPanel");
+			}
+		}
+
+		// after the scene's fields are filled: the shop finds its video-ad button itself (only when ads are on)
+		public static void AfterGo()
+		{
+			GameObject shop = Find("shopPanel");
+			Component c = shop == null ? null : C(shop, "GameShopPanel");
+			if (c != null)
+				foreach (string f in new[] { "_bt_AD", "_bt_Wait", "_ad_label" }) Set(c, f, null);
+		}
+
+		static object Set2(object o, string field, object value) { Set(o, field, value); return value; }
+	}
+}

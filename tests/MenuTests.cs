@@ -1,0 +1,346 @@
+// Menus (issue 12): new game, save and load (J2), the main menu and hero panel (J12), bag and smelting (J13), shop and
+// purchases (J14), ads and video rewards (J15), music and sound (J20) and quit (J24), each run in the host's scene from
+// the real buttons' handlers through the game's own classes; then the rules they rest on.
+using System.Collections;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class MenuTests
+	{
+		// ---- helpers: a battle whose tutorials are done (the main button is shown), then the main menu -------------------------
+
+		static string Battle(string data = null)
+		{
+			data = Play.Boot(data, start: false);
+			Play.Run(4);
+			DalmebexGameSaveManager.Static.setTeachingPlayerMoveFinish();
+			DalmebexGameSaveManager.Static.setTeachingPlayerBigSkillFinish();
+			DalmebexGameSaveManager.Static.setTeachingMainButtonFinish();
+			GameObject start = GameObject.Find("Btn_start");
+			if (start != null && start.activeInHierarchy) NGUIHost.Click(start);   // a returning player skips the splash
+			Play.Run(8);
+			return data;
+		}
+
+		static string Menu(string data = null)
+		{
+			data = Battle(data);
+			Click("mainMenuButton");
+			Play.Run(1);
+			return data;
+		}
+
+		static void Click(string name) { Assert.True(NGUIHost.Click(Host.Kit.Find(name)), "click " + name); }
+
+		static void Key(KeyCode k) { Input.SetKey(k, true); Play.Run(0.1f); Input.SetKey(k, false); Play.Run(0.1f); }
+
+		static string Message { get { return GamePanelMain.Static.tishiLessLabel.text; } }
+
+		static float Coins { get { return DalmebexGameSaveManager.Static.getTotalCoin(); } set { DalmebexGameSaveManager.Static.setTotalCoin(value); } }
+		static float Diamonds { get { return DalmebexGameSaveManager.Static.getTotalDiamond(); } set { DalmebexGameSaveManager.Static.setTotalDiamond(value); } }
+		static float Stones { get { return DalmebexGameSaveManager.Static.getTotalStrengthenStone(); } }
+
+		// the game's own ad setting (ADmanager.IS_OPEN_AD), switched before a start as the host's --ads does; the ad manager's
+		// static cool-down maps are emptied as a new process would have them
+		static void Ads(bool on)
+		{
+			ADmanager.IS_OPEN_AD = on;
+			foreach (string f in new[] { "AD_CDtime_Map", "AD_BeginTime_Map", "AD_Ready_Map", "AD_Time_Map" })
+				((IDictionary)typeof(ADmanager).GetField(f, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+		}
+
+		// ---- the jobs --------------------------------------------------------------------------------------------------------
+
+		[Fact]
+		public void J2_J12_LevelUpAndFormationAreSavedAndReadBackBySecondStart()
+		{
+			string data = Menu();
+			Coins = 50000;
+			Play.Run(1.1f);
+			Click("bt_update");
+			Assert.Equal(2, UiSaveDateManager.Static.getHeroLevel(1));
+			Assert.True(Coins < 50000);
+			float coinsAfter = Coins;
+			Play.Run(1);
+			Assert.Equal(GameValueTools.Static.getCoinLabelString(coinsAfter), GamePanelMain.Static.jinbi_Label.text);
+
+			// hero 2 dragged onto the middle place swaps with hero 1; closing the panel sets the formation
+			Click("bt_zhenxing");
+			Play.Run(0.5f);
+			GameObject hero2 = Host.Kit.Find("hero2");
+			NGUIHost.Press(hero2, true);
+			hero2.SendMessage("OnDrag", new Vector2(200, 100));
+			NGUIHost.Press(hero2, false);
+			Click("bt_zhenxing_close");
+			Assert.Equal(2, UiSaveDateManager.Static.getMiddleHeroId());
+			Assert.Equal(1, UiSaveDateManager.Static.getLeftHeroId());
+			Click("bt_zhandou");
+			Play.Run(1);
+			Assert.Equal("hero02(Clone)", playerManagerScript.Static.playerMiddle.name);
+			float saved = Coins;
+			Key(KeyCode.Home);
+
+			Battle(data);
+			Assert.Equal(1, DalmebexGameSaveManager.Static.getCurrentStage());
+			Assert.Equal(2, UiSaveDateManager.Static.getHeroLevel(1));
+			Assert.InRange(Coins, saved, saved + 1000);   // and what the new battle has picked up since
+			Assert.Equal(2, UiSaveDateManager.Static.getMiddleHeroId());
+			Assert.Equal("hero02(Clone)", playerManagerScript.Static.playerMiddle.name);
+		}
+
+		[Fact]
+		public void J13_DivineGearEquippedThenOldItemsSmeltedIntoStones()
+		{
+			Menu();
+			Diamonds = 600;
+			Click("bt_shenqi");
+			Click("shenZhuangPanel/widget/btnOk");
+			Assert.Equal(0, Diamonds);
+			Play.Run(1.5f);
+			Assert.Equal(4, UiSaveDateManager.Static.getSmeltEquipList().Count);
+			Assert.True(GamePanelMain.Static.yijianhuanzhuangRed.gameObject.activeSelf, "equip red dot");
+			Click("bt_yijianhuanzhuang");
+			Play.Run(1);
+			Click("bt_beibao");
+			Assert.Equal(4, UiSaveDateManager.Static.getSmeltEquipSelect().Count);
+			Transform grid = GamePanelMain.Static.beibaoPannel.GetComponent<beibaoRonglianPannel>().ngui_grid.transform;
+			int listed = 0;
+			for (int i = 0; i < grid.childCount; i++) if (grid.GetChild(i).name.StartsWith("Item")) listed++;
+			Assert.Equal(4, listed);
+			Click("bt_ronglian");
+			Assert.Equal(4 * 5, Stones);   // star-1 items: 5 stones each
+			Assert.Empty(UiSaveDateManager.Static.getSmeltEquipList());
+		}
+
+		[Fact]
+		public void J14_ShopMoneyPackFailsUnlessBillingPaysThenDiamondsBuyCoins()
+		{
+			Menu();
+			Click("bt_shop");
+			Click("shopPanel/widgetZuanshi/img_item4/bt_goumai");
+			Play.Run(0.5f);
+			Assert.Equal("购买失败!", Message);
+			Assert.Equal(0, Diamonds);
+
+			SdkBilling.toPayNextOrder();
+			Click("shopPanel/widgetZuanshi/img_item4/bt_goumai");
+			Play.Run(0.5f);
+			Assert.Equal("购买成功！", Message);
+			Assert.Equal(1500, Diamonds);
+
+			Click("shopPanel/img_shop_bg/bt_jinbi");
+			Click("shopPanel/widgetJinbi/img_item6/bt_goumai");
+			Assert.Equal(500, Diamonds);
+			Assert.Equal(1400000, Coins);
+			Click("shopPanel/widgetJinbi/img_item6/bt_goumai");
+			Assert.Equal("钻石不足！", Message);
+			Assert.Equal(500, Diamonds);
+			Assert.Equal(1400000, Coins);
+		}
+
+		[Fact]
+		public void J15_RandomBoxVideoPreparingWithAdsOffGrantedAndCooledDownWithAdsOn()
+		{
+			try
+			{
+				string data = Battle();
+				randomVideoRewardButton.Static.toTouchRewardButton();
+				Click("bt_box_yes");
+				Assert.Equal("奖品正在准备中，请稍后再试！", Message);
+				Assert.Equal(0, DalmebexGameSaveManager2.Static.getVideoOpenNeedSecond(8));
+				Key(KeyCode.Home);
+
+				Ads(true);
+				Battle(data);
+				float coins = Coins, diamonds = Diamonds;
+				randomVideoRewardButton.Static.toTouchRewardButton();
+				Click("bt_box_yes");
+				Assert.True(Coins > coins || Diamonds > diamonds || Stones > 0 || UiSaveDateManager.Static.getSmeltEquipList().Count > 0);
+				Assert.Equal(300, DalmebexGameSaveManager2.Static.getVideoOpenNeedSecond(8));
+				Key(KeyCode.Home);
+
+				// the second save keeps the count and the cool-down: the box counts down and its Yes button is hidden
+				Ads(true);
+				Battle(data);
+				int left = DalmebexGameSaveManager2.Static.getVideoOpenNeedSecond(8);
+				Assert.InRange(left, 200, 300);
+				randomVideoRewardButton.Static.toTouchRewardButton();
+				Assert.False(Host.Kit.Find("bt_box_yes").activeInHierarchy);
+				Assert.Equal(1, DalmebexGameSaveManager2.Static.gameData.videoPayForList.Find(v => v.videoPayForId == 8).todayCount);
+			}
+			finally { Ads(false); }
+		}
+
+		[Fact]
+		public void J20_StageTrackPlaysAndMenuVolumesAreKeptForTheNextStart()
+		{
+			string data = Menu();
+			Assert.True(GameBgMusicManager.Static.bgMusicList[0].isPlaying);
+			Assert.True(musicManager.Static.UpdateBgMusic.isPlaying);   // the menu's own music
+			Click("bt_set");
+			musicManager.Static.setBgMusicVolum(0.3f);                  // the settings panel's sliders
+			musicManager.Static.setEffectVolum(0.6f);
+			Click("bt_set_fanhui");
+
+			Battle(data);
+			Assert.Equal(0.3f, DalmebexGameAudioManager.Static.getBgMusicVolume(), 3);
+			Assert.Equal(0.6f, DalmebexGameAudioManager.Static.getSoundVolume(), 3);
+			Assert.Equal(0.3f, GameBgMusicManager.Static.bgMusicList[0].volume, 3);
+			Assert.Equal(0.6f, GameBgMusicManager.Static.getSoundVolume(), 3);
+		}
+
+		[Fact]
+		public void J24_EscapeAsksToQuitNoClosesYesQuits()
+		{
+			try
+			{
+				Battle();
+				Key(KeyCode.Escape);
+				Assert.True(GamePanelQuit.Static.gameObject.activeSelf);
+				Click("bt_quit_no");
+				Assert.False(GamePanelQuit.Static.gameObject.activeSelf);
+				Assert.False(Application.quitRequested);
+				Key(KeyCode.Escape);
+				Click("bt_quit_yes");
+				Assert.True(Application.quitRequested);
+			}
+			finally { Application.quitRequested = false; }
+		}
+
+		// ---- the rules they rest on ------------------------------------------------------------------------------------------
+
+		// stage N plays normal track (N-1)/5%6 and boss track N%3
+		[Theory]
+		[InlineData(1, 0, 1)]
+		[InlineData(6, 1, 0)]
+		[InlineData(31, 0, 1)]
+		public void StageChoosesTheNormalAndBossTrack(int stage, int normal, int boss)
+		{
+			Battle();
+			DalmebexGameSaveManager.Static.setCurrentPlayerStage(stage);
+			GameBgMusicManager.Static.toPlayBgMusicNormal();
+			GameBgMusicManager.Static.toPlayBossBgMusic();
+			Assert.True(GameBgMusicManager.Static.bgMusicList[normal].isPlaying);
+			Assert.True(GameBgMusicManager.Static.bossMusicList[boss].isPlaying);
+		}
+
+		// the diamond shop for coins and stones (GameShopBuyManager): the diamond price is charged, the goods granted; too few
+		// diamonds changes nothing
+		[Fact]
+		public void ShopBuyManagerChargesDiamondsAndRefusesShortBalance()
+		{
+			Battle();
+			Diamonds = 100;
+			GameShopBuyManager.Static.toBuyDaoJu(1);
+			Assert.Equal(40, Diamonds);
+			Assert.Equal(20000, Stones);
+			GameShopBuyManager.Static.toBuyJinBi(1);
+			Assert.Equal(40, Diamonds);
+			Assert.Equal(0, Coins);
+			Diamonds = 60;
+			GameShopBuyManager.Static.toBuyJinBi(1);
+			Assert.Equal(0, Diamonds);
+			Assert.Equal(612000, Coins);
+		}
+
+		// the growth pack costs 150 diamonds: 149 opens the diamond gift pack instead, 150 buys hero +5 levels
+		[Theory]
+		[InlineData(149, 149, 1)]
+		[InlineData(150, 0, 6)]
+		public void GrowthPackNeedsItsPrice(float have, float left, int level)
+		{
+			Menu();
+			Diamonds = have;
+			GamePanelMain.Static.showShangchengPanel(100);
+			Click("bt_chengzhang_buy");
+			Assert.Equal(left, Diamonds);
+			Assert.Equal(level, UiSaveDateManager.Static.getHeroLevel(1));
+			Assert.Equal(have < 150, GameLiBaoPanel.Static.gameObject.activeSelf);
+		}
+
+		// billing: an unpaid order closes the touch blocker, says so and grants nothing; a paid one grants (growth pack by money)
+		[Theory]
+		[InlineData(false, "购买失败!", 1)]
+		[InlineData(true, "购买成功！", 6)]
+		public void BillingGrantsOnlyPaidOrders(bool paid, string message, int level)
+		{
+			Menu();
+			if (paid) SdkBilling.toPayNextOrder();
+			gamePayManager.doGamePay(gamePayManager.PAYID_ChengZhangLibao);
+			Assert.True(GamePanelPayForTouch.Static.gameObject.activeSelf);
+			Play.Run(0.2f);
+			Assert.False(GamePanelPayForTouch.Static.gameObject.activeSelf);
+			Assert.Equal(message, Message);
+			Assert.Equal(level, UiSaveDateManager.Static.getHeroLevel(1));
+		}
+
+		// a video's day count grows the same day (each view a longer cool-down from the ad table) and starts again on a new day
+		[Fact]
+		public void VideoDayCountSetsTheCoolDownAndResetsNextDay()
+		{
+			Battle();
+			GameData2 d = DalmebexGameSaveManager2.Static.gameData;
+			d.toAddOneDayVideoSeeCount(8);
+			Assert.Equal(300, d.getVideoCoolTime(8));
+			d.toAddOneDayVideoSeeCount(8);
+			Assert.Equal(600, d.getVideoCoolTime(8));
+			for (int i = 0; i < 5; i++) d.toAddOneDayVideoSeeCount(8);
+			Assert.Equal(3600, d.getVideoCoolTime(8));   // past the table: its last cool-down
+
+			GameData2.GameSeeVideoPayFor box = d.videoPayForList.Find(v => v.videoPayForId == 8);
+			box.year -= 1;                                                  // the last view a year ago
+			d.toAddOneDayVideoSeeCount(8);
+			Assert.Equal(1, box.todayCount);
+			Assert.Equal(300, d.getVideoCoolTime(8));
+
+			d.setVideoLock(8, 300);
+			Assert.InRange(d.getVideoOpenNeedSecond(8), 299, 300);
+			System.DateTime before = System.DateTime.Now.AddMinutes(-2);   // locked two minutes ago
+			box.year = before.Year; box.month = before.Month; box.day = before.Day;
+			box.hour = before.Hour; box.minute = before.Minute; box.second = before.Second;
+			Assert.InRange(d.getVideoOpenNeedSecond(8), 179, 181);
+		}
+
+		// the save is kept for this device only: a save written elsewhere (another key) is replaced by a new game
+		[Theory]
+		[InlineData(true, 777)]
+		[InlineData(false, 0)]
+		public void SaveRoundTripHoldsOnlyForThisDevice(bool sameDevice, float coins)
+		{
+			string data = Battle();
+			Coins = 777;
+			if (!sameDevice) DalmebexGameSaveManager.Static.gameData.key = "another-device";
+			GameStateManager.Static.toSaveGame();
+			Battle(data);
+			Assert.Equal(coins, Coins);
+		}
+
+		// the bag: a boss needs 4 free places; 10 diamonds buy 10 more places
+		[Fact]
+		public void BagNeedsFourPlacesForBossAndGrowsByTenForTenDiamonds()
+		{
+			Menu();
+			int items = UiSaveDateManager.Static.getSmeltEquipList().Count;
+			UiSaveDateManager.Static.setBagTotal(items + 4);
+			Assert.False(SpriteWarning.Static.isBagNotEnoughForBoss());
+			UiSaveDateManager.Static.setBagTotal(items + 3);
+			Assert.True(SpriteWarning.Static.isBagNotEnoughForBoss());
+
+			Click("bt_beibao");
+			Click("bt_addItem");
+			Diamonds = 9;
+			Click("bt_kuochong_sure");
+			Assert.Equal("钻石不足！", Message);
+			Assert.Equal(items + 3, UiSaveDateManager.Static.getBagTotal());
+			Diamonds = 10;
+			Click("bt_kuochong_sure");
+			Assert.False(Host.Kit.Find("kuochongBeiBaoPanel").activeSelf);
+			Assert.Equal(items + 13, UiSaveDateManager.Static.getBagTotal());
+			Assert.Equal(0, Diamonds);
+			Assert.False(SpriteWarning.Static.isBagNotEnoughForBoss());
+		}
+	}
+}
