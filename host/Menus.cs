@@ -9,7 +9,8 @@ namespace Host
 {
 	public static class Menus
 	{
-		// a button (a placeholder: its label and sprites are made as code asks) named name under parent, wired to target.method (and set on target's field when given)
+		// a button named name under parent (a placeholder: its label and sprites are made as code asks), wired to
+		// target.method, and set on target's field when one is given
 		static GameObject Bt(GameObject parent, string name, Component target, string method, string field = null)
 		{
 			GameObject b = Add(Ph(name, parent.transform), "UIButton BoxCollider");
@@ -77,14 +78,16 @@ namespace Host
 			Kid(heroes, "LocalPos1", "GameZhenLocalPos").transform.localPosition = new Vector3(0, 100, 0);
 			Kid(heroes, "LocalPos2", "GameZhenLocalPos").transform.localPosition = new Vector3(-200, 0, 0);
 			Kid(heroes, "LocalPos3", "GameZhenLocalPos").transform.localPosition = new Vector3(200, 0, 0);
-			foreach (int id in new[] { 1, 2, 3, 4, 5, 11, 12, 13, 14, 15 }) Kid(heroes, "hero" + id, "UISprite BoxCollider GameZhenLocalMove").transform.localPosition = new Vector3(500, 0, 0);
+			foreach (int id in new[] { 1, 2, 3, 4, 5, 11, 12, 13, 14, 15 })
+				Kid(heroes, "hero" + id, "UISprite BoxCollider GameZhenLocalMove").transform.localPosition = new Vector3(500, 0, 0);
 			List(zxc, "_iconItem", 10, "UIButton");
 			Set(zxc, "_ItemWidget", Ph("ItemWidget", zx.transform));
 			Bt(zx, "bt_zhenxing_close", zxc, "Do_Close_click");
 			// the guide's hand
 			GameObject guide = Panel(gpm, "guidePanel", main.transform, "");
 			Add(Kid(guide, "handWidget"), "UIWidget guideHand");
-			Add((GameObject)Set2(gpm, "texiaoNextWidget", Ph("texiaoNextWidget", main.transform)), "liZiMoveTest");
+			GameObject flash = Add(Ph("texiaoNextWidget", main.transform), "liZiMoveTest");
+			Set(gpm, "texiaoNextWidget", flash);
 
 			// GamePanelMain's own buttons (the prefab's inspector wiring)
 			Bt(main, "bt_update", gpm, "updateButtonClick", "updateBt");
@@ -114,22 +117,22 @@ namespace Host
 				Bt(quit, "bt_quit_yes", q, "toTouchButtonYes");
 				Bt(quit, "bt_quit_no", q, "toTouchButtonNo");
 			}
+			// the free stage pack (shown 1.2 s after a stage banner, every stage but each third)
+			GameObject free = Find("freeLibaoPannel");
+			if (free != null) Bt(free, "bt_free_get", C(free, "freeLibaoPannel"), "bt_get");
 			// divine gear (ShareUIpannel.showPanel(0) opens it)
 			GameObject share = Find("ShareUIpannel");
 			if (share != null)
 			{
 				Component s = C(share, "ShareUIpannel");
-				GameObject sz = Panel(s, "shenZhuangPanel", share.transform, "ZhuangBeiPanel");
+				Panel(s, "shenZhuangPanel", share.transform, "ZhuangBeiPanel");
 				Set(s, "shareUIpanel", share);
 			}
 		}
 
-		// the in-battle panel prefabs' buttons as their inspector wired them (the prefabs are built once per process)
-		static bool prefabsWired;
+		// the in-battle panel prefabs' buttons as their inspector wired them (Prefabs.Build makes the prefabs for each scene)
 		static void WirePrefabs()
 		{
-			if (prefabsWired) return;
-			prefabsWired = true;
 			GameObject box = Resources.Load("GamePanelPrefab/GamePanelRadnomBox") as GameObject;
 			Component rb = box == null ? null : C(box, "RandomBox");
 			if (rb != null)
@@ -176,7 +179,5 @@ namespace Host
 			if (c != null)
 				foreach (string f in new[] { "_bt_AD", "_bt_Wait", "_ad_label" }) Set(c, f, null);
 		}
-
-		static object Set2(object o, string field, object value) { Set(o, field, value); return value; }
 	}
 }

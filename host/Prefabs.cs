@@ -19,7 +19,6 @@ namespace Host
 		const int CoinLayer = 10;
 		public static GameObject playerUi, playerJumpUi, enemyHp, extraEffect, equipDrop, normalLabel, critLabel, pkHit;
 		public static Dictionary<string, GameObject> heroBullets, enemyCreators, effects, gold, pkBullets;
-		static bool built;
 
 		// the name of an animator state hash (for the host's "show")
 		static readonly string[] stateNames = { "walk", "stand", "backward", "jumpDown", "deadDown", "reviveDown", "spActionDown", "bigSkillDown",
@@ -32,10 +31,9 @@ namespace Host
 			return hash == 0 ? "-" : hash.ToString();
 		}
 
+		// made again for each new scene: EngineLoop.Reset drops the scene's placeholder objects the prefabs point at
 		public static void Build()
 		{
-			if (built) return;
-			built = true;
 			Tiles();
 			Heroes();
 			Enemies();
@@ -65,20 +63,21 @@ namespace Host
 		}
 
 		// ---- heroes: players/heroNN -------------------------------------------------------------------------------
-		// layer 0 = lower body, layer 1 = upper body; shooting, the special attack and the big skill run on clip events
+		// layer 0 = lower body, layer 1 = upper body; shooting, the special attack and the big skill run on clip events;
+		// walk/backward/attack play at the speed the logic sets (speedWalk, speedBackward, speedAttack)
 		static AnimatorController HeroController(string id)
 		{
 			var c = new AnimatorController();
-			c.AddState(0, "walk", 0.8f, true);
+			c.AddState(0, "walk", 0.8f, true, null, "speedWalk");
 			c.AddState(0, "stand", 1f, true);
-			c.AddState(0, "backward", 0.8f, true);
+			c.AddState(0, "backward", 0.8f, true, null, "speedBackward");
 			c.AddState(0, "jumpDown", 0.6f, false, "walk");
 			c.AddState(0, "deadDown", 1f, false);
 			c.AddState(0, "reviveDown", 1f, false);
 			c.AddState(0, "spActionDown", 2f, false);
 			c.AddState(0, "bigSkillDown", 3f, false);
 			c.AddState(1, "run", 0.8f, true);
-			c.AddState(1, "attack", 0.6f, true);
+			c.AddState(1, "attack", 0.6f, true, null, "speedAttack");
 			c.AddState(1, "jumpUp", 0.6f, false, "run");
 			c.AddState(1, "deadUp", 1f, false);
 			c.AddState(1, "reviveUp", 1f, false);
@@ -133,26 +132,27 @@ namespace Host
 		}
 
 		// ---- enemies: enemy/eNNN (A), boss/sNNN (small boss, B), boss/bNNN (big boss, C) ----------------------------------
+		// states as each logic plays them; idle/move/attack/injured run at the speed parameters the logic sets
 		static AnimatorController EnemyController(string kind)
 		{
 			var c = new AnimatorController();
 			if (kind == "A")
 			{
 				c.AddState(0, "waitFor", 1f, true);
-				c.AddState(0, "idle", 1f, true);
-				c.AddState(0, "move", 1f, true);
-				c.AddState(0, "attack1", 1.2f, false);
+				c.AddState(0, "idle", 1f, true, null, "idleSpeed");
+				c.AddState(0, "move", 1f, true, null, "moveSpeed");
+				c.AddState(0, "attack1", 1.2f, false, null, "attackSpeed");
 				c.AddState(0, "dead", 1f, false);
 				c.AddEvent("attack1", 0.5f, "toAttack1");
 			}
 			else
 			{
 				c.AddState(0, "debut", 2f, false);
-				c.AddState(0, "idle", 1f, true);
-				c.AddState(0, "move", 1f, true);
-				c.AddState(0, "attack1", 1.5f, false);
-				c.AddState(0, "attack2", 1.5f, false);
-				c.AddState(0, "injured", 1f, false);
+				c.AddState(0, "idle", 1f, true, null, "idleSpeed");
+				c.AddState(0, "move", 1f, true, null, "moveSpeed");
+				c.AddState(0, "attack1", 1.5f, false, null, "attackSpeed");
+				c.AddState(0, "attack2", 1.5f, false, null, "attackSpeed");
+				c.AddState(0, "injured", 1f, false, null, "injuredSpeed");
 				c.AddState(0, "dead", 1.5f, false);
 				c.AddState(0, "waitFor", 1f, true);
 				c.AddEvent("attack1", 0.5f, "toAttack1");

@@ -12,9 +12,12 @@
 //   label NAME         print the UILabel texts on and under an object       show NAME   print an object and its scripts' fields
 //                      (NAME: an object's name, "name#2" for the second of that name, or "object.field" for a script's field)
 //   tree [NAME] [D]    print the hierarchy (roots, or under NAME, D levels)  status      a short summary of the battle
+//   battle             the battle at a glance: team, enemies, bullets, effects, damage numbers, kills, coins, exp (Battle.cs)
 //   key KEY 0|1        a key down/up (UnityEngine.KeyCode name)              mouse X Y 0|1   mouse position and button 0
 //   pk                 a new scene: the PK battle                            game        a new scene: the game again
+//   ads on|off         the game's ad switch ADmanager.IS_OPEN_AD (before the first run: GameResult.Start reads it)
 //   seed N             seed UnityEngine.Random                               quit        stop
+// The exit code is 1 when an `until` was not reached (so a scripted run can fail), else 0.
 // Options: --data DIR keeps the save (Application.persistentDataPath) in DIR; without it each run starts a fresh save.
 //          --ads switches the game's own ad setting on (ADmanager.IS_OPEN_AD): the ad stand-in then reports videos as watched.
 using System;
@@ -67,11 +70,16 @@ namespace Host
 					line = line.Trim();
 					if (line.Length == 0 || line.StartsWith("#")) continue;
 					Console.WriteLine("> " + line);
-					try { if (!Do(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))) return 0; }
-					catch (Exception e) { Console.WriteLine("[host] " + e.GetType().Name + ": " + e.Message); }
-					if (Application.quitRequested) { Console.WriteLine("[host] the game quit"); return 0; }
+					try { if (!Do(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries))) return unmet; }
+					catch (Exception e)
+					{
+						bool game = e is TargetInvocationException && e.InnerException != null;   // thrown by the game's code
+						if (game) e = e.InnerException;
+						Console.WriteLine("[host] " + e.GetType().Name + ": " + e.Message + (game && e.StackTrace != null ? "\n" + e.StackTrace.Split('\n')[0] : ""));
+					}
+					if (Application.quitRequested) { Console.WriteLine("[host] the game quit"); return unmet; }
 				}
-			return 0;
+			return unmet;
 		}
 
 		public static bool Do(string[] w)
@@ -118,10 +126,15 @@ namespace Host
 					else foreach (GameObject g in Scene.Roots) if (g != null) Tree(g.transform, 0, 0);
 					break;
 				case "status": Status(); break;
+				case "battle": Battle.Print(); break;
 				case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w.Length < 3 || w[2] != "0"); break;
 				case "mouse":
 					Input.SetMousePosition(new Vector3(float.Parse(w[1], Inv), float.Parse(w[2], Inv), 0));
 					if (w.Length > 3) Input.SetMouseButton(0, w[3] != "0");
+					break;
+				case "ads":   // the game's own ad switch (ADmanager.IS_OPEN_AD); GameResult.Start reads it: give it before the first run
+					T("ADmanager")?.GetField("IS_OPEN_AD")?.SetValue(null, w.Length < 2 || w[1] != "off");
+					Console.WriteLine("[host] ADmanager.IS_OPEN_AD=" + T("ADmanager")?.GetField("IS_OPEN_AD")?.GetValue(null));
 					break;
 				case "seed": UnityEngine.Random.InitState(int.Parse(w[1])); break;
 				case "pk": EngineLoop.Reset(); Scene.BuildPk(); Console.WriteLine("[host] PK scene built"); break;
@@ -147,6 +160,8 @@ namespace Host
 			return g;
 		}
 
+		static int unmet;   // the exit code: 1 when an "until" ran out of time
+
 		// until CLASS MEMBER VALUE [MAX]: run frames until CLASS.Static's method/field MEMBER shows VALUE (at most MAX s, default 60)
 		static void Until(string[] w)
 		{
@@ -164,7 +179,9 @@ namespace Host
 				}
 				EngineLoop.Step();
 			}
-			Console.WriteLine("[host] until " + w[1] + "." + w[2] + "=" + w[3] + ": " + seen + " at t=" + Time.time.ToString("0.00", Inv));
+			bool met = string.Equals(seen, w[3], StringComparison.OrdinalIgnoreCase);
+			if (!met) unmet = 1;
+			Console.WriteLine("[host] until " + w[1] + "." + w[2] + "=" + w[3] + ": " + seen + " at t=" + Time.time.ToString("0.00", Inv) + (met ? "" : " (NOT REACHED)"));
 		}
 
 		static object Arg(string s)

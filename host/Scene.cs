@@ -50,8 +50,8 @@ namespace Host
 			Prefabs.Build();
 
 			// data, tables, tools and the save: their Static is set in Awake/Start and GamePanelMain.Start reads them at once
-			M(@"DalmebexCsvReader GameCsvManager dateTableManger DalmebexMathTools DalmebexCurvedWorldTools DalmebexParabolaTools
-				FiveElementsManager GameTongji DalmebexADManager PriceManager FirstGameDataManager GameValueTools GameEquipIconShowTools
+			M(@"DalmebexCsvReader GameCsvManager dateTableManger
+				FiveElementsManager DalmebexADManager PriceManager FirstGameDataManager GameValueTools GameEquipIconShowTools
 				GameStatisticsManager DalmebexGameSaveManager DalmebexGameSaveManager2 GameSaveDateManager UiSaveDateManager userDateManger
 				DalmebexAtlasManager GameStateManager MapMoveManager GameHcbManager GameLoadEnemyHelper EnemyInfoManager
 				GamePlayingPayManager DalmebexGameAudioManager gameNewSoundEffect GameResult GameMovieManager ADunity
@@ -113,7 +113,7 @@ namespace Host
 			S("gameOverBlack", "UISprite TweenAlpha*2 gameOverBlack");
 			S("blackBgUiInfo", "UISprite TweenAlpha*2 blackBgUiInfo");
 			Kid(S("gamePassUiInfo", "gamePassUiInfo"), "sprite", "UISprite TweenPosition*2");
-			GameObject drop = S("dropEquipAnimationUi", "UIWidget TweenPosition*2 dropEquipAnimationUi");
+			GameObject drop = S("dropEquipAnimationUi", "UISprite TweenPosition*2 dropEquipAnimationUi");
 			for (int i = 0; i < 9; i++) Kid(drop, "d" + i, i == 2 ? "UILabel" : i == 8 ? "" : "UISprite");
 			OnDone(drop, "TweenPosition", 0, "toEquipAnimationAppearEnd");
 			OnDone(drop, "TweenPosition", 1, "toEquipAnimationDisappearEnd");
@@ -171,11 +171,6 @@ namespace Host
 			Set(S("normalHurtLabelManager", "normalHurtLabelManager"), "normalHurtLabelManager", "normalHurtLabel_Mould", Prefabs.normalLabel);
 			Set(S("critHurtLabelManager", "critHurtLabelManager"), "critHurtLabelManager", "critHurtLabel_Mould", Prefabs.critLabel);
 
-			// the coin magnet in front of the team (the coins carry layer 8)
-			GameObject magnet = S("coinMagnet", "GameCoinMagneticLogic");
-			magnet.transform.position = new Vector3(0, 0, 3);
-			Set(magnet, "GameCoinMagneticLogic", "coinLayer", new LayerMask { value = 1 << 8 });
-			Set(magnet, "GameCoinMagneticLogic", "m_radius", 3f);
 			Btn("teachingBigSkill", "playerUiManager", "toTouchTeachingBigSkill", "playerUiManager");
 			Btn("bossButton", "GamePassManager", "toTouchBossButton", "GamePassManager");
 			Btn("mainMenuButton", "GameHcbManager", "toTouchGamePlayingMainIcon", "GameHcbManager");
@@ -202,7 +197,7 @@ namespace Host
 		{
 			Roots.Clear();
 			Prefabs.Build();
-			M("DalmebexCsvReader DalmebexMathTools DalmebexCurvedWorldTools GameStateManager PkCalculateTools PkMapCsvReader PkMapManager");
+			M("DalmebexCsvReader GameStateManager PkCalculateTools PkMapCsvReader PkMapManager");
 			GameObject fx = S("pkEffectCreator", "pkEffectCreator");
 			foreach (string m in new[] { "effectHit_Mould", "effectHit2_Mould", "effectHit3_Mould" }) Set(fx, "pkEffectCreator", m, Prefabs.pkHit);
 			GameObject bc = S("pkPlayerBulletCreator", "pkPlayerBulletCreator");

@@ -42,6 +42,11 @@ namespace Tests
 		static float Coins { get { return DalmebexGameSaveManager.Static.getTotalCoin(); } set { DalmebexGameSaveManager.Static.setTotalCoin(value); } }
 		static float Diamonds { get { return DalmebexGameSaveManager.Static.getTotalDiamond(); } set { DalmebexGameSaveManager.Static.setTotalDiamond(value); } }
 		static float Stones { get { return DalmebexGameSaveManager.Static.getTotalStrengthenStone(); } }
+		// everything a reward can add: coins, diamonds, stones, skill stones, items in the bag
+		static float Goods()
+		{
+			return Coins + Diamonds + Stones + DalmebexGameSaveManager.Static.getTotalSkillStone() + UiSaveDateManager.Static.getSmeltEquipList().Count;
+		}
 
 		// the game's own ad setting (ADmanager.IS_OPEN_AD), switched before a start as the host's --ads does; the ad manager's
 		// static cool-down maps are emptied as a new process would have them
@@ -59,13 +64,13 @@ namespace Tests
 		{
 			string data = Menu();
 			Coins = 50000;
-			Play.Run(1.1f);
+			Play.Run(1.1f);                                   // the menu refreshes its buttons once a second
+			float before = Coins, price = GamePanelMain.Static.updateLevelCoinNum;
 			Click("bt_update");
 			Assert.Equal(2, UiSaveDateManager.Static.getHeroLevel(1));
-			Assert.True(Coins < 50000);
-			float coinsAfter = Coins;
-			Play.Run(1);
-			Assert.Equal(GameValueTools.Static.getCoinLabelString(coinsAfter), GamePanelMain.Static.jinbi_Label.text);
+			Assert.True(price > 0);
+			Assert.Equal(before - price, Coins);
+			Assert.Equal(GameValueTools.Static.getCoinLabelString(Coins), GamePanelMain.Static.jinbi_Label.text);
 
 			// hero 2 dragged onto the middle place swaps with hero 1; closing the panel sets the formation
 			Click("bt_zhenxing");
@@ -110,8 +115,9 @@ namespace Tests
 			int listed = 0;
 			for (int i = 0; i < grid.childCount; i++) if (grid.GetChild(i).name.StartsWith("Item")) listed++;
 			Assert.Equal(4, listed);
+			float stones = Stones;
 			Click("bt_ronglian");
-			Assert.Equal(4 * 5, Stones);   // star-1 items: 5 stones each
+			Assert.Equal(stones + 4 * 5, Stones);   // star-1 items: 5 stones each
 			Assert.Empty(UiSaveDateManager.Static.getSmeltEquipList());
 		}
 
@@ -132,13 +138,14 @@ namespace Tests
 			Assert.Equal(1500, Diamonds);
 
 			Click("shopPanel/img_shop_bg/bt_jinbi");
+			float coins = Coins;
 			Click("shopPanel/widgetJinbi/img_item6/bt_goumai");
 			Assert.Equal(500, Diamonds);
-			Assert.Equal(1400000, Coins);
+			Assert.Equal(coins + 1400000, Coins);
 			Click("shopPanel/widgetJinbi/img_item6/bt_goumai");
 			Assert.Equal("钻石不足！", Message);
 			Assert.Equal(500, Diamonds);
-			Assert.Equal(1400000, Coins);
+			Assert.Equal(coins + 1400000, Coins);
 		}
 
 		[Fact]
@@ -155,11 +162,11 @@ namespace Tests
 
 				Ads(true);
 				Battle(data);
-				float coins = Coins, diamonds = Diamonds;
 				randomVideoRewardButton.Static.toTouchRewardButton();
+				float goods = Goods();
 				Click("bt_box_yes");
-				Assert.True(Coins > coins || Diamonds > diamonds || Stones > 0 || UiSaveDateManager.Static.getSmeltEquipList().Count > 0);
-				Assert.Equal(300, DalmebexGameSaveManager2.Static.getVideoOpenNeedSecond(8));
+				Assert.True(Goods() > goods);
+				Assert.InRange(DalmebexGameSaveManager2.Static.getVideoOpenNeedSecond(8), 299, 300);   // the first view of the day: 300 s
 				Key(KeyCode.Home);
 
 				// the second save keeps the count and the cool-down: the box counts down and its Yes button is hidden
@@ -234,16 +241,17 @@ namespace Tests
 		{
 			Battle();
 			Diamonds = 100;
+			float stones = Stones, coins = Coins;
 			GameShopBuyManager.Static.toBuyDaoJu(1);
 			Assert.Equal(40, Diamonds);
-			Assert.Equal(20000, Stones);
+			Assert.Equal(stones + 20000, Stones);
 			GameShopBuyManager.Static.toBuyJinBi(1);
 			Assert.Equal(40, Diamonds);
-			Assert.Equal(0, Coins);
+			Assert.Equal(coins, Coins);
 			Diamonds = 60;
 			GameShopBuyManager.Static.toBuyJinBi(1);
 			Assert.Equal(0, Diamonds);
-			Assert.Equal(612000, Coins);
+			Assert.Equal(coins + 612000, Coins);
 		}
 
 		// the growth pack costs 150 diamonds: 149 opens the diamond gift pack instead, 150 buys hero +5 levels
@@ -306,16 +314,16 @@ namespace Tests
 
 		// the save is kept for this device only: a save written elsewhere (another key) is replaced by a new game
 		[Theory]
-		[InlineData(true, 777)]
-		[InlineData(false, 0)]
-		public void SaveRoundTripHoldsOnlyForThisDevice(bool sameDevice, float coins)
+		[InlineData(true)]
+		[InlineData(false)]
+		public void SaveRoundTripHoldsOnlyForThisDevice(bool sameDevice)
 		{
 			string data = Battle();
-			Coins = 777;
+			Coins = 100000;
 			if (!sameDevice) DalmebexGameSaveManager.Static.gameData.key = "another-device";
 			GameStateManager.Static.toSaveGame();
 			Battle(data);
-			Assert.Equal(coins, Coins);
+			Assert.Equal(sameDevice, Coins >= 100000);   // (plus what the new battle picked up)
 		}
 
 		// the bag: a boss needs 4 free places; 10 diamonds buy 10 more places

@@ -10,19 +10,16 @@ namespace Tests
 {
 	public class StageFlowTests
 	{
-		// ---- helpers: the battle after the splash, with the tutorials the test does not walk marked done ------------------------
+		// ---- helpers: the battle of a new save at a stage, after the splash, with the tutorials marked done ----------------------
 
-		static string Battle(int stage = 1, bool tutorials = true)
+		static string Battle(int stage = 1)
 		{
 			string data = Play.Boot(start: false);
 			Play.Run(4);
 			if (stage != 1) DalmebexGameSaveManager.Static.setCurrentPlayerStage(stage);
-			if (tutorials)
-			{
-				DalmebexGameSaveManager.Static.setTeachingPlayerMoveFinish();
-				DalmebexGameSaveManager.Static.setTeachingPlayerBigSkillFinish();
-				DalmebexGameSaveManager.Static.setTeachingMainButtonFinish();
-			}
+			DalmebexGameSaveManager.Static.setTeachingPlayerMoveFinish();
+			DalmebexGameSaveManager.Static.setTeachingPlayerBigSkillFinish();
+			DalmebexGameSaveManager.Static.setTeachingMainButtonFinish();
 			NGUIHost.Click(GameObject.Find("Btn_start"));
 			Play.Run(3);
 			return data;

@@ -3,8 +3,9 @@
 // Host-facing API of the stand-in (not Unity API; for the host program and the tests):
 //   EngineLoop.Step()                 runs one frame: Time advances by Time.deltaTime; pending Start (once, just before the
 //                                     first Update, for active+enabled behaviours, in creation order); Update of active+enabled
-//                                     behaviours; due Invokes; coroutines; animators and their events; trigger physics
-//                                     (OnTriggerEnter); then the objects given to Destroy during the frame go (end of frame).
+//                                     behaviours; due Invokes; coroutines; animators and their events; pending Start again (for
+//                                     objects made during the frame); trigger physics (OnTriggerEnter); then the objects given
+//                                     to Destroy during the frame go (end of frame).
 //   EngineLoop.Run(float seconds)     Step() until that much game time has passed (at least one frame).
 //   EngineLoop.Reset()                drops every object, invoke, coroutine and contact (a new scene); Time and Input restart;
 //                                     registered prefabs (Resources.RegisterPrefab) are kept.
@@ -44,18 +45,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.Advance();
 			int gen = generation;
-			// Start, in creation order; objects made by a Start get theirs in the same pass
-			for (bool any = true; any && gen == generation;)
-			{
-				any = false;
-				foreach (MonoBehaviour mb in behaviours.ToArray())
-				{
-					if (mb.destroyed || !mb.awoken || mb.started || !mb.enabled || !mb.go.live) continue;
-					mb.started = true; any = true;
-					Messages.CallLifecycle(mb, "Start");
-					if (gen != generation) return;
-				}
-			}
+			if (!RunStarts()) return;
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 			{
 				if (mb.destroyed || !mb.started || !mb.enabled || !mb.go.live) continue;
@@ -70,6 +60,8 @@ namespace UnityEngine
 				a.Tick(Time.deltaTime);
 				if (gen != generation) return;
 			}
+			// as in Unity, an object made during this frame has its Start before it takes part in physics
+			if (!RunStarts()) return;
 			Physics.Step(); if (gen != generation) return;
 			Object[] due = destroys.ToArray();
 			destroys.Clear();
@@ -79,6 +71,24 @@ namespace UnityEngine
 			colliders.RemoveAll(c => c.destroyed);
 			objects.RemoveAll(o => o.destroyed);
 			coroutines.RemoveAll(c => c.done);
+		}
+
+		// Start, in creation order; objects made by a Start get theirs in the same pass (false: the scene was reset)
+		static bool RunStarts()
+		{
+			int gen = generation;
+			for (bool any = true; any && gen == generation;)
+			{
+				any = false;
+				foreach (MonoBehaviour mb in behaviours.ToArray())
+				{
+					if (mb.destroyed || !mb.awoken || mb.started || !mb.enabled || !mb.go.live) continue;
+					mb.started = true; any = true;
+					Messages.CallLifecycle(mb, "Start");
+					if (gen != generation) return false;
+				}
+			}
+			return gen == generation;
 		}
 
 		public static void Run(float seconds)
@@ -91,10 +101,11 @@ namespace UnityEngine
 		{
 			generation++;
 			foreach (GameObject g in objects.ToArray()) if (!g.isAsset) g.DestroyNow();
-			objects.RemoveAll(o => o.destroyed);
-			behaviours.RemoveAll(b => b.destroyed || b.go.destroyed);
-			animators.RemoveAll(a => a.destroyed || a.go.destroyed);
-			colliders.RemoveAll(c => c.destroyed || c.go.destroyed);
+			// assets take no part in the frame loop: out of its lists too, so prefabs made again per scene do not pile up there
+			objects.RemoveAll(o => o.destroyed || o.isAsset);
+			behaviours.RemoveAll(b => b.destroyed || b.go.destroyed || b.go.isAsset);
+			animators.RemoveAll(a => a.destroyed || a.go.destroyed || a.go.isAsset);
+			colliders.RemoveAll(c => c.destroyed || c.go.destroyed || c.go.isAsset);
 			invokes.Clear(); coroutines.Clear(); destroys.Clear();
 			Physics.Reset();
 			Time.Reset();
