@@ -143,7 +143,7 @@ namespace Tests
 			Play.Boot();
 			Assert.True(RunUntil(() => GameStateManager.Static.getIsGamePlaying() && playerManagerScript.Static.transform.childCount == 3, 10));
 			var kinds = new HashSet<string>();
-			bool locked = false, barSet = false, shot = false;
+			bool locked = false, barSet = false, shot = false, sp = false, hpFromIni = true;
 			int total = GamePassManager.Static.getGuanKaTotalEnemy();
 			RunUntil(() =>
 			{
@@ -151,18 +151,25 @@ namespace Tests
 				for (int i = 0; i < ec.childCount; i++)
 				{
 					Transform e = ec.GetChild(i);
-					if (e.name.StartsWith("e")) kinds.Add(e.name.Substring(0, 4));
+					if (!e.name.StartsWith("e")) continue;
+					kinds.Add(e.name.Substring(0, 4));
+					// the stage's level (guanKaEnemy.csv row 1: 1#1) picks the ini row: hp from eNNN.csv row 1
+					hpFromIni &= Num(Logic(e.gameObject, "enemy"), "totalHp") == float.Parse(GameEnemyIniManager.Static.getLevelEnemy(e.name.Substring(0, 4), 1).Split(',')[0]);
 					smallEnemyHpLogic bar = e.GetComponentInChildren<smallEnemyHpLogic>();
 					barSet |= bar != null && bar.GetComponent<UISlider>().value < 1f && bar.GetComponent<UISlider>().value > 0f;
 				}
 				foreach (MonoBehaviour h in Team()) locked |= (int)Get(h, "playerCurrentState") >= 141 && (int)Get(h, "playerCurrentState") <= 143;
 				foreach (PlayerBulletInfo b in PlayerBulletCreator.Static.GetComponentsInChildren<PlayerBulletInfo>()) shot |= b.transform.position.z > 8f;
-				return GamePassManager.Static.getGuanKaCurrentEnemy() <= total - 4;
-			}, 30);
+				foreach (List<GameObject> pool in new[] { PlayerBulletCreator.Static.bulletHero01Sp_List, PlayerBulletCreator.Static.bulletHero02Sp_List, PlayerBulletCreator.Static.bulletHero05Sp_List })
+					foreach (GameObject b in pool) sp |= b.activeSelf;
+				return GamePassManager.Static.getGuanKaCurrentEnemy() <= total - 4 && sp;
+			}, 40);
 			Assert.Equal(new HashSet<string> { "e010", "e020" }, kinds);   // guanKaEnemy.csv row 1
 			Assert.True(barSet, "a hit enemy's hp bar shows its hp");
 			Assert.True(locked, "heroes lock on (stand/walk/back lock-enemy states)");
 			Assert.True(shot, "hero bullets fly down the road");
+			Assert.True(sp, "the SP gauge fills on attack and SP bullets fly");
+			Assert.True(hpFromIni);
 			Assert.True(GamePassManager.Static.getGuanKaCurrentEnemy() <= total - 4);
 			Assert.Equal(GamePassManager.Static.getGuanKaCurrentEnemy().ToString("00"), GameObject.Find("enemyNumber").transform.GetChild(0).GetComponent<UILabel>().text);
 		}
@@ -184,9 +191,9 @@ namespace Tests
 			GameObject e = SpawnA("010");
 			Assert.True(RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() == 0f, 10));
 			Assert.InRange(e.transform.position.z, 7f, 10.6f);   // changeMapSpeed runs every 0.5 s
-			float stopped = e.transform.position.z;
+			float stopped = ((Vector3)Get(GameMapController.Static, "firstBlockPosition")).z;
 			Play.Run(2);
-			Assert.Equal(stopped, e.transform.position.z, 3);   // enemies ride the map (mapMoveScript): it waits with them
+			Assert.Equal(stopped, ((Vector3)Get(GameMapController.Static, "firstBlockPosition")).z);   // the tiles wait
 
 			PlayerBulletCreator.Static.isOpenPlayerBullet = true;
 			Assert.True(RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() == 3.5f, 10), "the road moves on once it is dead");
@@ -208,7 +215,7 @@ namespace Tests
 			HoldWaves();
 			int errors = EngineLoop.exceptions.Count;
 			int kills = GamePassManager.Static.getGuanKaCurrentEnemy();
-			Fight(SpawnA(id), "enemy" + id + "LogicA", "attack1", () => 0f);
+			Fight(SpawnA(id), "enemy" + id + "LogicA", "attack1", () => { });
 			Assert.Equal(kills - 1, GamePassManager.Static.getGuanKaCurrentEnemy());
 
 			GameObject b = SpawnB(id);
@@ -222,14 +229,14 @@ namespace Tests
 
 			if (id != "230")   // no enemy230LogicC in the game: boss/b230 names a class the code does not have
 			{
-				Fight(SpawnC(id), "enemy" + id + "LogicC", "attack", () => 0f);
+				Fight(SpawnC(id), "enemy" + id + "LogicC", "attack", () => { });
 				Assert.Equal(0, GameEnemyCreate.Static.transform.childCount);
 			}
 			Assert.Empty(EngineLoop.exceptions.GetRange(errors, EngineLoop.exceptions.Count - errors));
 		}
 
 		// the enemy fights the team with hero bullets held back until it has fired; then the team shoots it down
-		static void Fight(GameObject enemy, string logicName, string attackClip, Func<float> watch)
+		static void Fight(GameObject enemy, string logicName, string attackClip, Action watch)
 		{
 			MonoBehaviour logic = Logic(enemy, "enemy");
 			Assert.Equal(logicName, logic.GetType().Name);
@@ -311,6 +318,73 @@ namespace Tests
 			Assert.Empty(EngineLoop.exceptions.GetRange(errors, EngineLoop.exceptions.Count - errors));
 		}
 
+		// waves are paced by road travelled: while an enemy holds the map (speed 0) no new enemy comes in
+		[Fact]
+		public void NoEnemySpawnsWhileTheMapStands()
+		{
+			Battle();
+			PlayerBulletCreator.Static.isOpenPlayerBullet = false;
+			Assert.True(RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() == 0f, 20));
+			int count = GameEnemyCreate.Static.transform.childCount;
+			float travelled = (float)Get(GameEnemyCreate.Static, "lastCreatePositionZ");
+			Play.Run(4);
+			Assert.Equal(0f, MapMoveManager.Static.getMapMoveSpeed());
+			Assert.Equal(count, GameEnemyCreate.Static.transform.childCount);
+			Assert.Equal(travelled, (float)Get(GameEnemyCreate.Static, "lastCreatePositionZ"));
+			PlayerBulletCreator.Static.isOpenPlayerBullet = true;
+			Assert.True(RunUntil(() => GameEnemyCreate.Static.transform.childCount > 0 && (float)Get(GameEnemyCreate.Static, "lastCreatePositionZ") != travelled, 30));
+		}
+
+		// dodge: under manual control (a finger on the screen) the jump gauge does not jump a hero out: the bullet hits
+		[Fact]
+		public void UnderManualControlHeroesTakeTheHitInsteadOfJumping()
+		{
+			Battle();
+			HoldWaves();
+			PlayerBulletCreator.Static.isOpenPlayerBullet = false;
+			SpawnA("010");
+			Input.SetMousePosition(new Vector3(640, 300, 0));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			List<MonoBehaviour> team = Team();
+			float before = 0;
+			foreach (MonoBehaviour h in team) before += Hp(h);
+			bool jumped = false;
+			Assert.True(RunUntil(() =>
+			{
+				float now = 0;
+				foreach (MonoBehaviour h in team) { now += Hp(h); jumped |= (int)Get(h, "playerCurrentState") == HERO_STATE_JUMP; }
+				return now < before;
+			}, 25), "the bullets hit");
+			Assert.False(playerManagerScript.Static.getIsAutoControl());
+			Assert.False(jumped);
+			Input.SetMouseButton(0, false);
+		}
+
+		// a bullet takes the middle hero's last hp: it dies, its portrait hp shows 0, the left hero takes the middle site
+		[Fact]
+		public void AHeroKilledByABulletLeavesTheMiddleToTheNext()
+		{
+			Battle();
+			HoldWaves();
+			PlayerBulletCreator.Static.isOpenPlayerBullet = false;
+			GameObject middle = playerManagerScript.Static.playerMiddle, left = playerManagerScript.Static.playerLeft;
+			int leftId = playerManagerScript.Static.playerLeftHeroId;
+			foreach (MonoBehaviour h in Team())
+			{
+				object info = Get(h, "heroValueInfo");
+				info.GetType().GetMethod("setCurrentHp").Invoke(info, new object[] { 1f });
+			}
+			SpawnA("010");
+			Input.SetMouseButton(0, true);   // a finger down: no jumping out
+			EngineLoop.Step();
+			Assert.True(RunUntil(() => middle == null, 30), "the hero goes once its dead clip is over");
+			Assert.Same(left, playerManagerScript.Static.playerMiddle);
+			Assert.Equal(leftId, playerManagerScript.Static.playerMiddleHeroId);   // the id a big skill now passes to the map
+			Assert.Equal(0f, playerUiManager.Static.transform.GetChild(0).Find("hp").GetComponent<UISlider>().value);
+			Input.SetMouseButton(0, false);
+		}
+
 		// ---- J8: a portrait touch: big skill, hurting the enemies in its range only; the camera moves, the map waits --------------
 
 		[Fact]
@@ -333,17 +407,43 @@ namespace Tests
 			Assert.NotEqual(181, (int)Get(Logic(playerManagerScript.Static.playerMiddle, "newHero"), "playerCurrentState"));   // anger not full: nothing
 
 			playerManagerScript.Static.toForceMiddlePlayerAngerFull();
-			Play.Run(0.2f);
+			Assert.True(RunUntil(() => playerUiManager.Static.getIsMiddlePlayerAngerFull(), 5));
 			Assert.True(NGUIHost.Click(portrait));
 			Play.Run(0.2f);
 			Assert.Equal(181, (int)Get(Logic(playerManagerScript.Static.playerMiddle, "newHero"), "playerCurrentState"));
 			Assert.True(MapMoveManager.Static.getIsBigSkillWaiting());
 			Assert.False(camerFollowScript.Static.getIsCanUseSkill(), "the camera is on the hero");
-			bool nearHurt = false;
-			RunUntil(() => { nearHurt |= near == null || Num(nearLogic, "currentHp") < nearHp; return !MapMoveManager.Static.getIsBigSkillWaiting(); }, 10);
+			bool nearHurt = false, effect = false, extra = false;
+			GameObject hero = playerManagerScript.Static.playerMiddle;
+			RunUntil(() =>
+			{
+				nearHurt |= near == null || Num(nearLogic, "currentHp") < nearHp;
+				effect |= GameEffectCreator.Static.GetComponentsInChildren<EffectHero01BigSkillLogic>().Length > 0;
+				extra |= hero.GetComponentsInChildren<ExtraEffectDestroyLogic>().Length > 0;
+				return !MapMoveManager.Static.getIsBigSkillWaiting();
+			}, 10);
 			Assert.True(nearHurt, "the enemy in range is hurt");
+			Assert.True(effect, "hero01's big-skill effect (it deals the damage)");
+			Assert.True(extra, "ExtraEffectManager's effect under the hero");
+			Assert.Empty(GameEffectCreator.Static.GetComponentsInChildren<EffectHero01BigSkillLogic>());   // gone after 1.5 s
 			Assert.Equal(Num(farLogic, "totalHp"), Num(farLogic, "currentHp"));
 			Assert.False(playerUiManager.Static.getIsMiddlePlayerAngerFull());
+		}
+
+		// the other way in: a double tap on the road while the map moves fires the first hero whose anger is full
+		[Fact]
+		public void DoubleTapWhileTheMapMovesFiresTheBigSkill()
+		{
+			Battle();
+			HoldWaves();
+			playerManagerScript.Static.toForceMiddlePlayerAngerFull();
+			Assert.True(RunUntil(() => playerUiManager.Static.getIsMiddlePlayerAngerFull(), 5));
+			Assert.True(MapMoveManager.Static.getIsMapMoving());
+			Input.SetMousePosition(new Vector3(640, 300, 0));
+			foreach (bool down in new[] { true, false, true, false }) { Input.SetMouseButton(0, down); EngineLoop.Step(); EngineLoop.Step(); }
+			Play.Run(0.2f);
+			Assert.Equal(181, (int)Get(Logic(playerManagerScript.Static.playerMiddle, "newHero"), "playerCurrentState"));
+			Assert.True(MapMoveManager.Static.getIsBigSkillWaiting());
 		}
 
 		// ---- J9: a drag steers the team; release returns it to auto -----------------------------------------------------------
@@ -439,7 +539,7 @@ namespace Tests
 			PlayerBulletCreator.Static.isOpenPlayerBullet = false;
 			Play.Run(3);
 			for (int i = 0; i < normal.childCount; i++) Assert.False(normal.GetChild(i).gameObject.activeSelf);
-			Assert.Equal(0, ActiveHitEffects());
+			Assert.Equal(0, ActiveEffects());   // EffectHitLogic puts itself away after 2 s
 		}
 
 		static int ActiveEffects()
@@ -449,6 +549,5 @@ namespace Tests
 			for (int i = 0; i < fx.childCount; i++) if (fx.GetChild(i).gameObject.activeSelf && fx.GetChild(i).GetComponent<EffectHitLogic>() != null) n++;
 			return n;
 		}
-		static int ActiveHitEffects() { return ActiveEffects(); }
 	}
 }
