@@ -221,7 +221,8 @@ namespace Host
 			foreach (string n in names)
 			{
 				GameObject b = Prefab("enemyBullet/" + n, "EnemyBulletInfo");
-				Box(b, Vector3.zero, new Vector3(0.3f, 0.3f, 0.3f), "enemyBullet");
+				// an aim mark (the target ring on the ground that the czxl/pwx creators place) hits nothing
+				if (!n.StartsWith("aim")) Box(b, Vector3.zero, new Vector3(0.3f, 0.3f, 0.3f), "enemyBullet");
 				Set(b, "EnemyBulletInfo", "hitCount", 1);
 				Kid(b, "view", "MeshRenderer");
 				Kid(b, "shadow");

@@ -20,6 +20,7 @@
 // The exit code is 1 when an `until` was not reached (so a scripted run can fail), else 0.
 // Options: --data DIR keeps the save (Application.persistentDataPath) in DIR; without it each run starts a fresh save.
 //          --ads switches the game's own ad setting on (ADmanager.IS_OPEN_AD): the ad stand-in then reports videos as watched.
+//          --res DIR reads the data tables from DIR instead of the build's Resources folder (an edited copy of the tables).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,6 +55,8 @@ namespace Host
 		{
 			int ads = files.IndexOf("--ads");
 			if (ads >= 0) { ADmanager.IS_OPEN_AD = true; files.RemoveAt(ads); }
+			int res = files.IndexOf("--res");
+			if (res >= 0 && res + 1 < files.Count) { Resources.DataRoot = files[res + 1]; files.RemoveRange(res, 2); }
 			Directory.CreateDirectory(data);
 			Application.persistentDataPath = data;
 			UnityEngine.Random.InitState(1);

@@ -28,5 +28,14 @@ namespace Tests
 		}
 
 		public static void Run(float seconds) { EngineLoop.Run(seconds); }
+
+		// the game's own ad setting (ADmanager.IS_OPEN_AD), switched before a start as the host's --ads does; the ad manager's
+		// static cool-down maps (filled at a start with ads on, or by a video watched) are emptied as a new process has them
+		public static void Ads(bool on)
+		{
+			ADmanager.IS_OPEN_AD = on;
+			foreach (string f in new[] { "AD_CDtime_Map", "AD_BeginTime_Map", "AD_Ready_Map", "AD_Time_Map" })
+				((System.Collections.IDictionary)typeof(ADmanager).GetField(f, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Clear();
+		}
 	}
 }

@@ -8,8 +8,16 @@ using Xunit;
 
 namespace Tests
 {
-	public class StageFlowTests
+	public class StageFlowTests : IDisposable
 	{
+		// after each test, pass or fail: the process-wide switches a test here may leave set as a new process has them (the
+		// ad manager's maps filled by the revive video; the UI guide left on by an unfinished tutorial)
+		public void Dispose()
+		{
+			Play.Ads(false);
+			GameDateShare.setIsUIGuide(false);
+		}
+
 		// ---- helpers: the battle of a new save at a stage, after the splash, with the tutorials marked done ----------------------
 
 		static string Battle(int stage = 1)
