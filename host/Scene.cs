@@ -117,7 +117,8 @@ namespace Host
 			for (int i = 0; i < 9; i++) Kid(drop, "d" + i, i == 2 ? "UILabel" : i == 8 ? "" : "UISprite");
 			OnDone(drop, "TweenPosition", 0, "toEquipAnimationAppearEnd");
 			OnDone(drop, "TweenPosition", 1, "toEquipAnimationDisappearEnd");
-			foreach (string b in new[] { "TeHuiLiBaoButton", "BianShenLiBaoButton", "ZuanShiLiBaoButton", "shenZhuangButton", "randomVideoRewardButton" })
+			foreach (string b in new[] { "TeHuiLiBaoButton", "BianShenLiBaoButton", "ZuanShiLiBaoButton", "shenZhuangButton", "randomVideoRewardButton",
+				"androidAdButton" })
 				if (T(b) != null) S(b, "UISprite UIButton BoxCollider " + b);
 			M(@"guanKaAnimationLogic gamePassAnimationLogic bossWarnningAnimationLogic freeLibaoPannel GamePanelQuit ShareUIpannel GetInfoManager
 				teachSprite spineTeachingMove guideHand spineMainButtonFinger spineGuaJi");
