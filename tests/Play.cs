@@ -12,7 +12,7 @@ namespace Tests
 		// a new scene on a new (or the given) save folder; the splash's Start button is pressed for a new player
 		public static string Boot(string data = null, bool start = true)
 		{
-			data = data ?? Path.Combine(Path.GetTempPath(), "game-test-" + System.Guid.NewGuid().ToString("N"));
+			data = data ?? Path.Combine(Root, System.Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(data);
 			EngineLoop.Reset();
 			Application.persistentDataPath = data;
@@ -28,6 +28,10 @@ namespace Tests
 		}
 
 		public static void Run(float seconds) { EngineLoop.Run(seconds); }
+
+		// the save folders of this run, removed when it ends
+		public static readonly string Root = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId);
+		static Play() { System.AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { Directory.Delete(Root, true); } catch (IOException) { } }; }
 
 		// the game's own ad setting (ADmanager.IS_OPEN_AD), switched before a start as the host's --ads does; the ad manager's
 		// static cool-down maps (filled at a start with ads on, or by a video watched) are emptied as a new process has them

@@ -65,7 +65,7 @@ namespace Tests
 		static string AdTableWithReviveVideoClosed()
 		{
 			string root = Resources.DataRoot;
-			string copy = Path.Combine(Path.GetTempPath(), "game-test-res-" + Guid.NewGuid().ToString("N"));
+			string copy = Path.Combine(Play.Root, "res-" + Guid.NewGuid().ToString("N"));
 			foreach (string f in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
 			{
 				string to = Path.Combine(copy, Path.GetRelativePath(root, f));
