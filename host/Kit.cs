@@ -1,5 +1,5 @@
-// The host's small toolbox: find the game's classes by name (a class another helper has not written yet is reported and
-// skipped, so the host still builds), add components from a short spec, set inspector fields, make children and prefabs.
+// The host's small toolbox: find the game's classes by name, add components from a short spec, set inspector fields, make
+// children and prefabs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +15,6 @@ namespace Host
 	{
 		static readonly Assembly game = typeof(GameObject).Assembly;
 		const BindingFlags F = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-		public static readonly SortedSet<string> MissingClasses = new SortedSet<string>();
 		static GameObject slotHolder;
 
 		// a class of the game that may be absent by design (no note of it)
@@ -23,12 +22,10 @@ namespace Host
 
 		public static Type T(string name)
 		{
-			Type t = game.GetType(name) ?? game.GetType("UnityEngine." + name) ?? game.GetType("Spine.Unity." + name);
-			if (t == null) MissingClasses.Add(name);
-			return t;
+			return game.GetType(name) ?? game.GetType("UnityEngine." + name) ?? game.GetType("Spine.Unity." + name);
 		}
 
-		// spec: type names separated by spaces, "X*3" for three of them; unknown or non-component types are skipped
+		// spec: component type names separated by spaces, "X*3" for three of them
 		public static GameObject Add(GameObject go, string spec)
 		{
 			if (string.IsNullOrEmpty(spec)) return go;
@@ -38,7 +35,7 @@ namespace Host
 				int star = part.IndexOf('*');
 				if (star > 0) { name = part.Substring(0, star); n = int.Parse(part.Substring(star + 1)); }
 				Type t = T(name);
-				if (t == null || !typeof(Component).IsAssignableFrom(t)) continue;
+				if (t == null) throw new ArgumentException("no component " + name);
 				for (int i = 0; i < n; i++)
 				{
 					Component c = go.AddComponent(t);

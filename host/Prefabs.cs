@@ -384,7 +384,6 @@ namespace Host
 		{
 			foreach (string id in HeroIds)
 			{
-				if (T("pkHeroLogic") == null) break;
 				GameObject h = Prefab("pkPlayers/hero" + id, "pkHeroLogic");
 				GameObject model = Kid(h, "model", "Animator MeshRenderer PkAnimationMessage");
 				model.GetComponent<Animator>().controller = HeroController(id);

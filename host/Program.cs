@@ -15,11 +15,11 @@
 //   battle             the battle at a glance: team, enemies, bullets, effects, damage numbers, kills, coins, exp (Battle.cs)
 //   key KEY 0|1        a key down/up (UnityEngine.KeyCode name)              mouse X Y 0|1   mouse position and button 0
 //   pk                 a new scene: the PK battle                            game        a new scene: the game again
-//   ads on|off         the game's ad switch ADmanager.IS_OPEN_AD (before the first run: GameResult.Start reads it)
 //   seed N             seed UnityEngine.Random                               quit        stop
 // The exit code is 1 when an `until` was not reached (so a scripted run can fail), else 0.
 // Options: --data DIR keeps the save (Application.persistentDataPath) in DIR; without it each run starts a fresh save.
-//          --ads switches the game's own ad setting on (ADmanager.IS_OPEN_AD): the ad stand-in then reports videos as watched.
+//          --ads switches the game's own ad setting on (ADmanager.IS_OPEN_AD): off iPhone the game's ADmanager then counts a video
+//          as watched at once.
 //          --res DIR reads the data tables from DIR instead of the build's Resources folder (an edited copy of the tables).
 using System;
 using System.Collections;
@@ -62,7 +62,6 @@ namespace Host
 			UnityEngine.Random.InitState(1);
 			Scene.BuildGame();
 			Console.WriteLine("[host] game scene built: " + Scene.Roots.Count + " objects; save folder " + data);
-			if (MissingClasses.Count > 0) Console.WriteLine("[host] classes not in the game yet (skipped): " + string.Join(" ", MissingClasses));
 
 			var inputs = new List<TextReader>();
 			foreach (string a in files) inputs.Add(new StreamReader(a));
@@ -134,10 +133,6 @@ namespace Host
 				case "mouse":
 					Input.SetMousePosition(new Vector3(float.Parse(w[1], Inv), float.Parse(w[2], Inv), 0));
 					if (w.Length > 3) Input.SetMouseButton(0, w[3] != "0");
-					break;
-				case "ads":   // the game's own ad switch (ADmanager.IS_OPEN_AD); GameResult.Start reads it: give it before the first run
-					T("ADmanager")?.GetField("IS_OPEN_AD")?.SetValue(null, w.Length < 2 || w[1] != "off");
-					Console.WriteLine("[host] ADmanager.IS_OPEN_AD=" + T("ADmanager")?.GetField("IS_OPEN_AD")?.GetValue(null));
 					break;
 				case "seed": UnityEngine.Random.InitState(int.Parse(w[1])); break;
 				case "pk": EngineLoop.Reset(); Scene.BuildPk(); Console.WriteLine("[host] PK scene built"); break;

@@ -19,14 +19,10 @@ namespace Host
 			Roots.Add(g);
 			return g;
 		}
-		// managers that need nothing but their own object, named after the script (a class not written yet is skipped)
+		// managers that need nothing but their own object, named after the script
 		static void M(string scripts)
 		{
-			foreach (string s in scripts.Split(new[] { ' ', '\n', '\t' }, System.StringSplitOptions.RemoveEmptyEntries))
-			{
-				System.Type t = T(s);
-				if (t != null && typeof(MonoBehaviour).IsAssignableFrom(t)) S(s, s);
-			}
+			foreach (string s in scripts.Split(new[] { ' ', '\n', '\t' }, System.StringSplitOptions.RemoveEmptyEntries)) S(s, s);
 		}
 		// a button as wired in Unity's inspector: a click on obj runs script.method (on obj, or on the named scene object)
 		static void Btn(string obj, string script, string method, string owner = null)
@@ -119,7 +115,7 @@ namespace Host
 			OnDone(drop, "TweenPosition", 1, "toEquipAnimationDisappearEnd");
 			foreach (string b in new[] { "TeHuiLiBaoButton", "BianShenLiBaoButton", "ZuanShiLiBaoButton", "shenZhuangButton", "randomVideoRewardButton",
 				"androidAdButton" })
-				if (T(b) != null) S(b, "UISprite UIButton BoxCollider " + b);
+				S(b, "UISprite UIButton BoxCollider " + b);
 			M(@"guanKaAnimationLogic gamePassAnimationLogic bossWarnningAnimationLogic freeLibaoPannel GamePanelQuit ShareUIpannel GetInfoManager
 				teachSprite spineTeachingMove guideHand spineMainButtonFinger spineGuaJi");
 			GameObject freeLibao = Find("freeLibaoPannel");

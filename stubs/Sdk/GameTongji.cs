@@ -1,6 +1,5 @@
-// Stand-in for the analytics SDK (Umeng "统计"; own code, not the vendor's): every event is recorded and logged, nothing is sent.
+// Stand-in for the analytics SDK (Umeng "统计"; own code, not the vendor's): every event is logged, nothing is sent.
 // Static is a ready instance, so no scene object is needed.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class GameTongji
@@ -13,12 +12,8 @@ public class GameTongji
 
 	public static GameTongji Static = new GameTongji();
 
-	//every event, e.g. "UM_winLevel 3"
-	public static readonly List<string> events = new List<string>();
-
 	static void record(string eventStr)
 	{
-		events.Add(eventStr);
 		Debug.Log("[tongji stand-in] " + eventStr);
 	}
 

@@ -1,14 +1,10 @@
 // Stand-in for the Android channel SDK bridge (own code, not the vendor's): SDK init, interstitial and banner ads, OPPO ad SDK.
 // The game reaches it through gamePayManager (initSDK, initOppoADsdk, exitOppoADsdk, showAndroidChaPing, showAndroidBanner).
-// It only records and logs the call; no ad is shown and nothing calls the game back.
-using System.Collections.Generic;
+// It only logs the call; no ad is shown and nothing calls the game back.
 using UnityEngine;
 
 public static class SdkAndroid
 {
-	//every call, e.g. "showAndroidChaPing(1)"
-	public static readonly List<string> calls = new List<string>();
-
 	public static void call(string method)
 	{
 		record(method + "()");
@@ -21,7 +17,6 @@ public static class SdkAndroid
 
 	static void record(string callStr)
 	{
-		calls.Add(callStr);
 		Debug.Log("[android sdk stand-in] " + callStr);
 	}
 }

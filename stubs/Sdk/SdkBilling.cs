@@ -4,15 +4,11 @@
 // A paid diamond pack (301-306) goes through GameShopPanel.ZuanShiPayOkDown (as the SDK's callback listener did), any other
 // paid order through GameResult.DoPayResult("1").
 // The answer goes to the scene object named "GameResult" (the object that carries the GameResult script).
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class SdkBilling
 {
 	public const string RESULT_OBJECT_NAME = "GameResult";
-
-	//计费点 of every order asked, in order
-	public static readonly List<int> orders = new List<int>();
 
 	static bool payNext;
 
@@ -24,7 +20,6 @@ public static class SdkBilling
 
 	public static void pay(int payID)
 	{
-		orders.Add(payID);
 		bool isPaid = payNext;
 		payNext = false;
 		Debug.Log("[billing stand-in] order " + payID + (isPaid ? " -> paid (test)" : " -> not paid"));

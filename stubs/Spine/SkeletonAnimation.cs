@@ -16,27 +16,20 @@ namespace Spine
 		public Animation Animation;
 		public bool Loop;
 		public float Delay;
-		public override string ToString() { return TrackIndex + ":" + Animation.Name + (Loop ? " (loop)" : ""); }
 	}
 
 	public class AnimationState
 	{
 		public readonly List<TrackEntry> Queued = new List<TrackEntry>();	// added since the last ClearTracks, in order
-		public readonly List<TrackEntry> History = new List<TrackEntry>();	// everything ever added
-		public int ClearCount;
 
 		public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
 		{
 			TrackEntry e = new TrackEntry { TrackIndex = trackIndex, Animation = new Animation(animationName), Loop = loop, Delay = delay };
 			Queued.Add(e);
-			History.Add(e);
 			return e;
 		}
 
-		// the first entry queued on the track (what shows), or null
-		public TrackEntry GetCurrent(int trackIndex) { return Queued.Find(e => e.TrackIndex == trackIndex); }
-
-		public void ClearTracks() { Queued.Clear(); ClearCount++; }
+		public void ClearTracks() { Queued.Clear(); }
 	}
 }
 

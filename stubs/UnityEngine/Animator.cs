@@ -134,7 +134,6 @@ namespace UnityEngine
 		}
 
 		public void SetBool(string name, bool value) { GetLayer(0); bools[StringToHash(name)] = value; }
-		public bool GetBool(string name) { GetLayer(0); return bools.TryGetValue(StringToHash(name), out bool v) && v; }
 		public void SetFloat(string name, float value) { GetLayer(0); floats[StringToHash(name)] = value; }
 
 		void Enter(Layer l, int layerIndex, int hash, float norm)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (own code, not Unity's): Application, SystemInfo, Screen, and the few other statics the
-// game touches. Stand-in only: persistentDataPath and dataPath have setters (the host and tests point them at a folder).
+// game touches. Stand-in only: persistentDataPath has a setter (the host and tests point it at a folder).
 using System;
 using System.IO;
 using System.Security.Cryptography;
@@ -20,7 +20,7 @@ namespace UnityEngine
 			get { Directory.CreateDirectory(persistent); return persistent; }
 			set { persistent = value; }
 		}
-		public static string dataPath { get { return data; } set { data = value; } }
+		public static string dataPath { get { return data; } }
 
 		/// <summary>Stand-in only: the scene the game last asked to load (the host builds scenes), or null.</summary>
 		public static string requestedLevel { get; set; }

@@ -25,7 +25,6 @@ namespace UnityEngine
 				return Encoding.UTF8.GetString(data, skip, data.Length - skip);
 			}
 		}
-		public byte[] bytes { get { return data; } }
 	}
 
 	public static class Resources

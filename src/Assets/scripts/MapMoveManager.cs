@@ -25,12 +25,7 @@ public class MapMoveManager : MonoBehaviour {
 
 	void Awake () {
 		Static = this;
-		this.currentSpeed = SPEED_UP;
-		this.isMapMoving = false;
-		this.isBigSkillWaiting = false;
-		this.bigSkillTimeCount = 0;
-		this.isTeachingMove = false;
-		this.isCameraBoss = false;
+		this.toGameOverRestart();
 	}
 
 	void Update () {

@@ -64,7 +64,7 @@ public class ShangCheng: MonoBehaviour {
 		musicManager.Static.playButtonEffect();
 		float curMoney = UiSaveDateManager.Static.getTotalDiamond();
 
-		if(curMoney>=moneyNum){
+		if(curMoney>=150){
 			UiSaveDateManager.Static.setTotalDiamond (curMoney-moneyNum);
 			NGUITools.SetActive(shangChengPanel.gameObject,false);
 			UiSaveDateManager.Static.toBuyChengZhangDaLiBaoSucess(GameDateShare.getCurRoleID());

@@ -298,7 +298,7 @@ public class playerManagerScript : MonoBehaviour {
             camerFollowScript.Static.toStateBigSkill(playerMiddle.transform.GetChild(0));
             playerMiddle.SendMessage("toStateBigSkill");
             EnemyBulletCreator.Static.toClearAllBullet();
-            MapMoveManager.Static.toBigSkill(playerMiddleHeroId);
+            MapMoveManager.Static.toBigSkill(DalmebexGameSaveManager.Static.getMiddleHeroId());
         }
     }
 
@@ -324,7 +324,7 @@ public class playerManagerScript : MonoBehaviour {
             camerFollowScript.Static.toStateBigSkill(playerLeft.transform.GetChild(0));
             playerLeft.SendMessage("toStateBigSkill");
             EnemyBulletCreator.Static.toClearAllBullet();
-            MapMoveManager.Static.toBigSkill(playerLeftHeroId);
+            MapMoveManager.Static.toBigSkill(DalmebexGameSaveManager.Static.getLeftHeroId());
         }
     }
 
@@ -350,7 +350,7 @@ public class playerManagerScript : MonoBehaviour {
             camerFollowScript.Static.toStateBigSkill(playerRight.transform.GetChild(0));
             playerRight.SendMessage("toStateBigSkill");
             EnemyBulletCreator.Static.toClearAllBullet();
-            MapMoveManager.Static.toBigSkill(playerRightHeroId);
+            MapMoveManager.Static.toBigSkill(DalmebexGameSaveManager.Static.getRightHeroId());
         }
     }
 
