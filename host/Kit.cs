@@ -69,7 +69,7 @@ namespace Host
 		public static void Set(object o, string field, object value)
 		{
 			FieldInfo f = Field(o.GetType(), field);
-			if (f == null) { Console.Error.WriteLine("[host] no field " + o.GetType().Name + "." + field); return; }
+			if (f == null) throw new ArgumentException("no field " + o.GetType().Name + "." + field);
 			if (value != null && !f.FieldType.IsInstanceOfType(value))
 			{
 				if (value is GameObject g && typeof(Component).IsAssignableFrom(f.FieldType)) value = g.GetComponent(f.FieldType);

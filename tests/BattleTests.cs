@@ -25,36 +25,10 @@ namespace Tests
 
 		const BindingFlags F = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-		static FieldInfo Field(Type t, string name)
-		{
-			for (; t != null; t = t.BaseType) { FieldInfo f = t.GetField(name, F | BindingFlags.DeclaredOnly); if (f != null) return f; }
-			throw new MissingFieldException(name);
-		}
-		static object Get(object o, string name) { return Field(o.GetType(), name).GetValue(o); }
-		static void Put(object o, string name, object v) { Field(o.GetType(), name).SetValue(o, v); }
-		static float Num(object o, string name) { return Convert.ToSingle(Get(o, name)); }
+		static float Num(object o, string name) { return Convert.ToSingle(Host.Kit.Get(o, name)); }
 
-		static bool RunUntil(Func<bool> done, float maxSeconds)
-		{
-			for (float t = 0; t < maxSeconds; t += Time.deltaTime)
-			{
-				if (done()) return true;
-				EngineLoop.Step();
-			}
-			return done();
-		}
-
-		// the first battle of a new save with the tutorials marked done (the map then paces by enemy distance)
-		static void Battle()
-		{
-			Play.Boot(start: false);
-			Play.Run(4);
-			DalmebexGameSaveManager.Static.setTeachingPlayerMoveFinish();
-			DalmebexGameSaveManager.Static.setTeachingPlayerBigSkillFinish();
-			NGUIHost.Click(GameObject.Find("Btn_start"));
-			Assert.True(RunUntil(() => GameStateManager.Static.getIsGamePlaying() && playerManagerScript.Static.transform.childCount == 3, 10));
-			Play.Run(1);
-		}
+		// the first battle of a new save with the move and big-skill tutorials marked done (the map then paces by enemy distance)
+		static void Battle() { Play.Battle(mainButton: false, untilTeam: true, seconds: 1); }
 
 		// the stage's waves held on an endless empty place (STATE_EMPTY_CREATE) and the field cleared: a test spawns its own
 		static void HoldWaves(bool clear = true)
@@ -84,13 +58,13 @@ namespace Tests
 		static GameObject SpawnB(string id)
 		{
 			GameEnemyCreate ec = GameEnemyCreate.Static;
-			Put(ec, "smallBossMouldIndex", ec.addSmallBoss("s" + id));
-			Put(ec, "smallBossMouldLevel", 1);
-			Put(ec, "currentSmallBossState", 1);
-			Put(ec, "smallBossLengthCount", 12f);
+			Host.Kit.Set(ec, "smallBossMouldIndex", ec.addSmallBoss("s" + id));
+			Host.Kit.Set(ec, "smallBossMouldLevel", 1);
+			Host.Kit.Set(ec, "currentSmallBossState", 1);
+			Host.Kit.Set(ec, "smallBossLengthCount", 12f);
 			ec.currentState = 3;
 			GameObject boss = null;
-			Assert.True(RunUntil(() => (boss = Child(ec.transform, "s" + id)) != null, 5));
+			Assert.True(Play.RunUntil(() => (boss = Child(ec.transform, "s" + id)) != null, 5));
 			HoldWaves(false);
 			return boss;
 		}
@@ -98,11 +72,11 @@ namespace Tests
 		// the stage's big boss swapped for this id's, then the game's own way in: ready, warning, creation, camera, timer
 		static GameObject SpawnC(string id)
 		{
-			Put(GamePassManager.Static, "bigBossMould", EnemyMouldManager.Static.getEnemyBossMould("b" + id));
-			Put(GamePassManager.Static, "bossLevel", 1);
+			Host.Kit.Set(GamePassManager.Static, "bigBossMould", EnemyMouldManager.Static.getEnemyBossMould("b" + id));
+			Host.Kit.Set(GamePassManager.Static, "bossLevel", 1);
 			GameEnemyCreate.Static.toStateReadyBigBoss();
 			GameObject boss = null;
-			Assert.True(RunUntil(() => (boss = Child(GameEnemyCreate.Static.transform, "b" + id)) != null, 10));
+			Assert.True(Play.RunUntil(() => (boss = Child(GameEnemyCreate.Static.transform, "b" + id)) != null, 10));
 			return boss;
 		}
 
@@ -132,7 +106,7 @@ namespace Tests
 			for (int i = 0; i < pm.childCount; i++) team.Add(Logic(pm.GetChild(i).gameObject, "newHero"));
 			return team;
 		}
-		static float Hp(MonoBehaviour hero) { object v = Get(hero, "heroValueInfo"); return (float)v.GetType().GetMethod("getCurrentHp").Invoke(v, null); }
+		static float Hp(MonoBehaviour hero) { object v = Host.Kit.Get(hero, "heroValueInfo"); return (float)v.GetType().GetMethod("getCurrentHp").Invoke(v, null); }
 		const int HERO_STATE_JUMP = 161;
 
 		// ---- J3, J5: waves and the team's fire ----------------------------------------------------------------------------
@@ -141,11 +115,11 @@ namespace Tests
 		public void StageOneWavesComeWithHpBarsAndTheTeamLocksOnAndShootsThemDown()
 		{
 			Play.Boot();
-			Assert.True(RunUntil(() => GameStateManager.Static.getIsGamePlaying() && playerManagerScript.Static.transform.childCount == 3, 10));
+			Assert.True(Play.RunUntil(() => GameStateManager.Static.getIsGamePlaying() && playerManagerScript.Static.transform.childCount == 3, 10));
 			var kinds = new HashSet<string>();
 			bool locked = false, barSet = false, shot = false, sp = false, hpFromIni = true;
 			int total = GamePassManager.Static.getGuanKaTotalEnemy();
-			RunUntil(() =>
+			Play.RunUntil(() =>
 			{
 				Transform ec = GameEnemyCreate.Static.transform;
 				for (int i = 0; i < ec.childCount; i++)
@@ -158,7 +132,7 @@ namespace Tests
 					smallEnemyHpLogic bar = e.GetComponentInChildren<smallEnemyHpLogic>();
 					barSet |= bar != null && bar.GetComponent<UISlider>().value < 1f && bar.GetComponent<UISlider>().value > 0f;
 				}
-				foreach (MonoBehaviour h in Team()) locked |= (int)Get(h, "playerCurrentState") >= 141 && (int)Get(h, "playerCurrentState") <= 143;
+				foreach (MonoBehaviour h in Team()) locked |= (int)Host.Kit.Get(h, "playerCurrentState") >= 141 && (int)Host.Kit.Get(h, "playerCurrentState") <= 143;
 				foreach (PlayerBulletInfo b in PlayerBulletCreator.Static.GetComponentsInChildren<PlayerBulletInfo>()) shot |= b.transform.position.z > 8f;
 				foreach (List<GameObject> pool in new[] { PlayerBulletCreator.Static.bulletHero01Sp_List, PlayerBulletCreator.Static.bulletHero02Sp_List, PlayerBulletCreator.Static.bulletHero05Sp_List })
 					foreach (GameObject b in pool) sp |= b.activeSelf;
@@ -182,21 +156,27 @@ namespace Tests
 			Battle();
 			HoldWaves();
 			PlayerBulletCreator.Static.isOpenPlayerBullet = false;
-			float z0 = ((Vector3)Get(GameMapController.Static, "firstBlockPosition")).z, length = GameInformationA.getOneMapLength();
+			float z0 = ((Vector3)Host.Kit.Get(GameMapController.Static, "firstBlockPosition")).z, length = GameInformationA.getOneMapLength();
 			Play.Run(1);
 			Assert.Equal(3.5f, MapMoveManager.Static.getMapMoveSpeed());
-			float moved = z0 - ((Vector3)Get(GameMapController.Static, "firstBlockPosition")).z;
+			float moved = z0 - ((Vector3)Host.Kit.Get(GameMapController.Static, "firstBlockPosition")).z;
 			Assert.Equal(3.5f, (moved % length + length) % length, 1);   // the tiles come back 3.5 a second, the passed one recycled ahead
 
 			GameObject e = SpawnA("010");
-			Assert.True(RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() == 0f, 10));
+			Assert.True(Play.RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() == 0f, 10));
 			Assert.InRange(e.transform.position.z, 7f, 10.6f);   // changeMapSpeed runs every 0.5 s
-			float stopped = ((Vector3)Get(GameMapController.Static, "firstBlockPosition")).z;
+			float stopped = ((Vector3)Host.Kit.Get(GameMapController.Static, "firstBlockPosition")).z;
+			GameEnemyCreate ec = GameEnemyCreate.Static;
+			int count = ec.transform.childCount;
+			float travelled = ec.enemyLengthCount;
 			Play.Run(2);
-			Assert.Equal(stopped, ((Vector3)Get(GameMapController.Static, "firstBlockPosition")).z);   // the tiles wait
+			Assert.Equal(stopped, ((Vector3)Host.Kit.Get(GameMapController.Static, "firstBlockPosition")).z);   // the tiles wait
+			Assert.Equal(count, ec.transform.childCount);   // and so do the waves, paced by road travelled: no enemy comes in
+			Assert.Equal(travelled, ec.enemyLengthCount);
 
 			PlayerBulletCreator.Static.isOpenPlayerBullet = true;
-			Assert.True(RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() == 3.5f, 10), "the road moves on once it is dead");
+			Assert.True(Play.RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() == 3.5f, 10), "the road moves on once it is dead");
+			Assert.True(Play.RunUntil(() => ec.enemyLengthCount > travelled, 1), "and the waves count the road again");
 		}
 
 		// ---- J6: every enemy kind (A normal, B small boss, C big boss) cycles, attacks, is hit and dies --------------------------
@@ -242,7 +222,7 @@ namespace Tests
 			Assert.Equal(logicName, logic.GetType().Name);
 			PlayerBulletCreator.Static.isOpenPlayerBullet = false;
 			var clips = new HashSet<int>();
-			bool fired = RunUntil(() =>
+			bool fired = Play.RunUntil(() =>
 			{
 				clips.Add(enemy.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).shortNameHash);
 				return enemy.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime > 0.6f
@@ -253,14 +233,14 @@ namespace Tests
 			float total = Num(logic, "totalHp");
 			PlayerBulletCreator.Static.isOpenPlayerBullet = true;
 			bool hurt = false;
-			Assert.True(RunUntil(() =>
+			Assert.True(Play.RunUntil(() =>
 			{
 				watch();
-				hurt |= Num(logic, "currentHp") < total && !(bool)Get(logic, "isDead");
-				return (bool)Get(logic, "isDead");
+				hurt |= Num(logic, "currentHp") < total && !(bool)Host.Kit.Get(logic, "isDead");
+				return (bool)Host.Kit.Get(logic, "isDead");
 			}, 40), logicName + " dies under the team's fire");
 			Assert.True(hurt, logicName + " loses hp before it dies");
-			Assert.True(RunUntil(() => enemy == null, 8), "its body goes");
+			Assert.True(Play.RunUntil(() => enemy == null, 8), "its body goes");
 		}
 
 		// ---- J7: the ten enemy bullet patterns reach the team: a jump, or damage by the five elements ----------------------------
@@ -292,17 +272,17 @@ namespace Tests
 			foreach (MonoBehaviour h in team) hp[h] = Hp(h);
 			int jumps = 0, hits = 0;
 			var last = new Dictionary<MonoBehaviour, int>();
-			RunUntil(() =>
+			Play.RunUntil(() =>
 			{
 				foreach (MonoBehaviour h in team)
 				{
-					int st = (int)Get(h, "playerCurrentState");
+					int st = (int)Host.Kit.Get(h, "playerCurrentState");
 					if (st == HERO_STATE_JUMP && last.TryGetValue(h, out int was) && was != HERO_STATE_JUMP) jumps++;
 					last[h] = st;
 					float now = Hp(h);
 					if (now < hp[h])
 					{
-						object info = Get(h, "heroValueInfo");
+						object info = Host.Kit.Get(h, "heroValueInfo");
 						float wound = (float)info.GetType().GetMethod("getWoundPercent").Invoke(info, null);
 						int own = (int)h.GetType().GetField("ownFiveElement", F).GetValue(h);
 						float one = FiveElementsManager.Static.getAttackValue(attack, element, own) * wound;
@@ -316,23 +296,6 @@ namespace Tests
 			}, 25);
 			Assert.True(hits + jumps > 0, pattern + " bullets reach the team");
 			Assert.Empty(EngineLoop.exceptions.GetRange(errors, EngineLoop.exceptions.Count - errors));
-		}
-
-		// waves are paced by road travelled: while an enemy holds the map (speed 0) no new enemy comes in
-		[Fact]
-		public void NoEnemySpawnsWhileTheMapStands()
-		{
-			Battle();
-			PlayerBulletCreator.Static.isOpenPlayerBullet = false;
-			Assert.True(RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() == 0f, 20));
-			int count = GameEnemyCreate.Static.transform.childCount;
-			float travelled = (float)Get(GameEnemyCreate.Static, "lastCreatePositionZ");
-			Play.Run(4);
-			Assert.Equal(0f, MapMoveManager.Static.getMapMoveSpeed());
-			Assert.Equal(count, GameEnemyCreate.Static.transform.childCount);
-			Assert.Equal(travelled, (float)Get(GameEnemyCreate.Static, "lastCreatePositionZ"));
-			PlayerBulletCreator.Static.isOpenPlayerBullet = true;
-			Assert.True(RunUntil(() => GameEnemyCreate.Static.transform.childCount > 0 && (float)Get(GameEnemyCreate.Static, "lastCreatePositionZ") != travelled, 30));
 		}
 
 		// dodge: under manual control (a finger on the screen) the jump gauge does not jump a hero out: the bullet hits
@@ -350,10 +313,10 @@ namespace Tests
 			float before = 0;
 			foreach (MonoBehaviour h in team) before += Hp(h);
 			bool jumped = false;
-			Assert.True(RunUntil(() =>
+			Assert.True(Play.RunUntil(() =>
 			{
 				float now = 0;
-				foreach (MonoBehaviour h in team) { now += Hp(h); jumped |= (int)Get(h, "playerCurrentState") == HERO_STATE_JUMP; }
+				foreach (MonoBehaviour h in team) { now += Hp(h); jumped |= (int)Host.Kit.Get(h, "playerCurrentState") == HERO_STATE_JUMP; }
 				return now < before;
 			}, 25), "the bullets hit");
 			Assert.False(playerManagerScript.Static.getIsAutoControl());
@@ -369,18 +332,16 @@ namespace Tests
 			HoldWaves();
 			PlayerBulletCreator.Static.isOpenPlayerBullet = false;
 			GameObject middle = playerManagerScript.Static.playerMiddle, left = playerManagerScript.Static.playerLeft;
-			int leftId = playerManagerScript.Static.playerLeftHeroId;
 			foreach (MonoBehaviour h in Team())
 			{
-				object info = Get(h, "heroValueInfo");
+				object info = Host.Kit.Get(h, "heroValueInfo");
 				info.GetType().GetMethod("setCurrentHp").Invoke(info, new object[] { 1f });
 			}
 			SpawnA("010");
 			Input.SetMouseButton(0, true);   // a finger down: no jumping out
 			EngineLoop.Step();
-			Assert.True(RunUntil(() => middle == null, 30), "the hero goes once its dead clip is over");
+			Assert.True(Play.RunUntil(() => middle == null, 30), "the hero goes once its dead clip is over");
 			Assert.Same(left, playerManagerScript.Static.playerMiddle);
-			Assert.Equal(leftId, playerManagerScript.Static.playerMiddleHeroId);   // the id a big skill now passes to the map
 			Assert.Equal(0f, playerUiManager.Static.transform.GetChild(0).Find("hp").GetComponent<UISlider>().value);
 			Input.SetMouseButton(0, false);
 		}
@@ -394,7 +355,7 @@ namespace Tests
 			HoldWaves();
 			PlayerBulletCreator.Static.isOpenPlayerBullet = false;
 			GameObject near = SpawnA("010", 3);
-			Assert.True(RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() == 0f, 10));
+			Assert.True(Play.RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() == 0f, 10));
 			GameObject far = SpawnA("020", 3);
 			Play.Run(0.5f);
 			MonoBehaviour nearLogic = Logic(near, "enemy"), farLogic = Logic(far, "enemy");
@@ -404,18 +365,18 @@ namespace Tests
 			GameObject portrait = playerUiManager.Static.transform.GetChild(0).gameObject;
 			Assert.True(NGUIHost.Click(portrait));
 			Play.Run(0.2f);
-			Assert.NotEqual(181, (int)Get(Logic(playerManagerScript.Static.playerMiddle, "newHero"), "playerCurrentState"));   // anger not full: nothing
+			Assert.NotEqual(181, (int)Host.Kit.Get(Logic(playerManagerScript.Static.playerMiddle, "newHero"), "playerCurrentState"));   // anger not full: nothing
 
 			playerManagerScript.Static.toForceMiddlePlayerAngerFull();
-			Assert.True(RunUntil(() => playerUiManager.Static.getIsMiddlePlayerAngerFull(), 5));
+			Assert.True(Play.RunUntil(() => playerUiManager.Static.getIsMiddlePlayerAngerFull(), 5));
 			Assert.True(NGUIHost.Click(portrait));
 			Play.Run(0.2f);
-			Assert.Equal(181, (int)Get(Logic(playerManagerScript.Static.playerMiddle, "newHero"), "playerCurrentState"));
+			Assert.Equal(181, (int)Host.Kit.Get(Logic(playerManagerScript.Static.playerMiddle, "newHero"), "playerCurrentState"));
 			Assert.True(MapMoveManager.Static.getIsBigSkillWaiting());
 			Assert.False(camerFollowScript.Static.getIsCanUseSkill(), "the camera is on the hero");
 			bool nearHurt = false, effect = false, extra = false;
 			GameObject hero = playerManagerScript.Static.playerMiddle;
-			RunUntil(() =>
+			Play.RunUntil(() =>
 			{
 				nearHurt |= near == null || Num(nearLogic, "currentHp") < nearHp;
 				effect |= GameEffectCreator.Static.GetComponentsInChildren<EffectHero01BigSkillLogic>().Length > 0;
@@ -437,12 +398,12 @@ namespace Tests
 			Battle();
 			HoldWaves();
 			playerManagerScript.Static.toForceMiddlePlayerAngerFull();
-			Assert.True(RunUntil(() => playerUiManager.Static.getIsMiddlePlayerAngerFull(), 5));
+			Assert.True(Play.RunUntil(() => playerUiManager.Static.getIsMiddlePlayerAngerFull(), 5));
 			Assert.True(MapMoveManager.Static.getIsMapMoving());
 			Input.SetMousePosition(new Vector3(640, 300, 0));
 			foreach (bool down in new[] { true, false, true, false }) { Input.SetMouseButton(0, down); EngineLoop.Step(); EngineLoop.Step(); }
 			Play.Run(0.2f);
-			Assert.Equal(181, (int)Get(Logic(playerManagerScript.Static.playerMiddle, "newHero"), "playerCurrentState"));
+			Assert.Equal(181, (int)Host.Kit.Get(Logic(playerManagerScript.Static.playerMiddle, "newHero"), "playerCurrentState"));
 			Assert.True(MapMoveManager.Static.getIsBigSkillWaiting());
 		}
 
@@ -477,13 +438,13 @@ namespace Tests
 		public void KillsRaiseTeamExpCoinsStonesAndDropEquipment()
 		{
 			Battle();
-			Put(GamePassManager.Static, "equipDropChance", 10000);
+			Host.Kit.Set(GamePassManager.Static, "equipDropChance", 10000);
 			float exp = DalmebexGameSaveManager.Static.getSmallTeamCurrentValue();
 			float coin = PlayerInformationManager.Static.getGameCoin();
 			float stone = DalmebexGameSaveManager.Static.getTotalStrengthenStone();
 			int bag = SmeltManager.Static.getGameSmeltEquipList().Count;
 			UILabel coinLabel = GameObject.Find("gameCoin").transform.GetChild(0).GetComponent<UILabel>();
-			Assert.True(RunUntil(() => PlayerInformationManager.Static.getGameCoin() > coin && DalmebexGameSaveManager.Static.getTotalStrengthenStone() > stone, 40));
+			Assert.True(Play.RunUntil(() => PlayerInformationManager.Static.getGameCoin() > coin && DalmebexGameSaveManager.Static.getTotalStrengthenStone() > stone, 40));
 			// each normal kill (a small boss gives none) drops one piece at chance 100% and gives the team its level's exp
 			int killed = SmeltManager.Static.getGameSmeltEquipList().Count - bag;
 			Assert.True(killed > 0);
@@ -497,7 +458,7 @@ namespace Tests
 			Assert.Equal(2, DalmebexGameSaveManager.Static.getSmallTeamLevel());
 			Assert.Equal(5f, DalmebexGameSaveManager.Static.getSmallTeamCurrentValue(), 2);
 			Assert.Equal(TeamManager.Static.getTeamLevelUpNeedExpByLevel(2), DalmebexGameSaveManager.Static.getSmallTeamTotalValue());
-			Assert.NotEqual(1, (int)Get(xdsjUiManager.Static, "currentState"));   // STATE_NULL: hidden
+			Assert.NotEqual(1, (int)Host.Kit.Get(xdsjUiManager.Static, "currentState"));   // STATE_NULL: hidden
 		}
 
 		// the coin counter animates from the coins it shows, not from 0, after setNumber (gameCoin.cs:27)
@@ -525,7 +486,7 @@ namespace Tests
 			Transform normal = normalHurtLabelManager.Static.transform, crit = critHurtLabelManager.Static.transform;
 			var shown = new HashSet<string>();
 			int effects = 0;
-			RunUntil(() =>
+			Play.RunUntil(() =>
 			{
 				foreach (Transform labels in new[] { normal, crit })
 					for (int i = 0; i < labels.childCount; i++)

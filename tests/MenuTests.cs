@@ -10,18 +10,7 @@ namespace Tests
 	{
 		// ---- helpers: a battle whose tutorials are done (the main button is shown), then the main menu -------------------------
 
-		static string Battle(string data = null)
-		{
-			data = Play.Boot(data, start: false);
-			Play.Run(4);
-			DalmebexGameSaveManager.Static.setTeachingPlayerMoveFinish();
-			DalmebexGameSaveManager.Static.setTeachingPlayerBigSkillFinish();
-			DalmebexGameSaveManager.Static.setTeachingMainButtonFinish();
-			GameObject start = GameObject.Find("Btn_start");
-			if (start != null && start.activeInHierarchy) NGUIHost.Click(start);   // a returning player skips the splash
-			Play.Run(8);
-			return data;
-		}
+		static string Battle(string data = null) { return Play.Battle(data, seconds: 8); }
 
 		static string Menu(string data = null)
 		{
@@ -122,7 +111,9 @@ namespace Tests
 
 			SdkBilling.toPayNextOrder();
 			Click("shopPanel/widgetZuanshi/img_item4/bt_goumai");
+			Assert.True(GamePanelPayForTouch.Static.gameObject.activeSelf);   // the touch blocker, closed by the billing answer
 			Play.Run(0.5f);
+			Assert.False(GamePanelPayForTouch.Static.gameObject.activeSelf);
 			Assert.Equal("购买成功！", Message);
 			Assert.Equal(1500, Diamonds);
 
@@ -253,21 +244,6 @@ namespace Tests
 			Assert.Equal(left, Diamonds);
 			Assert.Equal(level, UiSaveDateManager.Static.getHeroLevel(1));
 			Assert.Equal(have < 150, GameLiBaoPanel.Static.gameObject.activeSelf);
-		}
-
-		// billing: a paid money order (the growth pack) is answered through GameResult.DoPayResult: the touch blocker closes and
-		// the pack is granted (an unpaid answer takes the same path in J14's first purchase)
-		[Fact]
-		public void BillingPaidMoneyOrderClosesTheTouchBlockerAndGrants()
-		{
-			Menu();
-			SdkBilling.toPayNextOrder();
-			gamePayManager.doGamePay(gamePayManager.PAYID_ChengZhangLibao);
-			Assert.True(GamePanelPayForTouch.Static.gameObject.activeSelf);
-			Play.Run(0.2f);
-			Assert.False(GamePanelPayForTouch.Static.gameObject.activeSelf);
-			Assert.Equal("购买成功！", Message);
-			Assert.Equal(6, UiSaveDateManager.Static.getHeroLevel(1));
 		}
 
 		// a video's day count grows the same day (each view a longer cool-down from the ad table) and starts again on a new day

@@ -29,6 +29,35 @@ namespace Tests
 
 		public static void Run(float seconds) { EngineLoop.Run(seconds); }
 
+		// frames until done() holds, at most maxSeconds of game time; whether it held
+		public static bool RunUntil(System.Func<bool> done, float maxSeconds)
+		{
+			for (float t = 0; t < maxSeconds; t += Time.deltaTime)
+			{
+				if (done()) return true;
+				EngineLoop.Step();
+			}
+			return done();
+		}
+
+		// the battle of a new (or the given) save: after the splash the save's stage is set (if not 1) and its move and
+		// big-skill tutorials (and the main button's, if mainButton) are marked done; Start is pressed (a returning player's
+		// splash starts the battle itself); with untilTeam the battle must be playing with the three heroes within 10 s; then
+		// the game runs `seconds` more
+		public static string Battle(string data = null, int stage = 1, bool mainButton = true, bool untilTeam = false, float seconds = 3)
+		{
+			data = Boot(data, start: false);
+			Run(4);
+			if (stage != 1) DalmebexGameSaveManager.Static.setCurrentPlayerStage(stage);
+			DalmebexGameSaveManager.Static.setTeachingPlayerMoveFinish();
+			DalmebexGameSaveManager.Static.setTeachingPlayerBigSkillFinish();
+			if (mainButton) DalmebexGameSaveManager.Static.setTeachingMainButtonFinish();
+			NGUIHost.Click(GameObject.Find("Btn_start"));
+			if (untilTeam) Assert.True(RunUntil(() => GameStateManager.Static.getIsGamePlaying() && playerManagerScript.Static.transform.childCount == 3, 10));
+			Run(seconds);
+			return data;
+		}
+
 		// the save folders of this run, removed when it ends
 		public static readonly string Root = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId);
 		static Play() { System.AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { Directory.Delete(Root, true); } catch (IOException) { } }; }

@@ -18,36 +18,13 @@ namespace Tests
 			GameDateShare.setIsUIGuide(false);
 		}
 
-		// ---- helpers: the battle of a new save at a stage, after the splash, with the tutorials marked done ----------------------
-
-		static string Battle(int stage = 1)
-		{
-			string data = Play.Boot(start: false);
-			Play.Run(4);
-			if (stage != 1) DalmebexGameSaveManager.Static.setCurrentPlayerStage(stage);
-			DalmebexGameSaveManager.Static.setTeachingPlayerMoveFinish();
-			DalmebexGameSaveManager.Static.setTeachingPlayerBigSkillFinish();
-			DalmebexGameSaveManager.Static.setTeachingMainButtonFinish();
-			NGUIHost.Click(GameObject.Find("Btn_start"));
-			Play.Run(3);
-			return data;
-		}
-
-		static bool RunUntil(Func<bool> done, float maxSeconds)
-		{
-			for (float t = 0; t < maxSeconds; t += Time.deltaTime)
-			{
-				if (done()) return true;
-				EngineLoop.Step();
-			}
-			return done();
-		}
+		// ---- helpers ----------------------------------------------------------------------------------------------------------
 
 		// the last kill of the stage comes from the battle itself: the counter is set to one enemy left
 		static void ToBoss()
 		{
 			GamePassManager.Static.setGuanKaCurrentEnemy(1);
-			Assert.True(RunUntil(() => GameEnemyCreate.Static.transform.Find(GamePassManager.Static.getBigBossMould().name + "(Clone)") != null, 30));
+			Assert.True(Play.RunUntil(() => GameEnemyCreate.Static.transform.Find(GamePassManager.Static.getBigBossMould().name + "(Clone)") != null, 30));
 		}
 
 		// every hero of the team loses its last hp (the state their hit handler enters at hp 0)
@@ -84,19 +61,19 @@ namespace Tests
 		[Fact]
 		public void BossBeatenInTimeDropsToTheSaveAndTheNextStagePlaysOnTheSameMapThenANewMap()
 		{
-			Battle(stage: 4);
+			Play.Battle(stage: 4);
 			foreach (int stage in new[] { 4, 5 })
 			{
 				bool sameMap = GuanKaInfo.Static.judgeIsNextStageSameMap();
 				Assert.Equal(stage == 4, sameMap);          // stages 1-5 share map 1, stage 6 opens map 2
 				ToBoss();
 				Assert.True(GameStateManager.Static.getCurrentStateIsBossFighting());
-				Assert.True(RunUntil(() => uiTimeLogic.Static.gameObject.activeSelf && uiTimeLogic.Static.getTotalSecond() < 60, 5));
+				Assert.True(Play.RunUntil(() => uiTimeLogic.Static.gameObject.activeSelf && uiTimeLogic.Static.getTotalSecond() < 60, 5));
 
 				// the save just before the frame the boss falls (coins and stones picked up in the fight are not the drop)
 				float diamond = 0, coin = 0, skill = 0, stone = 0;
 				int bag = 0;
-				Assert.True(RunUntil(() =>
+				Assert.True(Play.RunUntil(() =>
 				{
 					if (GameEnemyCreate.Static.currentState == 4) return true;      // STATE_READY_PASS: toKillBigBoss ran
 					diamond = Diamonds; coin = DalmebexGameSaveManager.Static.getTotalCoin();
@@ -106,7 +83,7 @@ namespace Tests
 				}, 40));                                                                // the boss falls before its 60 s are up
 				Assert.True(uiTimeLogic.Static.getTotalSecond() > 0);
 				Assert.False(uiTimeLogic.Static.gameObject.activeSelf);
-				Assert.True(RunUntil(() => BossDropUi.Static.gameObject.activeSelf, 2));
+				Assert.True(Play.RunUntil(() => BossDropUi.Static.gameObject.activeSelf, 2));
 
 				// the stage's drop string 5#1#1#2#1#3#1#4#1#5#1: 500 coins, 10 diamonds, 5 skill stones, 10 strengthen stones, 1 equipment
 				Assert.Equal(diamond + 10, Diamonds);
@@ -115,8 +92,8 @@ namespace Tests
 				Assert.Equal(stone + 10, DalmebexGameSaveManager.Static.getTotalStrengthenStone());
 				Assert.Equal(bag + 1, SmeltManager.Static.getGameSmeltEquipList().Count);
 
-				Assert.True(RunUntil(() => GuanKaInfo.Static.getCurrentPlayerStage() == stage + 1 && gameLoadingScript.Static.currentState == 100, 15));
-				Assert.True(RunUntil(() => GameEnemyCreate.Static.transform.childCount > 0, 10));  // the next stage's enemies come
+				Assert.True(Play.RunUntil(() => GuanKaInfo.Static.getCurrentPlayerStage() == stage + 1 && gameLoadingScript.Static.currentState == 100, 15));
+				Assert.True(Play.RunUntil(() => GameEnemyCreate.Static.transform.childCount > 0, 10));  // the next stage's enemies come
 				Assert.Equal(stage + 1, DalmebexGameSaveManager.Static.getCurrentStage());
 				Assert.Equal(stage == 4 ? 12 : 14, GamePassManager.Static.getGuanKaTotalEnemy());   // the new stage's pass row
 				Assert.Equal(3, Heroes());
@@ -131,7 +108,7 @@ namespace Tests
 		[Fact]
 		public void BossDropGroupsAndEquipmentStarsRollWithinTheirTables()
 		{
-			Battle();
+			Play.Battle();
 			var seen = new System.Collections.Generic.HashSet<string>();
 			for (int i = 0; i < 600; i++)
 			{
@@ -155,21 +132,21 @@ namespace Tests
 		[Fact]
 		public void WipedTeamIsOfferedTheVideoReviveAndWhenRefusedFailsAndReplaysTheStage()
 		{
-			Battle();
+			Play.Battle();
 			int total = GamePassManager.Static.getGuanKaTotalEnemy();
-			Assert.True(RunUntil(() => GamePassManager.Static.getGuanKaCurrentEnemy() < total, 20));
+			Assert.True(Play.RunUntil(() => GamePassManager.Static.getGuanKaCurrentEnemy() < total, 20));
 			WipeTeam();
-			Assert.True(RunUntil(() => fuHuoTypeB.Static.gameObject.activeSelf, 3));   // adInfo.csv: the revive video (5) is open
+			Assert.True(Play.RunUntil(() => fuHuoTypeB.Static.gameObject.activeSelf, 3));   // adInfo.csv: the revive video (5) is open
 			Assert.False(fuHuoTypeA.Static.gameObject.activeSelf);
 
 			fuHuo.Static.toTouchButtonNo();
 			Assert.True(ShiBaiUi.Static.gameObject.activeSelf);
-			Assert.True(RunUntil(() => !ShiBaiUi.Static.gameObject.activeSelf, 7));    // its 5 s run out: quit
+			Assert.True(Play.RunUntil(() => !ShiBaiUi.Static.gameObject.activeSelf, 7));    // its 5 s run out: quit
 			Assert.True(gameOverBlack.Static.spriteUi.enabled);
 			Assert.False(GameStateManager.Static.getIsGamePlaying());
 
-			Assert.True(RunUntil(() => GameStateManager.Static.getIsGamePlaying(), 5));  // after the black fade the stage restarts
-			Assert.True(RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() > 0, 3));
+			Assert.True(Play.RunUntil(() => GameStateManager.Static.getIsGamePlaying(), 5));  // after the black fade the stage restarts
+			Assert.True(Play.RunUntil(() => MapMoveManager.Static.getMapMoveSpeed() > 0, 3));
 			Assert.Equal(1, GuanKaInfo.Static.getCurrentPlayerStage());
 			Assert.Equal(total, GamePassManager.Static.getGuanKaCurrentEnemy());
 			Assert.Equal(3, Heroes());
@@ -181,13 +158,13 @@ namespace Tests
 		[Fact]
 		public void DiamondReviveCostsTwentyDiamondsAndAllowsThreeRevivesPerBossAttempt()
 		{
-			Battle();
+			Play.Battle();
 			string root = AdTableWithReviveVideoClosed();
 			try
 			{
 				Diamonds = 0;
 				WipeTeam();
-				Assert.True(RunUntil(() => fuHuoTypeA.Static.gameObject.activeSelf, 3));
+				Assert.True(Play.RunUntil(() => fuHuoTypeA.Static.gameObject.activeSelf, 3));
 				Assert.False(fuHuoTypeB.Static.gameObject.activeSelf);
 				Assert.Equal("仅需20钻石", fuHuoTypeA.Static.fuHuoPriceLabel.text);
 				Assert.Equal("本关还可复活3次", fuHuoTypeA.Static.fuHuoCountLabel.text);
@@ -202,12 +179,12 @@ namespace Tests
 					if (revive > 1)
 					{
 						WipeTeam();
-						Assert.True(RunUntil(() => fuHuoTypeA.Static.gameObject.activeSelf, 3));
+						Assert.True(Play.RunUntil(() => fuHuoTypeA.Static.gameObject.activeSelf, 3));
 					}
 					if (revive == 3) Diamonds = 20;
 					fuHuo.Static.toTouchButtonYes();
 					Assert.False(fuHuoTypeA.Static.gameObject.activeSelf);
-					Assert.True(RunUntil(() => Heroes() == 3 && playerManagerScript.Static.playerRight != null, 2));
+					Assert.True(Play.RunUntil(() => Heroes() == 3 && playerManagerScript.Static.playerRight != null, 2));
 					Assert.Equal(3 - revive, fuHuoTypeA.Static.getFuHuoCount());
 					Assert.Equal(revive == 1 ? 30 : revive == 2 ? 10 : 0, Diamonds);
 					Assert.True(MapMoveManager.Static.getIsMapMoving());
@@ -215,11 +192,11 @@ namespace Tests
 
 				Diamonds = 100;
 				WipeTeam();                                              // no revive left: straight to the fail panel
-				Assert.True(RunUntil(() => ShiBaiUi.Static.gameObject.activeSelf, 3));
+				Assert.True(Play.RunUntil(() => ShiBaiUi.Static.gameObject.activeSelf, 3));
 				Assert.False(fuHuoTypeA.Static.gameObject.activeSelf);
 				Assert.Equal(100, Diamonds);
 
-				Assert.True(RunUntil(() => GameStateManager.Static.getIsGamePlaying() && !ShiBaiUi.Static.gameObject.activeSelf && Heroes() == 3, 10));
+				Assert.True(Play.RunUntil(() => GameStateManager.Static.getIsGamePlaying() && !ShiBaiUi.Static.gameObject.activeSelf && Heroes() == 3, 10));
 				ToBoss();                                                // a new boss attempt: three revives again
 				Assert.Equal(3, fuHuoTypeA.Static.getFuHuoCount());
 			}
@@ -231,7 +208,7 @@ namespace Tests
 		[Fact]
 		public void BossTimerShowsTheTimeLeftAndItsEndOffersTheVideoRevive()
 		{
-			Battle();
+			Play.Battle();
 			uiTimeLogic.Static.toBeginShow(2);
 			uiTimeLogic.Static.toBeginCountDown();
 			Play.Run(0.25f);
@@ -240,18 +217,18 @@ namespace Tests
 				t.GetChild(6).GetComponent<UILabel>().text + t.GetChild(7).GetComponent<UILabel>().text;
 			Assert.Equal("01.74", shown);                                   // 1.75 s left, not the 0.25 s gone
 
-			Assert.True(RunUntil(() => fuHuoTypeB.Static.gameObject.activeSelf, 4));
+			Assert.True(Play.RunUntil(() => fuHuoTypeB.Static.gameObject.activeSelf, 4));
 			Assert.Equal(-1, uiTimeLogic.Static.getTotalSecond());
 			Assert.True(fuHuoTypeB.Static.bottomYesObj.activeSelf);
 
 			ADmanager.IS_OPEN_AD = true;                                      // the game's ad setting on: the video plays
 			try { fuHuo.Static.toTouchButtonYes(); }
 			finally { ADmanager.IS_OPEN_AD = false; }
-			Assert.True(RunUntil(() => Heroes() == 3 && playerManagerScript.Static.playerRight != null, 2));
+			Assert.True(Play.RunUntil(() => Heroes() == 3 && playerManagerScript.Static.playerRight != null, 2));
 			Assert.True(DalmebexGameSaveManager2.Static.getVideoOpenNeedSecond(5) >= 10);
 			Assert.True(uiTimeLogic.Static.gameObject.activeSelf);          // the timer starts again from its full time
 
-			Assert.True(RunUntil(() => fuHuoTypeB.Static.gameObject.activeSelf, 5));
+			Assert.True(Play.RunUntil(() => fuHuoTypeB.Static.gameObject.activeSelf, 5));
 			Assert.False(fuHuoTypeB.Static.bottomYesObj.activeSelf);        // the video is cooling down
 			Assert.True(fuHuoTypeB.Static.timeCountObj.activeSelf);
 			fuHuo.Static.toTouchButtonYes();                                  // ads off: no video, so no revive
@@ -268,7 +245,7 @@ namespace Tests
 		[Fact]
 		public void SaveLeftForAnHourPaysIdleRewardsAtTheNextStart()
 		{
-			string data = Battle();
+			string data = Play.Battle();
 			GameStateManager.Static.toSaveGame();
 			float coin = Coin, stone = Stone, exp = DalmebexGameSaveManager.Static.getSmallTeamCurrentValue();
 			int bag = SmeltManager.Static.getGameSmeltEquipList().Count;
@@ -283,14 +260,14 @@ namespace Tests
 			save.Save(file);
 
 			Play.Boot(data);                                        // a returning player: the splash starts the battle itself
-			Assert.True(RunUntil(() => uiGuaJiManager.Static != null && uiGuaJiManager.Static.getIsShow(), 6));
+			Assert.True(Play.RunUntil(() => uiGuaJiManager.Static != null && uiGuaJiManager.Static.getIsShow(), 6));
 			Assert.Equal("360", GuaJi(g => g.enemyNumberLabel));    // one kill per 10 s
 			Assert.Equal(coin + 360 * GameValueTools.Static.getEnemyDropGameCoin(1), Coin);
 			Assert.Equal(stone + 360, Stone);
 			Assert.True(DalmebexGameSaveManager.Static.getSmallTeamCurrentValue() > exp || DalmebexGameSaveManager.Static.getSmallTeamLevel() > 1);
 			Assert.Equal("3", GuaJi(g => g.enemyEquipLabel));       // one item per 100 kills
 			Assert.Equal(bag + 3, SmeltManager.Static.getGameSmeltEquipList().Count);
-			Assert.True(RunUntil(() => !uiGuaJiManager.Static.getIsShow(), 11));   // it closes itself after 10 s
+			Assert.True(Play.RunUntil(() => !uiGuaJiManager.Static.getIsShow(), 11));   // it closes itself after 10 s
 			Assert.False(uiGuaJiManager.Static.gameObject.activeSelf);
 		}
 
@@ -298,7 +275,7 @@ namespace Tests
 		[Fact]
 		public void IdleRewardNeedsTenSecondsStopsAtSixHoursAndTheBagAndRisesAfterStageThirty()
 		{
-			Battle(stage: 30);
+			Play.Battle(stage: 30);
 			GameStateManager.Static.toSaveGame();                   // idle pay needs a save on disk
 			float coin = Coin, stone = Stone;
 			uiGuaJiManager.Static.toGuaJiTimeJudge(9.9);
@@ -339,7 +316,7 @@ namespace Tests
 		{
 			Play.Boot();
 			// move: the finger animation and hint A; the road keeps moving until the player moves the team
-			Assert.True(RunUntil(() => spineTeachingMove.Static != null && spineTeachingMove.Static.gameObject.activeSelf, 6));
+			Assert.True(Play.RunUntil(() => spineTeachingMove.Static != null && spineTeachingMove.Static.gameObject.activeSelf, 6));
 			Assert.True(teachSprite.Static.aLabel.activeSelf);
 			Input.SetKey(KeyCode.Mouse0, true);
 			EngineLoop.Step(); EngineLoop.Step();
@@ -352,18 +329,18 @@ namespace Tests
 
 			// big skill: at the first boss the game waits on the middle hero's portrait and hint B; a touch fires the big skill
 			ToBoss();
-			Assert.True(RunUntil(() => !GameStateManager.Static.getIsGamePlaying(), 8));
+			Assert.True(Play.RunUntil(() => !GameStateManager.Static.getIsGamePlaying(), 8));
 			Assert.True(playerUiManager.Static.teachingBigSkill.activeSelf);
 			Assert.True(teachSprite.Static.bLabel.activeSelf);
 			NGUIHost.Click(playerUiManager.Static.teachingBigSkill);
 			Assert.True(GameStateManager.Static.getIsGamePlaying());
 			Assert.False(teachSprite.Static.bLabel.activeSelf);
 			Assert.False(playerUiManager.Static.teachingBigSkill.activeSelf);
-			Assert.True(RunUntil(() => MapMoveManager.Static.getIsBigSkillWaiting(), 2));
+			Assert.True(Play.RunUntil(() => MapMoveManager.Static.getIsBigSkillWaiting(), 2));
 
 			// main button: when the team first falls the main button and its finger are shown instead of the revive offer
 			WipeTeam();
-			Assert.True(RunUntil(() => mainMenuButton.Static.spineFinger.activeSelf, 2));
+			Assert.True(Play.RunUntil(() => mainMenuButton.Static.spineFinger.activeSelf, 2));
 			Assert.True(mainMenuButton.Static.gameObject.activeSelf);
 			Assert.True(teachSprite.Static.cLabel.activeSelf);
 			Assert.False(fuHuoTypeB.Static.gameObject.activeSelf);
