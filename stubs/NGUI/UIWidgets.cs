@@ -58,12 +58,7 @@ public class UISlider : MonoBehaviour
 [StandIn]
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public float cellWidth = 200f;
-	public float cellHeight = 200f;
-	public int maxPerLine = 0;
-	public bool hideInactive = false;
+	const float cellWidth = 200f;	// NGUI's default cell; the game sets no other layout
 	public bool repositionNow = false;
 
 	void Update()
@@ -71,18 +66,14 @@ public class UIGrid : MonoBehaviour
 		if (repositionNow) { repositionNow = false; Reposition(); }
 	}
 
-	// lays the children out in cells, row by row (or column by column), keeping each one's z
+	// lays the children out in one row of cells (NGUI's default: horizontal, no line limit), keeping each one's z
 	public void Reposition()
 	{
 		repositionNow = false;
-		int x = 0, y = 0;
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Transform t = transform.GetChild(i);
-			if (hideInactive && !t.gameObject.activeSelf) continue;
-			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, z) : new Vector3(cellWidth * y, -cellHeight * x, z);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
+			t.localPosition = new Vector3(cellWidth * i, 0f, t.localPosition.z);
 		}
 	}
 }

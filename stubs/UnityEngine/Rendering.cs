@@ -74,11 +74,9 @@ namespace UnityEngine
 	{
 		public float playbackSpeed = 1f;
 		[NonSerialized] bool playing;
-		/// <summary>Stand-in only: how many times Play was called.</summary>
-		[field: NonSerialized] public int playCount { get; private set; }
 		public bool isPlaying { get { return playing; } }
 		// as Unity's Play() and Stop(), these take the particle systems under this one along
-		public void Play() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>()) { p.playing = true; p.playCount++; } }
+		public void Play() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>()) p.playing = true; }
 		public void Stop() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>()) p.playing = false; }
 		public void Clear() { }
 	}
@@ -102,10 +100,8 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		[NonSerialized] bool playing;
-		/// <summary>Stand-in only: how many times Play was called.</summary>
-		[field: NonSerialized] public int playCount { get; private set; }
 		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; playCount++; }
+		public void Play() { playing = true; }
 		public void Stop() { playing = false; }
 	}
 

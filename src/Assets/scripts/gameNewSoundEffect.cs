@@ -21,84 +21,54 @@ public class gameNewSoundEffect : MonoBehaviour {
 	//失败
 	public void toPlayLoseyy()
 	{
-		if(!DalmebexGameAudioManager.Static.getIsSoundOpen())
-		{
-			return;
-		}
-
-		loseyyAudio.volume = GameBgMusicManager.Static.getSoundVolume();
-		loseyyAudio.Play();
+		toPlay(loseyyAudio);
 	}
 
 	//复活
 	public void toPlayFuHuo()
 	{
-		if(!DalmebexGameAudioManager.Static.getIsSoundOpen())
-		{
-			return;
-		}
-
-		fuHuoAudio.volume = GameBgMusicManager.Static.getSoundVolume();
-		fuHuoAudio.Play();
+		toPlay(fuHuoAudio);
 	}
 
 	//获得金币
 	public void toPlayGetGold()
 	{
-		if(!DalmebexGameAudioManager.Static.getIsSoundOpen())
-		{
-			return;
-		}
-
-		getGoldAudio.volume = GameBgMusicManager.Static.getSoundVolume();
-		getGoldAudio.Play();
+		toPlay(getGoldAudio);
 	}
 
 	//最后5秒倒计时
 	public void toPlayCountDown()
 	{
-		if(!DalmebexGameAudioManager.Static.getIsSoundOpen())
-		{
-			return;
-		}
-
-		countDownAudio.volume = GameBgMusicManager.Static.getSoundVolume();
-		countDownAudio.Play();
+		toPlay(countDownAudio);
 	}
 
 	//胜利
 	public void toPlayWinyy()
 	{
-		if(!DalmebexGameAudioManager.Static.getIsSoundOpen())
-		{
-			return;
-		}
-
-		winyyAudio.volume = GameBgMusicManager.Static.getSoundVolume();
-		winyyAudio.Play();
+		toPlay(winyyAudio);
 	}
 
 	//白光过场 进入下一关
 	public void toPlaySpaceTime()
 	{
-		if(!DalmebexGameAudioManager.Static.getIsSoundOpen())
-		{
-			return;
-		}
-
-		spaceTimeAudio.volume = GameBgMusicManager.Static.getSoundVolume();
-		spaceTimeAudio.Play();
+		toPlay(spaceTimeAudio);
 	}
 
 	//掉落金币
 	public void toPlayGoldDown()
+	{
+		toPlay(goldDownAudio);
+	}
+
+	//音效打开时按音效音量播放
+	private void toPlay(AudioSource audio)
 	{
 		if(!DalmebexGameAudioManager.Static.getIsSoundOpen())
 		{
 			return;
 		}
 
-		goldDownAudio.volume = GameBgMusicManager.Static.getSoundVolume();
-		goldDownAudio.Play();
+		audio.volume = GameBgMusicManager.Static.getSoundVolume();
+		audio.Play();
 	}
 }

@@ -44,7 +44,7 @@ public class GameZhenLocalMove : MonoBehaviour {
 		int nearestId = 0;
 		float nearestDis = dropDistance;
 		for(int i=1;i<=3;i++){
-			Vector3 localPos = transform.parent.Find("LocalPos"+i).localPosition;
+			Vector3 localPos = getLocalPos(i).transform.localPosition;
 			float dis = Vector2.Distance(new Vector2(localPos.x,localPos.y),new Vector2(transform.localPosition.x,transform.localPosition.y));
 			if(dis<=nearestDis){
 				nearestDis = dis;
