@@ -48,7 +48,7 @@ namespace Host
 		// the i-th component of the named type on go (null if absent)
 		public static Component C(GameObject go, string type, int i = 0)
 		{
-			Type t = game.GetType(type) ?? game.GetType("UnityEngine." + type);
+			Type t = T(type);
 			if (t == null || go == null) return null;
 			foreach (Component c in go.GetComponents<Component>()) if (t.IsInstanceOfType(c) && i-- == 0) return c;
 			return null;

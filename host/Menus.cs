@@ -14,7 +14,7 @@ namespace Host
 		static GameObject Bt(GameObject parent, string name, Component target, string method, string field = null)
 		{
 			GameObject b = Add(Ph(name, parent.transform), "UIButton BoxCollider");
-			if (target != null) NGUIHost.Wire(b, (MonoBehaviour)target, method);
+			NGUIHost.Wire(b, (MonoBehaviour)target, method);
 			if (field != null) Set(target, field, b);
 			return b;
 		}
@@ -32,7 +32,6 @@ namespace Host
 			WirePrefabs();
 			Component gpm = C(main, "GamePanelMain");
 			GameObject uiRoot = Find("UI Root");
-			if (gpm == null || uiRoot == null) return;
 			UIPanel mainPanel = main.GetComponent<UIPanel>();
 			// the shop and the formation panel look GamePanelMain up beside themselves (parent.Find("GamePanelMain"))
 			main.transform.SetParent(uiRoot.transform, false);
@@ -111,73 +110,53 @@ namespace Host
 
 			// the quit dialog (GamePanelQuit hides itself in Awake; Escape opens it)
 			GameObject quit = Find("GamePanelQuit");
-			if (quit != null)
-			{
-				Component q = C(quit, "GamePanelQuit");
-				Bt(quit, "bt_quit_yes", q, "toTouchButtonYes");
-				Bt(quit, "bt_quit_no", q, "toTouchButtonNo");
-			}
+			Component q = C(quit, "GamePanelQuit");
+			Bt(quit, "bt_quit_yes", q, "toTouchButtonYes");
+			Bt(quit, "bt_quit_no", q, "toTouchButtonNo");
 			// the free stage pack (shown 1.2 s after a stage banner, every stage but each third)
 			GameObject free = Find("freeLibaoPannel");
-			if (free != null) Bt(free, "bt_free_get", C(free, "freeLibaoPannel"), "bt_get");
+			Bt(free, "bt_free_get", C(free, "freeLibaoPannel"), "bt_get");
 			// divine gear (ShareUIpannel.showPanel(0) opens it)
 			GameObject share = Find("ShareUIpannel");
-			if (share != null)
-			{
-				Component s = C(share, "ShareUIpannel");
-				Panel(s, "shenZhuangPanel", share.transform, "ZhuangBeiPanel");
-				Set(s, "shareUIpanel", share);
-			}
+			Component s = C(share, "ShareUIpannel");
+			Panel(s, "shenZhuangPanel", share.transform, "ZhuangBeiPanel");
+			Set(s, "shareUIpanel", share);
 		}
 
 		// the in-battle panel prefabs' buttons as their inspector wired them (Prefabs.Build makes the prefabs for each scene)
 		static void WirePrefabs()
 		{
-			GameObject box = Resources.Load("GamePanelPrefab/GamePanelRadnomBox") as GameObject;
-			Component rb = box == null ? null : C(box, "RandomBox");
-			if (rb != null)
-			{
-				Bt(box, "bt_box_yes", rb, "toTouchButtonYes", "buttonYes");
-				Set(rb, "buttonNo", Ph("buttonNo", box.transform));
-				Set(rb, "timeCountLabel", Kid(box, "timeCountLabel", "UILabel"));
-				Bt(box, "bt_box_close", rb, "toTouchButtonClose");
-			}
-			GameObject warn = Resources.Load("GamePanelPrefab/GamePanelSmeltWarning") as GameObject;
-			Component sw = warn == null ? null : C(warn, "SpriteWarning");
-			if (sw != null)
-			{
-				Set(sw, "label", Kid(warn, "label", "UILabel"));
-				Set(sw, "timeLabel", Kid(warn, "timeLabel", "UILabel"));
-				Bt(warn, "bt_warning_yes", sw, "toTouchButtonYes");
-				Bt(warn, "bt_warning_no", sw, "toTouchButtonNo");
-			}
-			GameObject ad = Resources.Load("GamePanelPrefab/GamePanelRewardAD") as GameObject;
-			Component av = ad == null ? null : C(ad, "ADviewUI");
-			if (av != null)
-			{
-				Bt(ad, "bt_ad_watch", av, "bt_showADclick", "_bottomYes");
-				Bt(ad, "bt_ad_wait", av, "bt_timeclick", "_bottomCutTime");
-				Set(av, "_timeLabel", Kid(ad, "_timeLabel", "UILabel"));
-				Bt(ad, "bt_ad_close", av, "bt_closeClick");
-			}
-			GameObject libao = Resources.Load("GamePanelPrefab/GamePanelLibao") as GameObject;
-			Component lb = libao == null ? null : C(libao, "GameLiBaoPanel");
-			if (lb != null)
-			{
-				foreach (string w in new[] { "LB_BianShen", "LB_XianShi", "LB_ZuanShi", "LB_ZuanShi2", "LB_New_BianShenBao2", "LB_New_ZuanShiBao2",
-					"LB_New_BianShenBao2_CL2", "LB_New_ZuanShiBao2_CL2" })
-					Bt(Kid(libao, w), "bt_buy", lb, "do_BuyLibao");
-				Bt(libao, "bt_libao_close", lb, "hiddenPanel");
-			}
+			GameObject box = (GameObject)Resources.Load("GamePanelPrefab/GamePanelRadnomBox");
+			Component rb = C(box, "RandomBox");
+			Bt(box, "bt_box_yes", rb, "toTouchButtonYes", "buttonYes");
+			Set(rb, "buttonNo", Ph("buttonNo", box.transform));
+			Set(rb, "timeCountLabel", Kid(box, "timeCountLabel", "UILabel"));
+			Bt(box, "bt_box_close", rb, "toTouchButtonClose");
+			GameObject warn = (GameObject)Resources.Load("GamePanelPrefab/GamePanelSmeltWarning");
+			Component sw = C(warn, "SpriteWarning");
+			Set(sw, "label", Kid(warn, "label", "UILabel"));
+			Set(sw, "timeLabel", Kid(warn, "timeLabel", "UILabel"));
+			Bt(warn, "bt_warning_yes", sw, "toTouchButtonYes");
+			Bt(warn, "bt_warning_no", sw, "toTouchButtonNo");
+			GameObject ad = (GameObject)Resources.Load("GamePanelPrefab/GamePanelRewardAD");
+			Component av = C(ad, "ADviewUI");
+			Bt(ad, "bt_ad_watch", av, "bt_showADclick", "_bottomYes");
+			Bt(ad, "bt_ad_wait", av, "bt_timeclick", "_bottomCutTime");
+			Set(av, "_timeLabel", Kid(ad, "_timeLabel", "UILabel"));
+			Bt(ad, "bt_ad_close", av, "bt_closeClick");
+			GameObject libao = (GameObject)Resources.Load("GamePanelPrefab/GamePanelLibao");
+			Component lb = C(libao, "GameLiBaoPanel");
+			foreach (string w in new[] { "LB_BianShen", "LB_XianShi", "LB_ZuanShi", "LB_ZuanShi2", "LB_New_BianShenBao2", "LB_New_ZuanShiBao2",
+				"LB_New_BianShenBao2_CL2", "LB_New_ZuanShiBao2_CL2" })
+				Bt(Kid(libao, w), "bt_buy", lb, "do_BuyLibao");
+			Bt(libao, "bt_libao_close", lb, "hiddenPanel");
 		}
 
 		// after the scene's fields are filled: the shop finds its video-ad button itself (only when ads are on)
 		public static void AfterGo()
 		{
-			GameObject shop = Find("shopPanel");
-			Component c = shop == null ? null : C(shop, "GameShopPanel");
-			if (c != null)
-				foreach (string f in new[] { "_bt_AD", "_bt_Wait", "_ad_label" }) Set(c, f, null);
+			Component c = C(Find("shopPanel"), "GameShopPanel");
+			foreach (string f in new[] { "_bt_AD", "_bt_Wait", "_ad_label" }) Set(c, f, null);
 		}
 	}
 }

@@ -267,8 +267,7 @@ namespace Host
 			playerUi = Mould("playerUi", "UIWidget UIButton BoxCollider playerUiLogic");
 			Kid(playerUi, "portrait", "UISprite"); Kid(playerUi, "hp", "UISlider"); Kid(playerUi, "frame", "UISprite");
 			Kid(playerUi, "anger", "UISlider"); Kid(playerUi, "name", "UILabel"); Kid(playerUi, "angerFull");
-			Component logic = C(playerUi, "playerUiLogic");
-			if (logic != null) playerUi.GetComponent<UIButton>().onClick.Add(new EventDelegate((MonoBehaviour)logic, "toTouchIcon"));
+			playerUi.GetComponent<UIButton>().onClick.Add(new EventDelegate(playerUi.GetComponent<playerUiLogic>(), "toTouchIcon"));
 			Fill(playerUi);
 			playerJumpUi = Mould("playerJumpUi", "UISlider playerJumpUiLogic");
 			Kid(playerJumpUi, "top", "UISprite"); Kid(playerJumpUi, "bottom", "UISprite");
@@ -294,7 +293,6 @@ namespace Host
 				GameObject b1 = Kid(p, "b1", k == "C" ? "UIWidget TweenPosition*2" : "UISprite UIButton BoxCollider");
 				GameObject b2 = Kid(p, "b2", k == "B" ? "UISprite" : "UISprite UIButton BoxCollider");
 				var logic = (MonoBehaviour)C(p, "GameUiPanelLogic" + k);
-				if (logic == null) continue;
 				if (k == "A") { b1.GetComponent<UIButton>().onClick.Add(new EventDelegate(logic, "toPressButtonStartGame")); b2.GetComponent<UIButton>().onClick.Add(new EventDelegate(logic, "toPressButtonInfo")); }
 				if (k == "B") b1.GetComponent<UIButton>().onClick.Add(new EventDelegate(logic, "toPressButtonA"));
 				if (k == "C")
@@ -323,18 +321,14 @@ namespace Host
 			Fill(libao);
 
 			GameObject win = Panel("GamePanelShengLi", "TweenAlpha BossDropUi spineShengLi");
-			Component bdu = C(win, "BossDropUi");
-			if (bdu != null)
+			var icons = new List<GameObject>();
+			for (int i = 0; i < 8; i++)
 			{
-				var icons = new List<GameObject>();
-				for (int i = 0; i < 8; i++)
-				{
-					GameObject it = Kid(win, "icon" + i, "UISprite TweenPosition TweenScale BossDropItem");
-					for (int k = 0; k < 10; k++) Kid(it, "p" + k, k == 2 || k == 3 ? "UILabel" : k == 9 ? "" : "UISprite");
-					icons.Add(it);
-				}
-				Set(bdu, "iconList", icons);
+				GameObject it = Kid(win, "icon" + i, "UISprite TweenPosition TweenScale BossDropItem");
+				for (int k = 0; k < 10; k++) Kid(it, "p" + k, k == 2 || k == 3 ? "UILabel" : k == 9 ? "" : "UISprite");
+				icons.Add(it);
 			}
+			Set(win, "BossDropUi", "iconList", icons);
 			Fill(win);
 
 			Fill(Panel("GamePanelRadnomBox", "RandomBox"));

@@ -163,15 +163,12 @@ namespace Host
 		// until CLASS MEMBER VALUE [MAX]: run frames until CLASS.Static's method/field MEMBER shows VALUE (at most MAX s, default 60)
 		static void Until(string[] w)
 		{
-			Type t = T(w[1]);
 			float max = w.Length > 4 ? float.Parse(w[4], Inv) : 60f, end = Time.time + max;
 			string seen = "?";
 			while (Time.time < end)
 			{
-				object st = t?.GetField("Static", BindingFlags.Static | BindingFlags.Public)?.GetValue(null);
-				if (st != null)
+				if (Read(w[1], w[2], out object v))
 				{
-					object v = t.GetMethod(w[2], F, null, Type.EmptyTypes, null)?.Invoke(st, null) ?? t.GetField(w[2], F)?.GetValue(st);
 					seen = Fmt(v);
 					if (string.Equals(seen, w[3], StringComparison.OrdinalIgnoreCase)) break;
 				}
@@ -278,7 +275,7 @@ namespace Host
 			var s = new List<string>();
 			s.Add("t=" + Time.time.ToString("0.0", Inv));
 			Probe(s, "gameLoadingScript", "currentState");
-			Probe(s, "gameLoadingUi", null);
+			if (gameLoadingUi.Static && gameLoadingUi.Static.GetComponent<UISlider>() is UISlider sl) s.Add("loading=" + sl.value.ToString("0.00", Inv));
 			Probe(s, "GameStateManager", "getIsGamePlaying");
 			Probe(s, "MapMoveManager", "getMapMoveSpeed");
 			Probe(s, "GamePassManager", "getGuanKaCurrentEnemy");
@@ -328,12 +325,17 @@ namespace Host
 		}
 		static void Probe(List<string> s, string cls, string member)
 		{
+			if (Read(cls, member, out object v)) s.Add(cls + "." + member + "=" + Fmt(v));
+		}
+		// CLASS.Static's method (no arguments) or field MEMBER; false while CLASS has no live Static
+		static bool Read(string cls, string member, out object v)
+		{
 			Type t = T(cls);
 			object st = t?.GetField("Static", BindingFlags.Static | BindingFlags.Public)?.GetValue(null);
-			if (st == null || (st is UnityEngine.Object o && !o)) return;
-			if (member == null) { if (((Component)st).GetComponent<UISlider>() is UISlider sl) s.Add("loading=" + sl.value.ToString("0.00", Inv)); return; }
-			object v = t.GetMethod(member, F, null, Type.EmptyTypes, null)?.Invoke(st, null) ?? t.GetField(member, F)?.GetValue(st);
-			s.Add(cls + "." + member + "=" + Fmt(v));
+			v = null;
+			if (st == null || (st is UnityEngine.Object o && !o)) return false;
+			v = t.GetMethod(member, F, null, Type.EmptyTypes, null)?.Invoke(st, null) ?? t.GetField(member, F)?.GetValue(st);
+			return true;
 		}
 	}
 }

@@ -67,16 +67,12 @@ namespace Host
 			Kid(S("UI Root"), "Camera", "Camera UICamera");
 			GameObject main = S("GamePanelMain", "UIPanel GamePanelMain");
 			Component gpm = C(main, "GamePanelMain");
-			if (gpm != null)
-			{
-				List(gpm, "listHeroObject", 6, "heroItem");
-				List(gpm, "listHeadBt", 6);
-				Ph("topButtons", main.transform);
-				foreach (string p in new[] { "shopPanel", "libaoPanel", "setPanel", "heroPanel", "tongjiPanel", "roleUpdatePanel" })
-					Set(gpm, p, Ph(p, main.transform));
-				GameObject set = (GameObject)Get(gpm, "setPanel");
-				Add(set, "setPannel");
-			}
+			List(gpm, "listHeroObject", 6, "heroItem");
+			List(gpm, "listHeadBt", 6);
+			Ph("topButtons", main.transform);
+			foreach (string p in new[] { "shopPanel", "libaoPanel", "setPanel", "heroPanel", "tongjiPanel", "roleUpdatePanel" })
+				Set(gpm, p, Ph(p, main.transform));
+			Add((GameObject)Get(gpm, "setPanel"), "setPannel");
 			GameObject buy = S("GameBuyResult", "GameBuyResult");
 			Set(buy, "GameBuyResult", "panelMain", C(main, "UIPanel"));
 
@@ -201,17 +197,12 @@ namespace Host
 			foreach (var kv in Prefabs.pkBullets) Set(bc, "pkPlayerBulletCreator", kv.Key, kv.Value);
 			GameObject cam = S("Main Camera", "Camera PkCameraFollow");
 			Set(cam, "PkCameraFollow", "mainCamera", cam.GetComponent<Camera>());
-			GameObject down = S("PkTeamDown", "PkTeamManager");
-			GameObject up = S("PkTeamUp", "PkTeamManager");
-			System.Type team = T("PkCalculateTools+PkTeam");
-			Component d = C(down, "PkTeamManager"), u = C(up, "PkTeamManager");
-			if (d != null && team != null)
-			{
-				Set(d, "pkTeam", System.Enum.Parse(team, "PK_TEAM_DOWN"));
-				Set(u, "pkTeam", System.Enum.Parse(team, "PK_TEAM_UP"));
-				Set(d, "oppPkTeamManager", u);
-				Set(u, "oppPkTeamManager", d);
-			}
+			PkTeamManager down = S("PkTeamDown", "PkTeamManager").GetComponent<PkTeamManager>();
+			PkTeamManager up = S("PkTeamUp", "PkTeamManager").GetComponent<PkTeamManager>();
+			down.pkTeam = PkCalculateTools.PkTeam.PK_TEAM_DOWN;
+			up.pkTeam = PkCalculateTools.PkTeam.PK_TEAM_UP;
+			down.oppPkTeamManager = up;
+			up.oppPkTeamManager = down;
 			Go();
 		}
 	}

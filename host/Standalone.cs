@@ -81,8 +81,7 @@ namespace Host
 		// the random-box drop string of the stage now played (what the test panel's inspector held), else one box of group 1
 		static string GamePassManagerBoxDrop()
 		{
-			object gpm = T("GamePassManager")?.GetField("Static")?.GetValue(null);
-			string s = gpm == null || (gpm is UnityEngine.Object o && !o) ? null : (string)gpm.GetType().GetMethod("getRandomBoxDropStr").Invoke(gpm, null);
+			string s = GamePassManager.Static ? GamePassManager.Static.getRandomBoxDropStr() : null;
 			return string.IsNullOrEmpty(s) ? "1#1#1" : s;
 		}
 	}
