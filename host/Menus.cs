@@ -15,8 +15,24 @@ namespace Host
 		{
 			GameObject b = Add(Ph(name, parent.transform), "UIButton BoxCollider");
 			NGUIHost.Wire(b, (MonoBehaviour)target, method);
-			if (field != null) Set(target, field, b);
+			if (field != null) Replace(target, field, b);
 			return b;
+		}
+		// set target.field to obj; a loose placeholder of that name that Fill had put there goes (a click would find it first)
+		static void Replace(Component target, string field, GameObject obj)
+		{
+			object old = Get(target, field);
+			GameObject o = old is Component c ? c.gameObject : old as GameObject;
+			if (o != null && o.isPlaceholder && o.transform.parent == null) Object.DestroyImmediate(o);
+			Set(target, field, obj);
+		}
+		// a slider named name under parent whose change runs target.method(the slider's value), as NGUI's inspector binds it
+		static void Slider(GameObject parent, string name, Component target, string method)
+		{
+			UISlider s = Kid(parent, name, "UISlider BoxCollider").GetComponent<UISlider>();
+			EventDelegate d = new EventDelegate((MonoBehaviour)target, method);
+			d.parameters[0] = new EventDelegate.Parameter { obj = s, field = "value" };
+			s.onChange.Add(d);
 		}
 		// a sub-panel of the menu: a placeholder object (missing layout) with the game's script on it, set on owner.field
 		static GameObject Panel(Component owner, string field, Transform parent, string spec)
@@ -107,6 +123,17 @@ namespace Host
 			Bt(main, "bt_set_fanhui", gpm, "bt_set_fanhuiClick");
 			Bt(main, "bt_shenqi", gpm, "be_shenqiClick", "bt_shenqi");
 			Bt(main, "bt_ADshenqi", gpm, "bt_ADshenqiClick", "bt_ADshenqi");
+			foreach (string m in new[] { "bt_inforClick", "bianshenButtonClick", "bt_wepon_Click", "bt_clothes_Click", "bt_wulingsuo_Click",
+				"bt_shoes_Click", "bt_down_Click", "do_qianghuaBTClick", "bt_rewushuxingPannelOpen", "be_targetClick" })
+				Bt(main, m, gpm, m);
+			// the panels' close buttons: the statistics panel, the hero's attribute panel
+			Bt((GameObject)Get(gpm, "tongjiPanel"), "bt_tongji_fanhuiClick", gpm, "bt_tongji_fanhuiClick");
+			Bt(Panel(gpm, "rewushuxingPannel", main.transform, ""), "bt_rewushuxingPannelColse", gpm, "bt_rewushuxingPannelColse");
+			// the settings' sliders (under the backgrounds that bt_setClick shows), wired to the music and effect volumes
+			GameObject set = (GameObject)Get(gpm, "setPanel");
+			Component music = C(Find("musicManager"), "musicManager");
+			Slider(Kid(set, "musicBG", "UISprite"), "musicSlider", music, "setBgMusicVolum");
+			Slider(Kid(set, "efectBG", "UISprite"), "effectSlider", music, "setEffectVolum");
 
 			// the quit dialog (GamePanelQuit hides itself in Awake; Escape opens it)
 			GameObject quit = Find("GamePanelQuit");
@@ -150,6 +177,34 @@ namespace Host
 				"LB_New_BianShenBao2_CL2", "LB_New_ZuanShiBao2_CL2" })
 				Bt(Kid(libao, w), "bt_buy", lb, "do_BuyLibao");
 			Bt(libao, "bt_libao_close", lb, "hiddenPanel");
+			// the revive offer: diamonds (type A) or a video (type B, whose yes button the cool-down hides)
+			GameObject fuHuo = (GameObject)Resources.Load("GamePanelPrefab/GamePanelFuHuo");
+			Component fa = C(Kid(fuHuo, "typeA"), "fuHuoTypeA"), fb = C(Kid(fuHuo, "typeB"), "fuHuoTypeB");
+			Bt(fa.gameObject, "toTouchButtonYes", fa, "toTouchButtonYes");
+			Bt(fa.gameObject, "toTouchButtonNo", fa, "toTouchButtonNo");
+			Bt(fb.gameObject, "bottomYesObj", fb, "toTouchButtonYes", "bottomYesObj");
+			Bt(fb.gameObject, "toTouchButtonNo", fb, "toTouchButtonNo");
+			// the fail panels: their buttons are the script's fields, the quit button a child
+			GameObject fail = (GameObject)Resources.Load("GamePanelPrefab/GamePanelShiBai");
+			Component sb = C(fail, "ShiBaiUi");
+			foreach (string b in new[] { "A", "B_TypeA", "B_TypeB", "B_TypeC", "C_TypeA", "C_TypeB", "C_TypeC" })
+				Bt(fail, "button" + b, sb, "toTouchButton" + b, "button" + b);
+			Bt(fail, "toTouchButtonQuit", sb, "toTouchButtonQuit");
+			Bt(fail, "mmShengJiObj", sb, "toTouch_MM_xiaoDuiShengJi", "mmShengJiObj");
+			Bt(fail, "mmZhuangBeiObj", sb, "toTouch_MM_zhuangBeiShengJi", "mmZhuangBeiObj");
+			GameObject failVideo = (GameObject)Resources.Load("GamePanelPrefab/GamePanelShiBaiVideo");
+			Component sv = C(failVideo, "ShiBaiUiVideo");
+			foreach (string b in new[] { "A", "B", "C" }) Bt(failVideo, "button" + b, sv, "toTouchButton" + b, "button" + b);
+			Bt(failVideo, "toTouchButtonQuit", sv, "toTouchButtonQuit");
+			// the boss drop panel: the next-stage button on the part (sonA) that hides when its time ends
+			GameObject win = (GameObject)Resources.Load("GamePanelPrefab/GamePanelShengLi");
+			Component bd = C(win, "BossDropUi");
+			GameObject sonA = Ph("sonA", win.transform);
+			Replace(bd, "sonA", sonA);
+			Bt(sonA, "toTouchButtonXiaYiGuan", bd, "toTouchButtonXiaYiGuan");
+			// the idle reward's confirm button
+			GameObject guaJi = (GameObject)Resources.Load("GamePanelPrefab/GamePanelGuaJi");
+			Bt(guaJi, "toTouchButtonYes", C(guaJi, "uiGuaJiManager"), "toTouchButtonYes");
 		}
 
 		// after the scene's fields are filled: the shop finds its video-ad button itself (only when ads are on)

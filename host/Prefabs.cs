@@ -100,7 +100,6 @@ namespace Host
 			c.AddEvent("spActionUp", 0.95f, "toSpActionEnd");
 			c.AddEvent("bigSkillUp", 0.1f, "toBigSkillCameraMove");
 			c.AddEvent("bigSkillUp", 0.4f, "toBigSkillEffectCreate");
-			c.AddEvent("bigSkillUp", 0.45f, "playExtraEffect");
 			c.AddEvent("bigSkillUp", 0.95f, "toBigSkillActionEnd");
 			TwoLayers.Add(c);
 			return c;
@@ -166,6 +165,7 @@ namespace Host
 			if (!Has(logic)) return;    // b230 has no C class: a stage naming it gets a blank boss (see notes/3)
 			GameObject e = Prefab(path, "Animator " + logic + (approach ? " mapMoveScript" : ""));
 			e.GetComponent<Animator>().controller = ctl;
+			if (kind != "A") e.transform.rotation = Quaternion.Euler(0, 180, 0);   // the bosses face the team from the start
 			Box(e, new Vector3(0, 0.8f, 0), kind == "A" ? new Vector3(1f, 1.6f, 1f) : new Vector3(2.4f, 2.4f, 2f));
 			Kid(e, "view", "MeshRenderer");
 			Kid(e, "attackPoint").transform.localPosition = new Vector3(0, 0.8f, -0.6f);

@@ -6,8 +6,11 @@
 //   click NAME         touch an object by name (NGUI click: UIButton/UIEventTrigger delegates and OnClick)
 //   press NAME 0|1     NGUI press / release
 //   drag NAME DX DY    NGUI drag: press, OnDrag(DX,DY), release              audio       the audio sources playing now
+//   slide NAME VALUE   move an NGUI slider to VALUE (0..1): its value and its change delegates
 //   send NAME METHOD [ARG]     SendMessage to an object (ARG: int, float, true/false or text)
 //   call CLASS METHOD [ARG...] call a method of CLASS.Static (or a static method of CLASS), arguments converted as needed
+//                      (send, call and until refuse the billing stand-in and the game's pay callbacks: a money purchase
+//                      ends only as billing answers it, not paid)
 //   add SCRIPT         put SCRIPT on a new object named after it (it Awakes now, Starts on the next frame)
 //   label NAME         print the UILabel texts on and under an object       show NAME   print an object and its scripts' fields
 //                      (NAME: an object's name, "name#2" for the second of that name, or "object.field" for a script's field)
@@ -103,8 +106,9 @@ namespace Host
 						NGUIHost.Press(g, false);
 						break;
 					}
+				case "slide": Need(w[1]).GetComponent<UISlider>().value = float.Parse(w[2], Inv); break;
 				case "audio": Audio(); break;
-				case "send": Need(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(w[3]) : null); break;
+				case "send": if (!Refused(w[1], w[2])) Need(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(w[3]) : null); break;
 				case "call": Call(w); break;
 				case "add":
 					{
@@ -163,6 +167,7 @@ namespace Host
 		// until CLASS MEMBER VALUE [MAX]: run frames until CLASS.Static's method/field MEMBER shows VALUE (at most MAX s, default 60)
 		static void Until(string[] w)
 		{
+			if (Refused(w[1], w[2])) return;
 			float max = w.Length > 4 ? float.Parse(w[4], Inv) : 60f, end = Time.time + max;
 			string seen = "?";
 			while (Time.time < end)
@@ -179,6 +184,15 @@ namespace Host
 			Console.WriteLine("[host] until " + w[1] + "." + w[2] + "=" + w[3] + ": " + seen + " at t=" + Time.time.ToString("0.00", Inv) + (met ? "" : " (NOT REACHED)"));
 		}
 
+		// the billing stand-in and the game's pay callbacks are not the player's to reach: only billing answers an order
+		static readonly string[] payCallbacks = { "DoPayResult", "androidTestPay", "androidTestPayOk", "ZuanShiPayOkDown", "PayZuanShiOk" };
+		static bool Refused(string name, string method)
+		{
+			if (!name.StartsWith("SdkBilling") && Array.IndexOf(payCallbacks, method) < 0) return false;
+			Console.WriteLine("[host] refused: " + name + "." + method + " (a money purchase ends only as billing answers it)");
+			return true;
+		}
+
 		static object Arg(string s)
 		{
 			if (int.TryParse(s, NumberStyles.Integer, Inv, out int i)) return i;
@@ -192,6 +206,7 @@ namespace Host
 		{
 			Type t = T(w[1]);
 			if (t == null) { Console.WriteLine("[host] no class " + w[1]); return; }
+			if (Refused(t.Name, w[2])) return;
 			object target = t.GetField("Static", BindingFlags.Static | BindingFlags.Public)?.GetValue(null);
 			foreach (MethodInfo m in t.GetMethods(F | BindingFlags.Static))
 			{

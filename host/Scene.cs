@@ -89,7 +89,8 @@ namespace Host
 			// battle HUD (objects that hide themselves in Start are created active)
 			Kid(S("enemyNumber", "enemyNumber"), "numLabel", "UILabel");
 			GameObject slider = S("guanKaSlider", "UISlider TweenPosition*2 guanKaSlider");
-			S("guanKaNumber", "UILabel guanKaNumber");
+			GameObject stageNumber = S("guanKaNumber", "guanKaNumber");
+			Set(stageNumber, "guanKaNumber", "numLabel", Kid(stageNumber, "numLabel", "UILabel"));
 			Kid(S("gameCoin", "gameCoin"), "coinLabel", "UILabel");
 			GameObject coinSprite = S("coinSprite", "UISprite TweenScale*2 coinSprite");
 			OnDone(coinSprite, "TweenScale", 0, "toAnimationBigEnd");

@@ -54,6 +54,11 @@ namespace Host
 					for (int i = 0; i < 6; i++) points.Add(Kid(g, "p" + i));
 					Set(c, "objList", points);
 					Set(c, "beginPosition", new Vector3(0, 0.5f, 2)); Set(c, "speedY", 3f); Set(c, "speedZ", 2f); Set(c, "accOfGravity", 4f); Set(c, "timeSpace", 0.2f); break;
+				// an aim mark: the marker (child 0) and its shadow on the ground (child 1); a bullet's particles
+				case "bulletAim":
+					Kid(g, "mark"); Kid(g, "shadow"); break;
+				case "bulletParEffect":
+					Kid(g, "particles", "ParticleSystem"); break;
 				case "rotateTest":
 					Set(c, "rotateSpeedY", 90f); break;
 				// test panels: the scene objects they switch, the values their buttons use

@@ -103,6 +103,10 @@ namespace Tests
 		public void J14_ShopMoneyPackFailsUnlessBillingPaysThenDiamondsBuyCoins()
 		{
 			Menu();
+			Host.Program.Do("call SdkBilling toPayNextOrder".Split(' '));   // the host's commands can't make billing pay
+			Host.Program.Do("call GameResult DoPayResult 1".Split(' '));   // nor reach the game's pay callbacks
+			Host.Program.Do("send GameResult DoPayResult 1".Split(' '));
+			Assert.Equal(0, Diamonds);
 			Click("bt_shop");
 			Click("shopPanel/widgetZuanshi/img_item4/bt_goumai");
 			Play.Run(0.5f);

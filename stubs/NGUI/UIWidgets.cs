@@ -52,7 +52,13 @@ public class UIPanel : UIRect
 public class UISlider : MonoBehaviour
 {
 	float mValue = 1f;
-	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+	// as NGUI: a new value runs the onChange delegates (the host's "slide" is the player's drag)
+	public float value
+	{
+		get { return mValue; }
+		set { float v = Mathf.Clamp01(value); if (v == mValue) return; mValue = v; EventDelegate.Execute(onChange); }
+	}
 }
 
 [StandIn]
