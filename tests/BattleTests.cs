@@ -18,6 +18,7 @@ namespace Tests
 			Play.Run(6);
 			Assert.True(GameStateManager.Static.getIsGamePlaying());
 			Assert.Equal(1, GuanKaInfo.Static.getCurrentPlayerStage());
+			Assert.Equal("1", guanKaNumber.Static.GetComponentInChildren<UILabel>().text);   // the HUD's stage number
 			Assert.Equal(3, playerManagerScript.Static.transform.childCount);
 		}
 
@@ -243,6 +244,22 @@ namespace Tests
 			Assert.True(Play.RunUntil(() => enemy == null, 8), "its body goes");
 		}
 
+		// a boss comes in facing the team: its first volley flies at the heroes (z falls), not away from them
+		[Fact]
+		public void SmallBossFirstVolleyFliesAtTheTeam()
+		{
+			Battle();
+			HoldWaves();
+			PlayerBulletCreator.Static.isOpenPlayerBullet = false;
+			SpawnB("060");
+			Assert.True(Play.RunUntil(() => EnemyBullets() > 0, 25));
+			Play.Run(0.1f);
+			var z = new Dictionary<EnemyBulletInfo, float>();
+			foreach (EnemyBulletInfo b in EnemyBulletCreator.Static.GetComponentsInChildren<EnemyBulletInfo>()) z[b] = b.transform.position.z;
+			Play.Run(0.3f);
+			foreach (var kv in z) if (kv.Key != null && kv.Key.gameObject.activeSelf) Assert.True(kv.Key.transform.position.z < kv.Value, "bullet at z " + kv.Value + " flies away");
+		}
+
 		// ---- J7: the ten enemy bullet patterns reach the team: a jump, or damage by the five elements ----------------------------
 
 		[Theory]
@@ -374,18 +391,19 @@ namespace Tests
 			Assert.Equal(181, (int)Host.Kit.Get(Logic(playerManagerScript.Static.playerMiddle, "newHero"), "playerCurrentState"));
 			Assert.True(MapMoveManager.Static.getIsBigSkillWaiting());
 			Assert.False(camerFollowScript.Static.getIsCanUseSkill(), "the camera is on the hero");
-			bool nearHurt = false, effect = false, extra = false;
+			bool nearHurt = false, effect = false;
+			var extras = new HashSet<ExtraEffectDestroyLogic>();
 			GameObject hero = playerManagerScript.Static.playerMiddle;
 			Play.RunUntil(() =>
 			{
 				nearHurt |= near == null || Num(nearLogic, "currentHp") < nearHp;
 				effect |= GameEffectCreator.Static.GetComponentsInChildren<EffectHero01BigSkillLogic>().Length > 0;
-				extra |= hero.GetComponentsInChildren<ExtraEffectDestroyLogic>().Length > 0;
+				extras.UnionWith(hero.GetComponentsInChildren<ExtraEffectDestroyLogic>());
 				return !MapMoveManager.Static.getIsBigSkillWaiting();
 			}, 10);
 			Assert.True(nearHurt, "the enemy in range is hurt");
 			Assert.True(effect, "hero01's big-skill effect (it deals the damage)");
-			Assert.True(extra, "ExtraEffectManager's effect under the hero");
+			Assert.Single(extras);   // ExtraEffectManager's effect under the hero, once a big skill
 			Assert.Empty(GameEffectCreator.Static.GetComponentsInChildren<EffectHero01BigSkillLogic>());   // gone after 1.5 s
 			Assert.Equal(Num(farLogic, "totalHp"), Num(farLogic, "currentHp"));
 			Assert.False(playerUiManager.Static.getIsMiddlePlayerAngerFull());

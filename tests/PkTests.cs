@@ -77,6 +77,8 @@ namespace Tests
 			Play.Run(6);
 			Host("add", "DalmebexBouncingBulletPath");
 			Host("add", "DalmebexParabolaCyclePath");
+			Host("add", "bulletAim");          // an aim mark and a bullet's particles: they find their parts and run
+			Host("add", "bulletParEffect");
 			Transform bounce = GameObject.Find("DalmebexBouncingBulletPath").transform, cycle = GameObject.Find("DalmebexParabolaCyclePath").transform;
 			float minX = 0, maxX = 0, minY = 0;
 			for (int f = 0; f < 180; f++)
@@ -89,6 +91,8 @@ namespace Tests
 			Assert.InRange(maxX, 1.4f, 1.7f);
 			Assert.InRange(minY, -0.2f, 0f);        // bounces off the ground instead of falling through
 			Assert.Equal(9f, cycle.position.z, 1);  // 3 s at speedZ 3
+			Assert.True(GameObject.Find("bulletParEffect").GetComponentInChildren<ParticleSystem>().isPlaying);
+			Assert.Empty(EngineLoop.exceptions);
 		}
 
 		[Fact]
