@@ -188,6 +188,7 @@ namespace Tests
 					Assert.Equal(3 - revive, fuHuoTypeA.Static.getFuHuoCount());
 					Assert.Equal(revive == 1 ? 30 : revive == 2 ? 10 : 0, Diamonds);
 					Assert.True(MapMoveManager.Static.getIsMapMoving());
+					Assert.False(Play.RunUntil(() => uiTimeLogic.Static.gameObject.activeSelf || Heroes() < 3, 1.5f));   // no boss: no timer, the team plays on
 				}
 
 				Diamonds = 100;

@@ -143,6 +143,10 @@ public class uiTimeLogic : MonoBehaviour
 	/// </summary>
 	public void toTimePasue()
 	{
+		if (currentState == STATE_NULL)
+		{
+			return;
+		}
 		currentState = STATE_TIME_PAUSE;
 	}
 	
