@@ -48,7 +48,7 @@ namespace Tests
 		{
 			data = Boot(data, start: false);
 			Run(4);
-			if (stage != 1) DalmebexGameSaveManager.Static.setCurrentPlayerStage(stage);
+			if (stage != 1) GuanKaInfo.Static.setCurrentPlayerStage(stage);
 			DalmebexGameSaveManager.Static.setTeachingPlayerMoveFinish();
 			DalmebexGameSaveManager.Static.setTeachingPlayerBigSkillFinish();
 			if (mainButton) DalmebexGameSaveManager.Static.setTeachingMainButtonFinish();

@@ -61,7 +61,7 @@ namespace Tests
 		[Fact]
 		public void BossBeatenInTimeDropsToTheSaveAndTheNextStagePlaysOnTheSameMapThenANewMap()
 		{
-			Play.Battle(stage: 4);
+			string data = Play.Battle(stage: 4);
 			foreach (int stage in new[] { 4, 5 })
 			{
 				bool sameMap = GuanKaInfo.Static.judgeIsNextStageSameMap();
@@ -102,6 +102,8 @@ namespace Tests
 				string tile = GameMapController.Static.transform.GetChild(0).name;
 				Assert.StartsWith(stage == 4 ? "map1" : "map2", tile);
 			}
+			Play.Battle(data);                                  // the save was written before the stage went up: the next start plays stage 6
+			Assert.Equal(6, GuanKaInfo.Static.getCurrentPlayerStage());
 		}
 
 		// the drop groups of bossDrop.csv and the star table equipStarBoss.csv (stage ranges, chances per star)

@@ -8,8 +8,9 @@ public class GameSaveDateManager : MonoBehaviour {
 		Static = this;
 	}
 
+	//GuanKaInfo存入PlayerPrefs的关卡（没有时读存档的关卡）
 	public int getCurrentStageStage(){
-		return DalmebexGameSaveManager.Static.getCurrentStage();
+		return PlayerPrefs.GetInt("currentPlayerStage", DalmebexGameSaveManager.Static.getCurrentStage());
 	}
 
 	//角色模型名 players/heroNN
