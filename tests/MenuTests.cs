@@ -167,10 +167,13 @@ namespace Tests
 			string data = Menu();
 			Assert.True(GameBgMusicManager.Static.bgMusicList[0].isPlaying);
 			Assert.True(musicManager.Static.UpdateBgMusic.isPlaying);   // the menu's own music
+			Assert.Equal(0, GameBgMusicManager.Static.bgMusicList[0].volume);   // the stage track is silent under it
 			Click("bt_set");
 			musicManager.Static.setBgMusicVolum(0.3f);                  // the settings panel's sliders
 			musicManager.Static.setEffectVolum(0.6f);
 			Click("bt_set_fanhui");
+			Click("bt_zhandou");                                       // back in battle the stage track plays at the set volume
+			Assert.Equal(0.3f, GameBgMusicManager.Static.bgMusicList[0].volume, 3);
 
 			Battle(data);
 			Assert.Equal(0.3f, DalmebexGameAudioManager.Static.getBgMusicVolume(), 3);

@@ -36,6 +36,8 @@ public class GameHcbManager : MonoBehaviour {
 		panelManager.Static.setIsPanelShowHcb(true);
 		GameDateShare.setIsToUIscene(true);
 		GamePanelMain.Static.gameObject.SetActive(true);
+		GameBgMusicManager.Static.setMusicRate(0f);
+		GameBgMusicManager.Static.setSoundRate(0f);
 	}
 
 	//战斗中点击主按钮
