@@ -703,7 +703,7 @@ public class enemy030LogicA : MonoBehaviour
     private void toAttack1()
     {
         int randIndex = UnityEngine.Random.Range(0, this.ownBulletIndexList.Count);
-        this.bulletCreater1 = EnemyBulletCreator.Static.toCreateBullet(this.gameObject, this.bulletCreateVec1, this.ownBulletIndexList[randIndex], this.attackValue, ownFiveElement);
+        this.bulletCreater1 = EnemyBulletCreator.Static.toCreateBullet(this.gameObject, this.bulletCreateVec1, this.ownBulletIndexList[randIndex], this.attackValue, FIVE_ELEMENT.JIN);
     }
 
 
