@@ -9,8 +9,6 @@ public class UIButtonColor : MonoBehaviour
 	public enum State { Normal, Hover, Pressed, Disabled }
 	protected State mState = State.Normal;
 
-	public State state { get { return mState; } set { SetState(value, false); } }
-
 	public virtual void SetState(State state, bool instant) { mState = state; }
 }
 

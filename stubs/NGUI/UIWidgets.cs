@@ -14,7 +14,6 @@ public class UIRect : MonoBehaviour
 public class UIWidget : UIRect
 {
 	protected Color mColor = Color.white;
-	public int depth;
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public override float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; mColor = c; } }
 }

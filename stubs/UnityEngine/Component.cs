@@ -41,7 +41,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName)
 		{
 			IEnumerator routine = Messages.CallForCoroutine(this, methodName);

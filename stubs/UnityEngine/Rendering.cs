@@ -8,7 +8,6 @@ namespace UnityEngine
 	[StandIn]
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		Material shared;
 		[NonSerialized] bool ownsMaterial;
 		// like Unity: the first read of material gives this renderer its own copy of the shared material
@@ -97,7 +96,6 @@ namespace UnityEngine
 	[StandIn]
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1f;
 		[NonSerialized] bool playing;
 		public bool isPlaying { get { return playing; } }

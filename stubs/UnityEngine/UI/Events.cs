@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Events (own code written from the game's calls, not Unity's): UnityAction and the UnityEvent
-// listener lists that uGUI components hold (AddListener, RemoveAllListeners, Invoke);
+// listener lists that uGUI components hold (AddListener, RemoveAllListeners);
 // listeners added by code are not copied by Instantiate, as in Unity.
 using System;
 using System.Collections.Generic;
@@ -15,7 +15,6 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) { calls.Add(call); }
 		public void RemoveAllListeners() { calls.Clear(); }
-		public void Invoke() { foreach (UnityAction c in calls.ToArray()) c(); }
 	}
 
 	[Serializable]
@@ -23,7 +22,5 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
-		public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in calls.ToArray()) c(arg0); }
 	}
 }
