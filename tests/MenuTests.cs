@@ -173,8 +173,8 @@ namespace Tests
 			Assert.True(musicManager.Static.UpdateBgMusic.isPlaying);   // the menu's own music
 			Assert.Equal(0, GameBgMusicManager.Static.bgMusicList[0].volume);   // the stage track is silent under it
 			Click("bt_set");
-			musicManager.Static.setBgMusicVolum(0.3f);                  // the settings panel's sliders
-			musicManager.Static.setEffectVolum(0.6f);
+			Host.Kit.Find("musicSlider").GetComponent<UISlider>().value = 0.3f;   // the settings panel's sliders
+			Host.Kit.Find("effectSlider").GetComponent<UISlider>().value = 0.6f;
 			Click("bt_set_fanhui");
 			Click("bt_zhandou");                                       // back in battle the stage track plays at the set volume
 			Assert.Equal(0.3f, GameBgMusicManager.Static.bgMusicList[0].volume, 3);

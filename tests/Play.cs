@@ -40,7 +40,7 @@ namespace Tests
 			return done();
 		}
 
-		// the battle of a new (or the given) save: after the splash the save's stage is set (if not 1) and its move and
+		// the battle of a new (or the given) save: after the splash the stage is set as GuanKaInfo keeps it (if not 1) and its move and
 		// big-skill tutorials (and the main button's, if mainButton) are marked done; Start is pressed (a returning player's
 		// splash starts the battle itself); with untilTeam the battle must be playing with the three heroes within 10 s; then
 		// the game runs `seconds` more

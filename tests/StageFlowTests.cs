@@ -36,6 +36,9 @@ namespace Tests
 
 		static int Heroes() { return playerManagerScript.Static.transform.childCount; }
 
+		// a touch on the button of that name on the panel that shows
+		static void Click(string name) { Assert.True(NGUIHost.Click(Host.Kit.Find(name)), "click " + name); }
+
 		static float Diamonds { get { return DalmebexGameSaveManager.Static.getTotalDiamond(); } set { DalmebexGameSaveManager.Static.setTotalDiamond(value); } }
 
 		// the ad table as an install would have it with the revive video closed (row 5 isOpen 0), read by the game's ad manager
@@ -92,6 +95,7 @@ namespace Tests
 				Assert.Equal(stone + 10, DalmebexGameSaveManager.Static.getTotalStrengthenStone());
 				Assert.Equal(bag + 1, SmeltManager.Static.getGameSmeltEquipList().Count);
 
+				if (stage == 4) Click("toTouchButtonXiaYiGuan");   // the drop panel's next-stage button; at stage 5 its 5 s run out
 				Assert.True(Play.RunUntil(() => GuanKaInfo.Static.getCurrentPlayerStage() == stage + 1 && gameLoadingScript.Static.currentState == 100, 15));
 				Assert.True(Play.RunUntil(() => GameEnemyCreate.Static.transform.childCount > 0, 10));  // the next stage's enemies come
 				Assert.Equal(stage + 1, DalmebexGameSaveManager.Static.getCurrentStage());
@@ -141,7 +145,7 @@ namespace Tests
 			Assert.True(Play.RunUntil(() => fuHuoTypeB.Static.gameObject.activeSelf, 3));   // adInfo.csv: the revive video (5) is open
 			Assert.False(fuHuoTypeA.Static.gameObject.activeSelf);
 
-			fuHuo.Static.toTouchButtonNo();
+			Click("toTouchButtonNo");
 			Assert.True(ShiBaiUi.Static.gameObject.activeSelf);
 			Assert.True(Play.RunUntil(() => !ShiBaiUi.Static.gameObject.activeSelf, 7));    // its 5 s run out: quit
 			Assert.True(gameOverBlack.Static.spriteUi.enabled);
@@ -170,7 +174,7 @@ namespace Tests
 				Assert.False(fuHuoTypeB.Static.gameObject.activeSelf);
 				Assert.Equal("仅需20钻石", fuHuoTypeA.Static.fuHuoPriceLabel.text);
 				Assert.Equal("本关还可复活3次", fuHuoTypeA.Static.fuHuoCountLabel.text);
-				fuHuo.Static.toTouchButtonYes();                         // not enough diamonds: the team stays down, the offer stays
+				Click("toTouchButtonYes");                               // not enough diamonds: the team stays down, the offer stays
 				Play.Run(0.5f);
 				Assert.Equal(0, Heroes());
 				Assert.True(fuHuoTypeA.Static.gameObject.activeSelf);
@@ -184,7 +188,7 @@ namespace Tests
 						Assert.True(Play.RunUntil(() => fuHuoTypeA.Static.gameObject.activeSelf, 3));
 					}
 					if (revive == 3) Diamonds = 20;
-					fuHuo.Static.toTouchButtonYes();
+					Click("toTouchButtonYes");
 					Assert.False(fuHuoTypeA.Static.gameObject.activeSelf);
 					Assert.True(Play.RunUntil(() => Heroes() == 3 && playerManagerScript.Static.playerRight != null, 2));
 					Assert.Equal(3 - revive, fuHuoTypeA.Static.getFuHuoCount());
@@ -225,7 +229,7 @@ namespace Tests
 			Assert.True(fuHuoTypeB.Static.bottomYesObj.activeSelf);
 
 			ADmanager.IS_OPEN_AD = true;                                      // the game's ad setting on: the video plays
-			try { fuHuo.Static.toTouchButtonYes(); }
+			try { Click("bottomYesObj"); }
 			finally { ADmanager.IS_OPEN_AD = false; }
 			Assert.True(Play.RunUntil(() => Heroes() == 3 && playerManagerScript.Static.playerRight != null, 2));
 			Assert.True(DalmebexGameSaveManager2.Static.getVideoOpenNeedSecond(5) >= 10);
@@ -234,7 +238,7 @@ namespace Tests
 			Assert.True(Play.RunUntil(() => fuHuoTypeB.Static.gameObject.activeSelf, 5));
 			Assert.False(fuHuoTypeB.Static.bottomYesObj.activeSelf);        // the video is cooling down
 			Assert.True(fuHuoTypeB.Static.timeCountObj.activeSelf);
-			fuHuo.Static.toTouchButtonYes();                                  // ads off: no video, so no revive
+			Click("toTouchButtonNo");                                         // the video cools down: no
 			Assert.True(ShiBaiUi.Static.gameObject.activeSelf);
 			Assert.Equal(0, Heroes());
 		}
@@ -301,7 +305,7 @@ namespace Tests
 				Assert.Equal(expected.ToString(), GuaJi(g => g.enemyEquipLabel));
 				items += expected;
 				Assert.Equal(items, SmeltManager.Static.getGameSmeltEquipList().Count);
-				uiGuaJiManager.Static.toTouchButtonYes();
+				Click("toTouchButtonYes");
 			}
 
 			DalmebexGameSaveManager.Static.setCurrentPlayerStage(31);
@@ -359,16 +363,16 @@ namespace Tests
 			Transform hand = GamePanelMain.Static.guidePanel.transform.Find("handWidget");
 			Assert.True(GamePanelMain.Static.guidePanel.gameObject.activeSelf);
 			Assert.Equal(new Vector3(152, -220, 0), hand.localPosition);
-			GamePanelMain.Static.updateButtonClick();
+			Click("bt_update");
 			Play.Run(4);
 			Assert.Equal(new Vector3(112, -124, 0), hand.localPosition);
-			GamePanelMain.Static.yijianqianghuaButtonClick();
+			Click("bt_yijianqianghua");
 			Play.Run(2);
 			Assert.Equal(new Vector3(-88, -124, 0), hand.localPosition);
-			GamePanelMain.Static.yijianhuanzhuangButtonClick();
+			Click("bt_yijianhuanzhuang");
 			Play.Run(2);
 			Assert.Equal(new Vector3(2, -333, 0), hand.localPosition);
-			GamePanelMain.Static.bt_zhandou();
+			Click("bt_zhandou");
 			Assert.False(GameDateShare.getIsUIGuide());
 			Assert.False(GamePanelMain.Static.guidePanel.gameObject.activeSelf);
 			Assert.True(fuHuoTypeB.Static.gameObject.activeSelf);            // back in battle the revive is offered
