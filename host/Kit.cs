@@ -76,7 +76,11 @@ namespace Host
 				else if (value is Component c && f.FieldType == typeof(GameObject)) value = c.gameObject;
 				else value = Convert.ChangeType(value, f.FieldType);
 			}
+			// a loose placeholder that Fill had put there goes with the value it stood for (Find and click would meet it)
+			object old = f.GetValue(o);
+			GameObject was = old is Component oc ? oc.gameObject : old as GameObject;
 			f.SetValue(o, value);
+			if (was != null && was.isPlaceholder && was.transform.parent == null && !ReferenceEquals(old, value)) UnityEngine.Object.DestroyImmediate(was);
 		}
 		public static object Get(object o, string field)
 		{

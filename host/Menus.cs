@@ -15,16 +15,8 @@ namespace Host
 		{
 			GameObject b = Add(Ph(name, parent.transform), "UIButton BoxCollider");
 			NGUIHost.Wire(b, (MonoBehaviour)target, method);
-			if (field != null) Replace(target, field, b);
+			if (field != null) Set(target, field, b);
 			return b;
-		}
-		// set target.field to obj; a loose placeholder of that name that Fill had put there goes (a click would find it first)
-		static void Replace(Component target, string field, GameObject obj)
-		{
-			object old = Get(target, field);
-			GameObject o = old is Component c ? c.gameObject : old as GameObject;
-			if (o != null && o.isPlaceholder && o.transform.parent == null) Object.DestroyImmediate(o);
-			Set(target, field, obj);
 		}
 		// a slider named name under parent whose change runs target.method(the slider's value), as NGUI's inspector binds it
 		static void Slider(GameObject parent, string name, Component target, string method)
@@ -200,7 +192,7 @@ namespace Host
 			GameObject win = (GameObject)Resources.Load("GamePanelPrefab/GamePanelShengLi");
 			Component bd = C(win, "BossDropUi");
 			GameObject sonA = Ph("sonA", win.transform);
-			Replace(bd, "sonA", sonA);
+			Set(bd, "sonA", sonA);
 			Bt(sonA, "toTouchButtonXiaYiGuan", bd, "toTouchButtonXiaYiGuan");
 			// the idle reward's confirm button
 			GameObject guaJi = (GameObject)Resources.Load("GamePanelPrefab/GamePanelGuaJi");

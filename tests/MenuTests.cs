@@ -3,6 +3,7 @@
 // the real buttons' handlers through the game's own classes; then the rules they rest on.
 using UnityEngine;
 using Xunit;
+using static Tests.Play;
 
 namespace Tests
 {
@@ -19,8 +20,6 @@ namespace Tests
 			Play.Run(1);
 			return data;
 		}
-
-		static void Click(string name) { Assert.True(NGUIHost.Click(Host.Kit.Find(name)), "click " + name); }
 
 		static void Key(KeyCode k) { Input.SetKey(k, true); Play.Run(0.1f); Input.SetKey(k, false); Play.Run(0.1f); }
 

@@ -29,6 +29,9 @@ namespace Tests
 
 		public static void Run(float seconds) { EngineLoop.Run(seconds); }
 
+		// a touch on the object of that name (the button on the panel that shows)
+		public static void Click(string name) { Assert.True(NGUIHost.Click(Host.Kit.Find(name)), "click " + name); }
+
 		// frames until done() holds, at most maxSeconds of game time; whether it held
 		public static bool RunUntil(System.Func<bool> done, float maxSeconds)
 		{

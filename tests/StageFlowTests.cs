@@ -5,6 +5,7 @@ using System.IO;
 using System.Xml.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.Play;
 
 namespace Tests
 {
@@ -35,9 +36,6 @@ namespace Tests
 		}
 
 		static int Heroes() { return playerManagerScript.Static.transform.childCount; }
-
-		// a touch on the button of that name on the panel that shows
-		static void Click(string name) { Assert.True(NGUIHost.Click(Host.Kit.Find(name)), "click " + name); }
 
 		static float Diamonds { get { return DalmebexGameSaveManager.Static.getTotalDiamond(); } set { DalmebexGameSaveManager.Static.setTotalDiamond(value); } }
 
