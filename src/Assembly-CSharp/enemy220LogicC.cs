@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using LitJson;
 
 public class enemy220LogicC : MonoBehaviour
@@ -486,23 +487,23 @@ public class enemy220LogicC : MonoBehaviour
 		string strP = GameEnemyIniManager.Static.getLevelEnemy ("b220", level);
 
 		string[] dataP = strP.Split (',');
-		totalHp = float.Parse (dataP [INI_HP]);
+		totalHp = float.Parse (dataP [INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse (dataP [INI_ATTACK_1]);
-		attackValue2 = float.Parse (dataP [INI_ATTACK_2]);
-		bodyAngleX = float.Parse (dataP [INI_BODY_ANGLE_X]);
-		restRotateSpeed = float.Parse (dataP [INI_REST_ROTATE_SPEED]);
-		actionSpeedRate = float.Parse (dataP [INI_ACTION_RATE]);
+		attackValue1 = float.Parse (dataP [INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2 = float.Parse (dataP [INI_ATTACK_2], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse (dataP [INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse (dataP [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		actionSpeedRate = float.Parse (dataP [INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed = 0.8f * actionSpeedRate;
 
-		float xp1 = float.Parse (dataP [INI_BULLET_1_P_X]);
-		float yp1 = float.Parse (dataP [INI_BULLET_1_P_Y]);
-		float zp1 = float.Parse (dataP [INI_BULLET_1_P_Z]);
+		float xp1 = float.Parse (dataP [INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float yp1 = float.Parse (dataP [INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float zp1 = float.Parse (dataP [INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3 (xp1, yp1, zp1);
 
-		float xp2 = float.Parse (dataP [INI_BULLET_2_P_X]);
-		float yp2 = float.Parse (dataP [INI_BULLET_2_P_Y]);
-		float zp2 = float.Parse (dataP [INI_BULLET_2_P_Z]);
+		float xp2 = float.Parse (dataP [INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float yp2 = float.Parse (dataP [INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float zp2 = float.Parse (dataP [INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec2 = new Vector3 (xp2, yp2, zp2);
 
 		int size1 = int.Parse (dataP [INI_BULLET_1_TOTAL]);
