@@ -81,7 +81,7 @@ public class EnemyCzxlBulletPathLogic : MonoBehaviour
                         speedY = 0;
                         speedZ = 0;
                         float tempPositionX = Random.Range(scopeMinX, scopeMaxX);
-                        float tempPositionY = 0.5f * accOfGravity * dropTime;
+                        float tempPositionY = 0.5f * accOfGravity * dropTime * dropTime;
                         float tempPositionZ = Random.Range(scopeMinZ,scopeMaxZ);
 
                         this.transform.position = new Vector3(tempPositionX, tempPositionY, tempPositionZ);
