@@ -609,7 +609,7 @@ public class newHero02Logic : MonoBehaviour
         }
         else
         {
-            if (!judgePlayerIsManualState())
+            if (!judgePlayerIsManualState() && playerCurrentState != STATE_SP_ACTION)
             {
                 toStateManualWalkForewardAttack();
             }
