@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 //此脚本接收碰撞体之间的碰撞检测信息，并做出刚体移动
 public class enemy200LogicA : MonoBehaviour
@@ -646,26 +647,26 @@ public class enemy200LogicA : MonoBehaviour
         ownLevel = level;
         string[] tmpArray = GameEnemyIniManager.Static.getLevelEnemy("e200", level).Split(',');
 
-        totalHp = float.Parse(tmpArray[INI_HP]);
+        totalHp = float.Parse(tmpArray[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;
-        attackValue = float.Parse(tmpArray[INI_ATTACK]);
-        attackRandom = float.Parse(tmpArray[INI_ATTACK_RANDOM]);
-        waitForLength = float.Parse(tmpArray[INI_WAIT_FOR_LENGTH]);
-        bodyAngleX = float.Parse(tmpArray[INI_ANGLE_X]);
-        restTime = float.Parse(tmpArray[INI_REST_TIME]);
-        moveSpeed = float.Parse(tmpArray[INI_MOVE_SPEED]);
-        rotateSpeed = float.Parse(tmpArray[INI_ROTATE_SPEED]);
-        restRotateSpeed = float.Parse(tmpArray[INI_REST_ROTATE_SPEED]);
-        forceTurnDis = float.Parse(tmpArray[INI_FORCE_TURN_DIS]);
-        moveAngleScopeMin = float.Parse(tmpArray[INI_MOVE_ANGLE_MIN]);
-        moveAngleScopeMax = float.Parse(tmpArray[INI_MOVE_ANGLE_MAX]);
-        ani_moveSpeed = float.Parse(tmpArray[INI_ANI_MOVE_SPEED]);
-        ani_idleSpeed = float.Parse(tmpArray[INI_ANI_IDLE_SPEED]);
-        ani_attackSpeed = float.Parse(tmpArray[INI_ANI_ATTACK_SPEED]);
+        attackValue = float.Parse(tmpArray[INI_ATTACK], CultureInfo.InvariantCulture);
+        attackRandom = float.Parse(tmpArray[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+        waitForLength = float.Parse(tmpArray[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+        bodyAngleX = float.Parse(tmpArray[INI_ANGLE_X], CultureInfo.InvariantCulture);
+        restTime = float.Parse(tmpArray[INI_REST_TIME], CultureInfo.InvariantCulture);
+        moveSpeed = float.Parse(tmpArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        rotateSpeed = float.Parse(tmpArray[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        restRotateSpeed = float.Parse(tmpArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        forceTurnDis = float.Parse(tmpArray[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+        moveAngleScopeMin = float.Parse(tmpArray[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+        moveAngleScopeMax = float.Parse(tmpArray[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
+        ani_moveSpeed = float.Parse(tmpArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        ani_idleSpeed = float.Parse(tmpArray[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+        ani_attackSpeed = float.Parse(tmpArray[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 
-        float tmpBullet20 = float.Parse(tmpArray[INI_BULLET_POSITION_X]);
-        float tmpBullet21 = float.Parse(tmpArray[INI_BULLET_POSITION_Y]);
-        float tmpBullet22 = float.Parse(tmpArray[INI_BULLET_POSITION_Z]);
+        float tmpBullet20 = float.Parse(tmpArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+        float tmpBullet21 = float.Parse(tmpArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+        float tmpBullet22 = float.Parse(tmpArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
         bulletCreateVec1 = new Vector3(tmpBullet20, tmpBullet21, tmpBullet22);
         attackPoint1 = transform.GetChild(1);
         bulletCreateVec1 = new Vector3(
