@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class enemy200LogicC : MonoBehaviour {
 	public const int ownFiveElement = 4;
@@ -574,28 +575,28 @@ public class enemy200LogicC : MonoBehaviour {
 		string iniStr = GameEnemyIniManager.Static.getLevelEnemy ("b200",level) ; 
 		
 		string[] tmp = iniStr.Split (',') ; 
-		totalHp = float.Parse(tmp[INI_HP]); 
+		totalHp = float.Parse(tmp[INI_HP], CultureInfo.InvariantCulture); 
 		currentHp = totalHp ; 
 		
-		attackValue1= float.Parse(tmp[INI_ATTACK_1]) ; 
-		attackValue2= float.Parse(tmp[INI_ATTACK_2]) ; 
+		attackValue1= float.Parse(tmp[INI_ATTACK_1], CultureInfo.InvariantCulture) ; 
+		attackValue2= float.Parse(tmp[INI_ATTACK_2], CultureInfo.InvariantCulture) ; 
 		
-		bodyAngleX =float.Parse(tmp[INI_BODY_ANGLE_X]) ;
-		restRotateSpeed = float.Parse(tmp[INI_REST_ROTATE_SPEED]) ; 
-		actionSpeedRate=float.Parse(tmp[INI_ACTION_RATE]); 
+		bodyAngleX =float.Parse(tmp[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture) ;
+		restRotateSpeed = float.Parse(tmp[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture) ; 
+		actionSpeedRate=float.Parse(tmp[INI_ACTION_RATE], CultureInfo.InvariantCulture); 
 		currentActionSpeed= 0.8f*actionSpeedRate;
 		
-		float tmpxX1= float.Parse(tmp[INI_BULLET_1_P_X]);
-		float tmpxY1= float.Parse(tmp[INI_BULLET_1_P_Y]);
-		float tmpxZ1= float.Parse(tmp[INI_BULLET_1_P_Z]);
+		float tmpxX1= float.Parse(tmp[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float tmpxY1= float.Parse(tmp[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float tmpxZ1= float.Parse(tmp[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec1 = new Vector3(tmpxX1,tmpxY1,tmpxZ1);
 		
 		 
 		
-		float tmpxX2= float.Parse(tmp[INI_BULLET_2_P_X]);
-		float tmpxY2= float.Parse(tmp[INI_BULLET_2_P_Y]);
-		float tmpxZ2= float.Parse(tmp[INI_BULLET_2_P_Z]);
+		float tmpxX2= float.Parse(tmp[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float tmpxY2= float.Parse(tmp[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float tmpxZ2= float.Parse(tmp[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec2 = new Vector3(tmpxX2,tmpxY2,tmpxZ2);
 		
