@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy230LogicA : MonoBehaviour
 {
@@ -615,26 +616,26 @@ public class enemy230LogicA : MonoBehaviour
 		string oneLevelIni = GameEnemyIniManager.Static.getLevelEnemy("e230", level);
 		string[] value = oneLevelIni.Split(',');
 		
-		totalHp = float.Parse(value[INI_HP]);
+		totalHp = float.Parse(value[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue = float.Parse(value[INI_ATTACK]);
-		attackRandom = float.Parse(value[INI_ATTACK_RANDOM]);
-		waitForLength = float.Parse(value[INI_WAIT_FOR_LENGTH]);
-		bodyAngleX = float.Parse(value[INI_ANGLE_X]);
-		restTime = float.Parse(value[INI_REST_TIME]);
-		moveSpeed = float.Parse(value[INI_MOVE_SPEED]);
-		rotateSpeed = float.Parse(value[INI_ROTATE_SPEED]);
-		restRotateSpeed = float.Parse(value[INI_REST_ROTATE_SPEED]);
-		forceTurnDis = float.Parse(value[INI_FORCE_TURN_DIS]);
-		moveAngleScopeMin = float.Parse(value[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax = float.Parse(value[INI_MOVE_ANGLE_MAX]);
-		ani_moveSpeed = float.Parse(value[INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed = float.Parse(value[INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed = float.Parse(value[INI_ANI_ATTACK_SPEED]);
+		attackValue = float.Parse(value[INI_ATTACK], CultureInfo.InvariantCulture);
+		attackRandom = float.Parse(value[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		waitForLength = float.Parse(value[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(value[INI_ANGLE_X], CultureInfo.InvariantCulture);
+		restTime = float.Parse(value[INI_REST_TIME], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse(value[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		rotateSpeed = float.Parse(value[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(value[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		forceTurnDis = float.Parse(value[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+		moveAngleScopeMin = float.Parse(value[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		moveAngleScopeMax = float.Parse(value[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
+		ani_moveSpeed = float.Parse(value[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		ani_idleSpeed = float.Parse(value[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		ani_attackSpeed = float.Parse(value[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 
-		float bulletPostion_X = float.Parse(value[INI_BULLET_POSITION_X]);
-		float bulletPostion_Y = float.Parse(value[INI_BULLET_POSITION_Y]);
-		float bulletPostion_Z = float.Parse(value[INI_BULLET_POSITION_Z]);
+		float bulletPostion_X = float.Parse(value[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletPostion_Y = float.Parse(value[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletPostion_Z = float.Parse(value[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(bulletPostion_X, bulletPostion_Y, bulletPostion_Z);
 
 
