@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy230LogicB : MonoBehaviour
 {
@@ -492,19 +493,19 @@ public class enemy230LogicB : MonoBehaviour
 	public void loadLevelIni(int level)
 	{
 		string[] values = GameEnemyIniManager.Static.getLevelEnemy("s230",level).Split(new char[]{','}); 
-		totalHp = float.Parse(values[INI_HP]);
+		totalHp = float.Parse(values[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse(values[INI_ATTACK]);
-		standStillSpeed = float.Parse(values[INI_STAND_STILL_SPEED]);
-		restRotateSpeed = float.Parse(values[INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse(values[INI_BODY_ANGLE_X]);		
-		moveSpeed = float.Parse(values[INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse(values[INI_ANI_MOVE_SPEED]);
-		roadDis = float.Parse(values[INI_ROAD_DIS]);
+		attackValue1 = float.Parse(values[INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed = float.Parse(values[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(values[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(values[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);		
+		moveSpeed = float.Parse(values[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse(values[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis = float.Parse(values[INI_ROAD_DIS], CultureInfo.InvariantCulture);
 		
-		float pX = float.Parse(values[INI_BULLET_POSITION_X]);
-		float pY = float.Parse(values[INI_BULLET_POSITION_Y]);
-		float pZ = float.Parse(values[INI_BULLET_POSITION_Z]);
+		float pX = float.Parse(values[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float pY = float.Parse(values[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float pZ = float.Parse(values[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(pX,pY,pZ);
 		
 		int bulletTypeCount = int.Parse(values[INI_BULLET_TYPE_COUNT]);
