@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -581,31 +582,31 @@ public class enemy020LogicC : MonoBehaviour
     {
         string[] pp = GameEnemyIniManager.Static.getLevelEnemy("b020", level).Split(',');
 
-        this.totalHp = float.Parse(pp[INI_HP]);
+        this.totalHp = float.Parse(pp[INI_HP], CultureInfo.InvariantCulture);
 
         this.currentHp = totalHp;
 
-        this.attackValue1 = float.Parse(pp[INI_ATTACK_1]);
+        this.attackValue1 = float.Parse(pp[INI_ATTACK_1], CultureInfo.InvariantCulture);
 
-        this.attackValue2 = float.Parse(pp[INI_ATTACK_2]);
+        this.attackValue2 = float.Parse(pp[INI_ATTACK_2], CultureInfo.InvariantCulture);
 
-        this.bodyAngleX = float.Parse(pp[INI_BODY_ANGLE_X]);
+        this.bodyAngleX = float.Parse(pp[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
 
-        this.restRotateSpeed = float.Parse(pp[INI_REST_ROTATE_SPEED]);
+        this.restRotateSpeed = float.Parse(pp[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 
-        this.actionSpeedRate = float.Parse(pp[INI_ACTION_RATE]);
+        this.actionSpeedRate = float.Parse(pp[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 
         currentActionSpeed = 0.8f * actionSpeedRate;
         
 
-        float bulletCreateVecX1 = float.Parse(pp[INI_BULLET_1_P_X]);
-        float bulletCreateVecY1 = float.Parse(pp[INI_BULLET_1_P_Y]);
-        float bulletCreateVecZ1 = float.Parse(pp[INI_BULLET_1_P_Z]);
+        float bulletCreateVecX1 = float.Parse(pp[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+        float bulletCreateVecY1 = float.Parse(pp[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+        float bulletCreateVecZ1 = float.Parse(pp[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
         this.bulletCreateVec1 = new Vector3(bulletCreateVecX1, bulletCreateVecY1, bulletCreateVecZ1);
 
-        float bulletCreateVecX2 = float.Parse(pp[INI_BULLET_2_P_X]);
-        float bulletCreateVecY2 = float.Parse(pp[INI_BULLET_2_P_Y]);
-        float bulletCreateVecZ2 = float.Parse(pp[INI_BULLET_2_P_Z]);
+        float bulletCreateVecX2 = float.Parse(pp[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+        float bulletCreateVecY2 = float.Parse(pp[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+        float bulletCreateVecZ2 = float.Parse(pp[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
         this.bulletCreateVec2 = new Vector3(bulletCreateVecX2, bulletCreateVecY2, bulletCreateVecZ2);
 
         int bullet1Total = int.Parse(pp[INI_BULLET_1_TOTAL]);
