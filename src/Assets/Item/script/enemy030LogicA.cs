@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy030LogicA : MonoBehaviour
 {
@@ -725,25 +726,25 @@ public class enemy030LogicA : MonoBehaviour
         string signTable = GameEnemyIniManager.Static.getLevelEnemy("e030", level);
         string[] valueTable = signTable.Split(new char[] { ',' });
 
-        totalHp = float.Parse(valueTable[INI_HP]);
+        totalHp = float.Parse(valueTable[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;
-        attackValue = float.Parse(valueTable[INI_ATTACK]);
-        attackRandom = float.Parse(valueTable[INI_ATTACK_RANDOM]);
-        waitForLength = float.Parse(valueTable[INI_WAIT_FOR_LENGTH]);
-        bodyAngleX = float.Parse(valueTable[INI_ANGLE_X]);
-        restTime = float.Parse(valueTable[INI_REST_TIME]);
-        moveSpeed = float.Parse(valueTable[INI_MOVE_SPEED]);
-        rotateSpeed = float.Parse(valueTable[INI_ROTATE_SPEED]);
-        restRotateSpeed = float.Parse(valueTable[INI_REST_ROTATE_SPEED]);
-        forceTurnDis = float.Parse(valueTable[INI_FORCE_TURN_DIS]);
-        moveAngleScopeMin = float.Parse(valueTable[INI_MOVE_ANGLE_MIN]);
-        moveAngleScopeMax = float.Parse(valueTable[INI_MOVE_ANGLE_MAX]);
-        ani_moveSpeed = float.Parse(valueTable[INI_ANI_MOVE_SPEED]);
-        ani_idleSpeed = float.Parse(valueTable[INI_ANI_IDLE_SPEED]);
-        ani_attackSpeed = float.Parse(valueTable[INI_ANI_ATTACK_SPEED]);
-        float bulletAttackPositionX = float.Parse(valueTable[INI_BULLET_POSITION_X]);
-        float bulletAttackPositionY = float.Parse(valueTable[INI_BULLET_POSITION_Y]);
-        float bulletAttackPositionZ = float.Parse(valueTable[INI_BULLET_POSITION_Z]);
+        attackValue = float.Parse(valueTable[INI_ATTACK], CultureInfo.InvariantCulture);
+        attackRandom = float.Parse(valueTable[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+        waitForLength = float.Parse(valueTable[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+        bodyAngleX = float.Parse(valueTable[INI_ANGLE_X], CultureInfo.InvariantCulture);
+        restTime = float.Parse(valueTable[INI_REST_TIME], CultureInfo.InvariantCulture);
+        moveSpeed = float.Parse(valueTable[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        rotateSpeed = float.Parse(valueTable[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        restRotateSpeed = float.Parse(valueTable[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        forceTurnDis = float.Parse(valueTable[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+        moveAngleScopeMin = float.Parse(valueTable[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+        moveAngleScopeMax = float.Parse(valueTable[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
+        ani_moveSpeed = float.Parse(valueTable[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        ani_idleSpeed = float.Parse(valueTable[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+        ani_attackSpeed = float.Parse(valueTable[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
+        float bulletAttackPositionX = float.Parse(valueTable[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+        float bulletAttackPositionY = float.Parse(valueTable[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+        float bulletAttackPositionZ = float.Parse(valueTable[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
         bulletCreateVec1 = new Vector3(bulletAttackPositionX, bulletAttackPositionY, bulletAttackPositionZ);
         this.attackPoint1 = this.transform.GetChild(1);
         bulletCreateVec1 = new Vector3(this.attackPoint1.position.x - this.transform.position.x,
