@@ -1485,6 +1485,9 @@ public class hero05Logic : MonoBehaviour {
 		playerAnimator.Play (ani_attackState);
 		if (playerManagerScript.Static.getIsAutoControl ()) {
 			toStateAutoLockEnemyStand ();
+			if (playerCurrentState == STATE_BIG_SKILL_ACTION) {
+				toStateAutoWalkForwardNotAttack ();
+			}
 		} else {
 			toStateManualStandAttack ();
 		}
