@@ -49,7 +49,7 @@ public class playerUiManager : MonoBehaviour {
 
 
 		this.setIsMiddlePlayerAngerFull (true);
-		this.middlePlayerUi.SendMessage ("toSetAngerValue", 1);
+		this.middlePlayerUi.SendMessage ("toSetAngerValue", 1f);
 		this.teachingBigSkill.transform.position = this.middlePlayerUi.transform.position;
 		this.teachingBigSkill.SetActive (true);
 		teachSprite.Static.toOpenB ();
