@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 //游戏子弹管理器
 public class GameBulletManager : MonoBehaviour 
@@ -263,10 +264,10 @@ public class GameBulletManager : MonoBehaviour
 				EnemyBulletZx t=new EnemyBulletZx();
 
 				t.bulletMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s1);
-				t.delayTime=float.Parse(s2);
-				t.angleMin=float.Parse(s3);
-				t.angleMax=float.Parse(s4);
-				t.moveSpeed=float.Parse(s5);
+				t.delayTime=float.Parse(s2,CultureInfo.InvariantCulture);
+				t.angleMin=float.Parse(s3,CultureInfo.InvariantCulture);
+				t.angleMax=float.Parse(s4,CultureInfo.InvariantCulture);
+				t.moveSpeed=float.Parse(s5,CultureInfo.InvariantCulture);
 				tempMan.bulletList.Add(t);
 			}
 			
@@ -293,12 +294,12 @@ public class GameBulletManager : MonoBehaviour
 
 				t.bulletMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s1);
 				t.totalSize=int.Parse(s2);
-				t.angleMin=float.Parse(s3);
-				t.angleMax=float.Parse(s4);
-				t.offsetTime=float.Parse(s5);
-				t.offsetLength=float.Parse(s6);
-				t.firstCreateLength=float.Parse(s7);
-				t.firstCreateDelayTime=float.Parse(s8);
+				t.angleMin=float.Parse(s3,CultureInfo.InvariantCulture);
+				t.angleMax=float.Parse(s4,CultureInfo.InvariantCulture);
+				t.offsetTime=float.Parse(s5,CultureInfo.InvariantCulture);
+				t.offsetLength=float.Parse(s6,CultureInfo.InvariantCulture);
+				t.firstCreateLength=float.Parse(s7,CultureInfo.InvariantCulture);
+				t.firstCreateDelayTime=float.Parse(s8,CultureInfo.InvariantCulture);
 				tempMan.bulletList.Add(t);
 			}
 			
@@ -322,11 +323,11 @@ public class GameBulletManager : MonoBehaviour
 			pwxManA.aimMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s3);
 			pwxManA.effectMouldIndex=GameEffectCreator.Static.addEffectPerfabAndGetBulletIndex(s4);
 			pwxManA.cycleNum=int.Parse(s5);
-			pwxManA.offsetMin=float.Parse(s6);
-			pwxManA.offsetMax=float.Parse(s7);
-			pwxManA.accOfGravity=float.Parse(s8);
-			pwxManA.bulletAliveTime=float.Parse(s9);
-			pwxManA.nextBulletDelayTime=float.Parse(s10);
+			pwxManA.offsetMin=float.Parse(s6,CultureInfo.InvariantCulture);
+			pwxManA.offsetMax=float.Parse(s7,CultureInfo.InvariantCulture);
+			pwxManA.accOfGravity=float.Parse(s8,CultureInfo.InvariantCulture);
+			pwxManA.bulletAliveTime=float.Parse(s9,CultureInfo.InvariantCulture);
+			pwxManA.nextBulletDelayTime=float.Parse(s10,CultureInfo.InvariantCulture);
 		}
 		else if(type.CompareTo("dd")==0)
 		{
@@ -355,15 +356,15 @@ public class GameBulletManager : MonoBehaviour
 				t.bulletMouldIndex1=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s1);
 				t.bulletMouldIndex2=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s2);
 
-				t.reachStopPointNeedTime=float.Parse(s3);
-				t.createPositionX=float.Parse(s4);
-				t.createPositionY=float.Parse(s5);
-				t.createPositionZ=float.Parse(s6);
-				t.stopTimeMin=float.Parse(s7);
-				t.stopTimeMax=float.Parse(s8);
-				t.moveSpeed=float.Parse(s9);
-				t.angleSpeed=float.Parse(s10);
-				t.beginFollowDis=float.Parse(s11);
+				t.reachStopPointNeedTime=float.Parse(s3,CultureInfo.InvariantCulture);
+				t.createPositionX=float.Parse(s4,CultureInfo.InvariantCulture);
+				t.createPositionY=float.Parse(s5,CultureInfo.InvariantCulture);
+				t.createPositionZ=float.Parse(s6,CultureInfo.InvariantCulture);
+				t.stopTimeMin=float.Parse(s7,CultureInfo.InvariantCulture);
+				t.stopTimeMax=float.Parse(s8,CultureInfo.InvariantCulture);
+				t.moveSpeed=float.Parse(s9,CultureInfo.InvariantCulture);
+				t.angleSpeed=float.Parse(s10,CultureInfo.InvariantCulture);
+				t.beginFollowDis=float.Parse(s11,CultureInfo.InvariantCulture);
 				tempMan.bulletList.Add(t);
 			}
 		}
@@ -387,12 +388,12 @@ public class GameBulletManager : MonoBehaviour
 				
 				EnemyBulletTt t=new EnemyBulletTt();
 				t.bulletMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s1);
-				t.delayTime=float.Parse(s2);
-				t.angleMin=float.Parse(s3);
-				t.angleMax=float.Parse(s4);
-				t.moveSpeed=float.Parse(s5);
-				t.accOfGravity=float.Parse(s6);
-				t.oneCycleTime=float.Parse(s7);
+				t.delayTime=float.Parse(s2,CultureInfo.InvariantCulture);
+				t.angleMin=float.Parse(s3,CultureInfo.InvariantCulture);
+				t.angleMax=float.Parse(s4,CultureInfo.InvariantCulture);
+				t.moveSpeed=float.Parse(s5,CultureInfo.InvariantCulture);
+				t.accOfGravity=float.Parse(s6,CultureInfo.InvariantCulture);
+				t.oneCycleTime=float.Parse(s7,CultureInfo.InvariantCulture);
 				tempMan.bulletList.Add(t);
 			}
 		}
@@ -412,12 +413,12 @@ public class GameBulletManager : MonoBehaviour
 			
 			tempMan.totalSize=int.Parse(s1);
 			tempMan.bulletMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s2);
-			tempMan.bulletOffsetTime=float.Parse(s3);
-			tempMan.angleMin=float.Parse(s4);
-			tempMan.angleMax=float.Parse(s5);
-			tempMan.moveSpeed=float.Parse(s6);
-			tempMan.angleSpeed=float.Parse(s7);
-			tempMan.beginFollowDis=float.Parse(s8);
+			tempMan.bulletOffsetTime=float.Parse(s3,CultureInfo.InvariantCulture);
+			tempMan.angleMin=float.Parse(s4,CultureInfo.InvariantCulture);
+			tempMan.angleMax=float.Parse(s5,CultureInfo.InvariantCulture);
+			tempMan.moveSpeed=float.Parse(s6,CultureInfo.InvariantCulture);
+			tempMan.angleSpeed=float.Parse(s7,CultureInfo.InvariantCulture);
+			tempMan.beginFollowDis=float.Parse(s8,CultureInfo.InvariantCulture);
 		}
 		
 		else if(type.CompareTo("czxl")==0)
@@ -438,10 +439,10 @@ public class GameBulletManager : MonoBehaviour
 			int bulletMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s2);
 			int aimMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s3);
 			int effectMouldIndex=GameEffectCreator.Static.addEffectPerfabAndGetBulletIndex(s4);
-			float acc=float.Parse(s5);
-			float dropTime=float.Parse(s6);
-			float minZ=float.Parse(s7);
-			float maxZ=float.Parse(s8);
+			float acc=float.Parse(s5,CultureInfo.InvariantCulture);
+			float dropTime=float.Parse(s6,CultureInfo.InvariantCulture);
+			float minZ=float.Parse(s7,CultureInfo.InvariantCulture);
+			float maxZ=float.Parse(s8,CultureInfo.InvariantCulture);
 			
 			tempMan.bulletList=new List<EnemyBulletCzxl>();
 			
@@ -452,9 +453,9 @@ public class GameBulletManager : MonoBehaviour
 				string s9=arr[9+i*3];
 				string s10=arr[10+i*3];
 				string s11=arr[11+i*3];
-				float waitDelayTime=float.Parse(s9);
-				float minX=float.Parse(s10);
-				float maxX=float.Parse(s11);
+				float waitDelayTime=float.Parse(s9,CultureInfo.InvariantCulture);
+				float minX=float.Parse(s10,CultureInfo.InvariantCulture);
+				float maxX=float.Parse(s11,CultureInfo.InvariantCulture);
 				
 				t.bulletMouldIndex=bulletMouldIndex;
 				t.aimMouldIndex=aimMouldIndex;
@@ -481,11 +482,11 @@ public class GameBulletManager : MonoBehaviour
 			string s5=arr[5];
 			string s6=arr[6];
 			tempMan.bulletMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s1);
-			tempMan.oneCycleTime=float.Parse(s2);
-			tempMan.beginAngleMin=float.Parse(s3);
-			tempMan.beginAngleMax=float.Parse(s4);
-			tempMan.rotateSpeedUp=float.Parse(s5);
-			tempMan.rotateSpeedDown=float.Parse(s6);
+			tempMan.oneCycleTime=float.Parse(s2,CultureInfo.InvariantCulture);
+			tempMan.beginAngleMin=float.Parse(s3,CultureInfo.InvariantCulture);
+			tempMan.beginAngleMax=float.Parse(s4,CultureInfo.InvariantCulture);
+			tempMan.rotateSpeedUp=float.Parse(s5,CultureInfo.InvariantCulture);
+			tempMan.rotateSpeedDown=float.Parse(s6,CultureInfo.InvariantCulture);
 		}
 		
 		else if(type.CompareTo("pwxB")==0)
@@ -510,11 +511,11 @@ public class GameBulletManager : MonoBehaviour
 				t.bulletMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s1);
 				t.aimMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s2);
 				t.effectMouldIndex=GameEffectCreator.Static.addEffectPerfabAndGetBulletIndex(s3);
-				t.minAngle=float.Parse(s4);
-				t.maxAngle=float.Parse(s5);
-				t.accOfGravity=float.Parse(s6);
-				t.bulletAliveTime=float.Parse(s7);
-				t.delayCreateTime=float.Parse(s8);
+				t.minAngle=float.Parse(s4,CultureInfo.InvariantCulture);
+				t.maxAngle=float.Parse(s5,CultureInfo.InvariantCulture);
+				t.accOfGravity=float.Parse(s6,CultureInfo.InvariantCulture);
+				t.bulletAliveTime=float.Parse(s7,CultureInfo.InvariantCulture);
+				t.delayCreateTime=float.Parse(s8,CultureInfo.InvariantCulture);
 				tempMan.bulletList.Add(t);
 			}
 			
@@ -538,12 +539,12 @@ public class GameBulletManager : MonoBehaviour
 				
 				EnemyBulletSx t=new EnemyBulletSx();
 				t.bulletMouldIndex=EnemyBulletCreator.Static.addBulletPerfabAndGetBulletIndex(s1);
-				t.delayTime=float.Parse(s2);
-				t.angleChangeSpeed=float.Parse(s3);
-				t.offsetDis=float.Parse(s4);
-				t.angleMin=float.Parse(s5);
-				t.angleMax=float.Parse(s6);
-				t.moveSpeed=float.Parse(s7);
+				t.delayTime=float.Parse(s2,CultureInfo.InvariantCulture);
+				t.angleChangeSpeed=float.Parse(s3,CultureInfo.InvariantCulture);
+				t.offsetDis=float.Parse(s4,CultureInfo.InvariantCulture);
+				t.angleMin=float.Parse(s5,CultureInfo.InvariantCulture);
+				t.angleMax=float.Parse(s6,CultureInfo.InvariantCulture);
+				t.moveSpeed=float.Parse(s7,CultureInfo.InvariantCulture);
 				tempMan.bulletList.Add(t);
 
 			}
