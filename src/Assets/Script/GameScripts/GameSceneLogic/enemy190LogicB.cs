@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy190LogicB : MonoBehaviour
 {
@@ -583,23 +584,23 @@ public class enemy190LogicB : MonoBehaviour
 	public void loadLevelIni(int level)
 	{
 		string[] para = GameEnemyIniManager.Static.getLevelEnemy ("s190", level).Split (',');
-		totalHp = float.Parse (para [INI_HP]);
+		totalHp = float.Parse (para [INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse (para [INI_ATTACK]);
-		standStillSpeed = float.Parse (para [INI_STAND_STILL_SPEED]);
+		attackValue1 = float.Parse (para [INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed = float.Parse (para [INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
 		
-		restRotateSpeed = float.Parse(para[INI_REST_ROTATE_SPEED]);
+		restRotateSpeed = float.Parse(para[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 		
-		bodyAngleX = float.Parse (para [INI_BODY_ANGLE_X]);
-		moveSpeed = float.Parse (para [INI_MOVE_SPEED]);
+		bodyAngleX = float.Parse (para [INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse (para [INI_MOVE_SPEED], CultureInfo.InvariantCulture);
 		
-		aniMoveSpeed = float.Parse (para [INI_ANI_MOVE_SPEED]);
+		aniMoveSpeed = float.Parse (para [INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
 		
-		roadDis = float.Parse (para [INI_ROAD_DIS]);
+		roadDis = float.Parse (para [INI_ROAD_DIS], CultureInfo.InvariantCulture);
 		
-		float bulletPosX = float.Parse (para [INI_BULLET_POSITION_X]);
-		float bulletPosY = float.Parse (para [INI_BULLET_POSITION_Y]);
-		float bulletPosZ = float.Parse (para [INI_BULLET_POSITION_Z]);
+		float bulletPosX = float.Parse (para [INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletPosY = float.Parse (para [INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletPosZ = float.Parse (para [INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3 (bulletPosX, bulletPosY, bulletPosZ);
 		
 		int bulletTypeCount = int.Parse (para [INI_BULLET_TYPE_COUNT]);
