@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 /*
  * 一条龙的逻辑
  */
@@ -802,41 +803,41 @@ public class enemy170LogicA : MonoBehaviour
 		string valueIni = GameEnemyIniManager.Static.getLevelEnemy ("e170", level);
 		string[] levelInfo = valueIni.Split(new char[]{','});
 		// 总血量 
-		totalHp = float.Parse (levelInfo [0]);
+		totalHp = float.Parse (levelInfo [0], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 		// 当前的攻击力 
-		attackValue = float.Parse (levelInfo [1]);
+		attackValue = float.Parse (levelInfo [1], CultureInfo.InvariantCulture);
 		// 攻击概率 
-		attackRandom = float.Parse (levelInfo [2]);
+		attackRandom = float.Parse (levelInfo [2], CultureInfo.InvariantCulture);
 
-		waitForLength = float.Parse (levelInfo [3]);
+		waitForLength = float.Parse (levelInfo [3], CultureInfo.InvariantCulture);
 
 		// 初始朝向 
-		bodyAngleX = float.Parse (levelInfo [4]);
+		bodyAngleX = float.Parse (levelInfo [4], CultureInfo.InvariantCulture);
 		// 休息时间 
-		restTime = float.Parse (levelInfo [5]);
+		restTime = float.Parse (levelInfo [5], CultureInfo.InvariantCulture);
 		// 移动速度 
-		moveSpeed = float.Parse (levelInfo [6]);
+		moveSpeed = float.Parse (levelInfo [6], CultureInfo.InvariantCulture);
 		// 转向速度 
-		rotateSpeed = float.Parse (levelInfo [7]);
+		rotateSpeed = float.Parse (levelInfo [7], CultureInfo.InvariantCulture);
 		// 休眠转向速度 
-		restRotateSpeed = float.Parse (levelInfo [8]);
+		restRotateSpeed = float.Parse (levelInfo [8], CultureInfo.InvariantCulture);
 		// 强制转弯宽度 
-		forceTurnDis = float.Parse (levelInfo [9]);
+		forceTurnDis = float.Parse (levelInfo [9], CultureInfo.InvariantCulture);
 		// 最小转向 
-		moveAngleScopeMin = float.Parse(levelInfo [INI_MOVE_ANGLE_MIN]);
+		moveAngleScopeMin = float.Parse(levelInfo [INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
 		// 大转向角度 
-		moveAngleScopeMax = float.Parse(levelInfo [INI_MOVE_ANGLE_MAX]);
+		moveAngleScopeMax = float.Parse(levelInfo [INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
 		// 移动动画加速 
-		ani_moveSpeed = float.Parse(levelInfo [INI_ANI_MOVE_SPEED]);
+		ani_moveSpeed = float.Parse(levelInfo [INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
 		// 待机动画加速 
-		ani_idleSpeed = float.Parse(levelInfo [INI_ANI_IDLE_SPEED]);
+		ani_idleSpeed = float.Parse(levelInfo [INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
 		// 攻击动画加速 
-		ani_attackSpeed = float.Parse(levelInfo [INI_ANI_ATTACK_SPEED]);
+		ani_attackSpeed = float.Parse(levelInfo [INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 
-		float positionX = float.Parse (levelInfo[INI_BULLET_POSITION_X]);
-		float positionY = float.Parse (levelInfo[INI_BULLET_POSITION_Y]);
-		float positionZ = float.Parse (levelInfo[INI_BULLET_POSITION_Z]);
+		float positionX = float.Parse (levelInfo[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float positionY = float.Parse (levelInfo[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float positionZ = float.Parse (levelInfo[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 
 		bulletCreateVec1 = new Vector3 (positionX, positionY, positionZ);
 
