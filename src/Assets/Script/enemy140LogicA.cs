@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 public class enemy140LogicA : MonoBehaviour {
     public const int ownFiveElement = 5;
@@ -522,25 +523,25 @@ public class enemy140LogicA : MonoBehaviour {
 	public void loadLevelIni(int level){
 		ownLevel=level;//怪总的级别。以便进行处理。
 		string[] iniContent=GameEnemyIniManager.Static.getLevelEnemy("e140",level).Split(',');
-		totalHp=float.Parse(iniContent[0]);
+		totalHp=float.Parse(iniContent[0],CultureInfo.InvariantCulture);
 		currentHp=totalHp;
-		attackValue=float.Parse(iniContent[INI_ATTACK]);
-		attackRandom=float.Parse(iniContent[INI_ATTACK_RANDOM]);
-		waitForLength=float.Parse(iniContent[INI_WAIT_FOR_LENGTH]);
-		bodyAngleX=float.Parse(iniContent[INI_ANGLE_X]);
-		restTime=float.Parse(iniContent[INI_REST_TIME]);
-		moveSpeed=float.Parse(iniContent[INI_MOVE_SPEED]);
-		rotateSpeed=float.Parse(iniContent[INI_ROTATE_SPEED]);
-		restRotateSpeed=float.Parse(iniContent[INI_REST_ROTATE_SPEED]);
-		forceTurnDis=float.Parse(iniContent[INI_FORCE_TURN_DIS]);
-		moveAngleScopeMin=float.Parse(iniContent[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax=float.Parse(iniContent[INI_MOVE_ANGLE_MAX]);
-		ani_moveSpeed=float.Parse(iniContent[INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed=float.Parse(iniContent[INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed=float.Parse(iniContent[INI_ANI_ATTACK_SPEED]);
-		float xValue=float.Parse(iniContent[INI_BULLET_POSITION_X]);
-		float yValue=float.Parse(iniContent[INI_BULLET_POSITION_Y]);
-		float zValue=float.Parse(iniContent[INI_BULLET_POSITION_Z]);
+		attackValue=float.Parse(iniContent[INI_ATTACK],CultureInfo.InvariantCulture);
+		attackRandom=float.Parse(iniContent[INI_ATTACK_RANDOM],CultureInfo.InvariantCulture);
+		waitForLength=float.Parse(iniContent[INI_WAIT_FOR_LENGTH],CultureInfo.InvariantCulture);
+		bodyAngleX=float.Parse(iniContent[INI_ANGLE_X],CultureInfo.InvariantCulture);
+		restTime=float.Parse(iniContent[INI_REST_TIME],CultureInfo.InvariantCulture);
+		moveSpeed=float.Parse(iniContent[INI_MOVE_SPEED],CultureInfo.InvariantCulture);
+		rotateSpeed=float.Parse(iniContent[INI_ROTATE_SPEED],CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(iniContent[INI_REST_ROTATE_SPEED],CultureInfo.InvariantCulture);
+		forceTurnDis=float.Parse(iniContent[INI_FORCE_TURN_DIS],CultureInfo.InvariantCulture);
+		moveAngleScopeMin=float.Parse(iniContent[INI_MOVE_ANGLE_MIN],CultureInfo.InvariantCulture);
+		moveAngleScopeMax=float.Parse(iniContent[INI_MOVE_ANGLE_MAX],CultureInfo.InvariantCulture);
+		ani_moveSpeed=float.Parse(iniContent[INI_ANI_MOVE_SPEED],CultureInfo.InvariantCulture);
+		ani_idleSpeed=float.Parse(iniContent[INI_ANI_IDLE_SPEED],CultureInfo.InvariantCulture);
+		ani_attackSpeed=float.Parse(iniContent[INI_ANI_ATTACK_SPEED],CultureInfo.InvariantCulture);
+		float xValue=float.Parse(iniContent[INI_BULLET_POSITION_X],CultureInfo.InvariantCulture);
+		float yValue=float.Parse(iniContent[INI_BULLET_POSITION_Y],CultureInfo.InvariantCulture);
+		float zValue=float.Parse(iniContent[INI_BULLET_POSITION_Z],CultureInfo.InvariantCulture);
 		bulletCreateVec1=new Vector3(xValue,yValue,zValue);
 		attackPoint1=this.transform.GetChild(1);
 		bulletCreateVec1=new Vector3(attackPoint1.position.x-this.transform.position.x,attackPoint1.position.y-this.transform.position.y,this.transform.position.z-attackPoint1.position.z);
