@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy150LogicC : MonoBehaviour {
 
@@ -416,23 +417,23 @@ public class enemy150LogicC : MonoBehaviour {
 	public void loadLevelIni(int level){
 		string totalStr = GameEnemyIniManager.Static.getLevelEnemy("b150", level);
 		string[] loadNumPValue = totalStr.Split(',');
-		totalHp = float.Parse(loadNumPValue[INI_HP]);
+		totalHp = float.Parse(loadNumPValue[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse(loadNumPValue[INI_ATTACK_1]);
-		attackValue2 = float.Parse(loadNumPValue[INI_ATTACK_2]);
-		bodyAngleX = float.Parse(loadNumPValue[INI_BODY_ANGLE_X]);
-		restRotateSpeed = float.Parse(loadNumPValue[INI_REST_ROTATE_SPEED]);
-		actionSpeedRate = float.Parse(loadNumPValue[INI_ACTION_RATE]);
+		attackValue1 = float.Parse(loadNumPValue[INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2 = float.Parse(loadNumPValue[INI_ATTACK_2], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(loadNumPValue[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(loadNumPValue[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		actionSpeedRate = float.Parse(loadNumPValue[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed = 0.8f * actionSpeedRate;
 		
-		float bulletCreateVecX1 = float.Parse(loadNumPValue[INI_BULLET_1_P_X]);
-		float bulletCreateVecY1 = float.Parse(loadNumPValue[INI_BULLET_1_P_Y]);
-		float bulletCreateVecZ1 = float.Parse(loadNumPValue[INI_BULLET_1_P_Z]);
+		float bulletCreateVecX1 = float.Parse(loadNumPValue[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float bulletCreateVecY1 = float.Parse(loadNumPValue[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float bulletCreateVecZ1 = float.Parse(loadNumPValue[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(bulletCreateVecX1, bulletCreateVecY1, bulletCreateVecZ1);
 		
-		float bulletCreateVecX2 = float.Parse(loadNumPValue[INI_BULLET_2_P_X]);
-		float bulletCreateVecY2 = float.Parse(loadNumPValue[INI_BULLET_2_P_Y]);
-		float bulletCreateVecZ2 = float.Parse(loadNumPValue[INI_BULLET_2_P_Z]);
+		float bulletCreateVecX2 = float.Parse(loadNumPValue[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float bulletCreateVecY2 = float.Parse(loadNumPValue[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float bulletCreateVecZ2 = float.Parse(loadNumPValue[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec2 = new Vector3(bulletCreateVecX2, bulletCreateVecY2, bulletCreateVecZ2);
 		
 		int bullet1Total = int.Parse(loadNumPValue[INI_BULLET_1_TOTAL]);
