@@ -494,6 +494,7 @@ public class pkHeroLogic : MonoBehaviour, PkPlayerInterface
 		{
 			return;
 		}
+		bulletCreateTime1 = 0.0f;
 
 		if(ownHeroId == 1)
 		{
@@ -619,6 +620,7 @@ public class pkHeroLogic : MonoBehaviour, PkPlayerInterface
 		{
 			return;
 		}
+		bulletCreateTime2 = 0.0f;
 		
 		if(ownHeroId == 1)
 		{
