@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 public class enemy130LogicB : MonoBehaviour
 {
@@ -401,18 +402,18 @@ public class enemy130LogicB : MonoBehaviour
 		{
 			','
 		});
-		this.totalHp = float.Parse(array[0]);
+		this.totalHp = float.Parse(array[0], CultureInfo.InvariantCulture);
 		this.currentHp = this.totalHp;
-		this.attackValue1 = float.Parse(array[1]);
-		this.standStillSpeed = float.Parse(array[2]);
-		this.restRotateSpeed = float.Parse(array[3]);
-		this.bodyAngleX = float.Parse(array[4]);
-		this.moveSpeed = float.Parse(array[5]);
-		this.aniMoveSpeed = float.Parse(array[6]);
-		this.roadDis = float.Parse(array[7]);
-		float x = float.Parse(array[8]);
-		float y = float.Parse(array[9]);
-		float z = float.Parse(array[10]);
+		this.attackValue1 = float.Parse(array[1], CultureInfo.InvariantCulture);
+		this.standStillSpeed = float.Parse(array[2], CultureInfo.InvariantCulture);
+		this.restRotateSpeed = float.Parse(array[3], CultureInfo.InvariantCulture);
+		this.bodyAngleX = float.Parse(array[4], CultureInfo.InvariantCulture);
+		this.moveSpeed = float.Parse(array[5], CultureInfo.InvariantCulture);
+		this.aniMoveSpeed = float.Parse(array[6], CultureInfo.InvariantCulture);
+		this.roadDis = float.Parse(array[7], CultureInfo.InvariantCulture);
+		float x = float.Parse(array[8], CultureInfo.InvariantCulture);
+		float y = float.Parse(array[9], CultureInfo.InvariantCulture);
+		float z = float.Parse(array[10], CultureInfo.InvariantCulture);
 		this.bulletCreateVec1 = new Vector3(x, y, z);
 		int num = int.Parse(array[11]);
 		this.ownBulletIndexList = new List<int>();
