@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy160LogicA : MonoBehaviour
 {
@@ -654,34 +655,34 @@ public class enemy160LogicA : MonoBehaviour
 		string data = GameEnemyIniManager.Static.getLevelEnemy( "e160" , level);
 		string[] field = data.Split(new char[]{ ',' });
 		
-		totalHp = float.Parse( field[INI_HP] );
+		totalHp = float.Parse( field[INI_HP], CultureInfo.InvariantCulture );
 		currentHp = totalHp;
-		attackValue = float.Parse( field[INI_ATTACK] );
-		attackRandom = float.Parse( field[INI_ATTACK_RANDOM] );
-		waitForLength = float.Parse( field[INI_WAIT_FOR_LENGTH] );
-		bodyAngleX = float.Parse( field[INI_ANGLE_X] );
-		restTime = float.Parse( field[INI_REST_TIME] );
+		attackValue = float.Parse( field[INI_ATTACK], CultureInfo.InvariantCulture );
+		attackRandom = float.Parse( field[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture );
+		waitForLength = float.Parse( field[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture );
+		bodyAngleX = float.Parse( field[INI_ANGLE_X], CultureInfo.InvariantCulture );
+		restTime = float.Parse( field[INI_REST_TIME], CultureInfo.InvariantCulture );
 		
-		moveSpeed = float.Parse( field[INI_MOVE_SPEED] );
-		rotateSpeed = float.Parse( field[INI_ROTATE_SPEED] );
-		restRotateSpeed = float.Parse( field[INI_REST_ROTATE_SPEED] );
-		forceTurnDis = float.Parse( field[INI_FORCE_TURN_DIS] );
-		moveAngleScopeMin = float.Parse( field[INI_MOVE_ANGLE_MIN] );
-		moveAngleScopeMax = float.Parse( field[INI_MOVE_ANGLE_MAX] );
+		moveSpeed = float.Parse( field[INI_MOVE_SPEED], CultureInfo.InvariantCulture );
+		rotateSpeed = float.Parse( field[INI_ROTATE_SPEED], CultureInfo.InvariantCulture );
+		restRotateSpeed = float.Parse( field[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture );
+		forceTurnDis = float.Parse( field[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture );
+		moveAngleScopeMin = float.Parse( field[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture );
+		moveAngleScopeMax = float.Parse( field[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture );
 		
-		ani_moveSpeed = float.Parse( field[INI_ANI_MOVE_SPEED] );
-		ani_idleSpeed = float.Parse( field[INI_ANI_IDLE_SPEED] );
-		ani_attackSpeed = float.Parse( field[INI_ANI_ATTACK_SPEED] );
+		ani_moveSpeed = float.Parse( field[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture );
+		ani_idleSpeed = float.Parse( field[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture );
+		ani_attackSpeed = float.Parse( field[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture );
 		
-		float bulletPositionX = float.Parse( field[INI_BULLET_POSITION_X] );
-		float bulletPositionY = float.Parse( field[INI_BULLET_POSITION_Y] );
-		float bulletPositionZ = float.Parse( field[INI_BULLET_POSITION_Z] );
+		float bulletPositionX = float.Parse( field[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture );
+		float bulletPositionY = float.Parse( field[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture );
+		float bulletPositionZ = float.Parse( field[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture );
 		bulletCreateVec1 = new Vector3( bulletPositionX , bulletPositionY, bulletPositionZ );
 		
 		attackPoint1 = transform.GetChild(1);
 		bulletCreateVec1 = new Vector3( (attackPoint1.position.x - transform.position.x) , ( attackPoint1.position.y - transform.position.y ) , ( transform.position.z - attackPoint1.position.z ) );
 		
-		int bulletTypeCount = int.Parse( field[INI_BULLET_TYPE_COUNT] );
+		int bulletTypeCount = int.Parse( field[INI_BULLET_TYPE_COUNT], CultureInfo.InvariantCulture );
 		ownBulletIndexList = new List<int>();
 		for( int i=0 ; i<bulletTypeCount ; ++i )
 		{
