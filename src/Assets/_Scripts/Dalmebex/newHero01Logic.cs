@@ -312,7 +312,7 @@ public class newHero01Logic : MonoBehaviour {
 			}
 			
 		}else{
-			if(!this.judgePlayerIsManualState()){
+			if(!this.judgePlayerIsManualState()&&this.playerCurrentState!=STATE_SP_ACTION){
 				//return to manual control
 				this.toStateManualWalkForewardAttack();
 			}
