@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 public class enemy060LogicA : MonoBehaviour
 {
@@ -586,25 +587,25 @@ public class enemy060LogicA : MonoBehaviour
         ownLevel = level;
         string iniString = GameEnemyIniManager.Static.getLevelEnemy("e060", level);
         string[] iniStringArray = iniString.Split(',');
-        totalHp = float.Parse(iniStringArray[INI_HP]);
+        totalHp = float.Parse(iniStringArray[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;
-        attackValue = float.Parse(iniStringArray[INI_ATTACK]);
-        attackRandom = float.Parse(iniStringArray[INI_ATTACK_RANDOM]);
-        waitForLength = float.Parse(iniStringArray[INI_WAIT_FOR_LENGTH]);
-        bodyAngleX = float.Parse(iniStringArray[INI_ANGLE_X]);
-        restTime = float.Parse(iniStringArray[INI_REST_TIME]);
-        moveSpeed = float.Parse(iniStringArray[INI_MOVE_SPEED]);
-        rotateSpeed = float.Parse(iniStringArray[INI_ROTATE_SPEED]);
-        restRotateSpeed = float.Parse(iniStringArray[INI_REST_ROTATE_SPEED]);
-        forceTurnDis = float.Parse(iniStringArray[INI_FORCE_TURN_DIS]);
-        moveAngleScopeMin = float.Parse(iniStringArray[INI_MOVE_ANGLE_MIN]);
-        moveAngleScopeMax = float.Parse(iniStringArray[INI_MOVE_ANGLE_MAX]);
-        ani_moveSpeed = float.Parse(iniStringArray[INI_ANI_MOVE_SPEED]);
-        ani_idleSpeed = float.Parse(iniStringArray[INI_ANI_IDLE_SPEED]);
-        ani_attackSpeed = float.Parse(iniStringArray[INI_ANI_ATTACK_SPEED]);
-        float bullet_position_x = float.Parse(iniStringArray[INI_BULLET_POSITION_X]);
-        float bullet_position_y = float.Parse(iniStringArray[INI_BULLET_POSITION_Y]);
-        float bullet_position_z = float.Parse(iniStringArray[INI_BULLET_POSITION_Z]);
+        attackValue = float.Parse(iniStringArray[INI_ATTACK], CultureInfo.InvariantCulture);
+        attackRandom = float.Parse(iniStringArray[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+        waitForLength = float.Parse(iniStringArray[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+        bodyAngleX = float.Parse(iniStringArray[INI_ANGLE_X], CultureInfo.InvariantCulture);
+        restTime = float.Parse(iniStringArray[INI_REST_TIME], CultureInfo.InvariantCulture);
+        moveSpeed = float.Parse(iniStringArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        rotateSpeed = float.Parse(iniStringArray[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        restRotateSpeed = float.Parse(iniStringArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        forceTurnDis = float.Parse(iniStringArray[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+        moveAngleScopeMin = float.Parse(iniStringArray[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+        moveAngleScopeMax = float.Parse(iniStringArray[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
+        ani_moveSpeed = float.Parse(iniStringArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        ani_idleSpeed = float.Parse(iniStringArray[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+        ani_attackSpeed = float.Parse(iniStringArray[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
+        float bullet_position_x = float.Parse(iniStringArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+        float bullet_position_y = float.Parse(iniStringArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+        float bullet_position_z = float.Parse(iniStringArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
         bulletCreateVec1 = new Vector3(bullet_position_x, bullet_position_y, bullet_position_z);
 
         attackPoint1 = transform.GetChild(1);
