@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy190LogicA : MonoBehaviour {
     
@@ -796,36 +797,36 @@ public class enemy190LogicA : MonoBehaviour {
 		string strTemp = GameEnemyIniManager.Static.getLevelEnemy("e190", level);
 		string[] strArret = strTemp.Split(',');
 		
-		totalHp = float.Parse(strArret[INI_HP]);
+		totalHp = float.Parse(strArret[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = this.totalHp;
 		
-		attackValue = float.Parse(strArret[INI_ATTACK]);
-		attackRandom = float.Parse(strArret[INI_ATTACK_RANDOM]);
+		attackValue = float.Parse(strArret[INI_ATTACK], CultureInfo.InvariantCulture);
+		attackRandom = float.Parse(strArret[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
 		
-		waitForLength = float.Parse(strArret[INI_WAIT_FOR_LENGTH]);
+		waitForLength = float.Parse(strArret[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
 		
-		bodyAngleX = float.Parse(strArret[INI_ANGLE_X]);
+		bodyAngleX = float.Parse(strArret[INI_ANGLE_X], CultureInfo.InvariantCulture);
 		
-		restTime = float.Parse(strArret[INI_REST_TIME]);
-		moveSpeed = float.Parse(strArret[INI_MOVE_SPEED]);
+		restTime = float.Parse(strArret[INI_REST_TIME], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse(strArret[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
 		
-		rotateSpeed = float.Parse(strArret[INI_ROTATE_SPEED]);
+		rotateSpeed = float.Parse(strArret[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
 		
-		restRotateSpeed = float.Parse(strArret[INI_REST_ROTATE_SPEED]);
+		restRotateSpeed = float.Parse(strArret[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 		
-		forceTurnDis = float.Parse(strArret[INI_FORCE_TURN_DIS]);
+		forceTurnDis = float.Parse(strArret[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
 		
-		moveAngleScopeMin = float.Parse(strArret[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax = float.Parse(strArret[INI_MOVE_ANGLE_MAX]);
+		moveAngleScopeMin = float.Parse(strArret[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		moveAngleScopeMax = float.Parse(strArret[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
 		
-		ani_moveSpeed = float.Parse(strArret[INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed = float.Parse(strArret[INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed = float.Parse(strArret[INI_ANI_ATTACK_SPEED]);
+		ani_moveSpeed = float.Parse(strArret[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		ani_idleSpeed = float.Parse(strArret[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		ani_attackSpeed = float.Parse(strArret[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 		
 		/* 发射子弹的方向 */
-		float bulletVectorValueX1 = float.Parse(strArret[INI_BULLET_POSITION_X]);
-		float bulletVectorValueY1 = float.Parse(strArret[INI_BULLET_POSITION_Y]);
-		float bulletVectorValueZ1 = float.Parse(strArret[INI_BULLET_POSITION_Z]);
+		float bulletVectorValueX1 = float.Parse(strArret[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletVectorValueY1 = float.Parse(strArret[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletVectorValueZ1 = float.Parse(strArret[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(bulletVectorValueX1, bulletVectorValueY1, bulletVectorValueZ1);
 		
 		attackPoint1 = transform.GetChild(1);
