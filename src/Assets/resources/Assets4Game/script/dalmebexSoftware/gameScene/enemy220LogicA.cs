@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy220LogicA : MonoBehaviour {
 	public const int ownFiveElement = 2; //my five element
@@ -543,32 +544,32 @@ public class enemy220LogicA : MonoBehaviour {
 		string iniString=GameEnemyIniManager.Static.getLevelEnemy("e220",level);
 		string[] iniStringArray=iniString.Split(new char[]{','});
 
-		totalHp=float.Parse(iniStringArray[INI_HP]);
+		totalHp=float.Parse(iniStringArray[INI_HP],CultureInfo.InvariantCulture);
 		currentHp=totalHp;
 		
-		attackValue=float.Parse(iniStringArray[INI_ATTACK]);
+		attackValue=float.Parse(iniStringArray[INI_ATTACK],CultureInfo.InvariantCulture);
 		
-		attackRandom=float.Parse(iniStringArray[INI_ATTACK_RANDOM]);
+		attackRandom=float.Parse(iniStringArray[INI_ATTACK_RANDOM],CultureInfo.InvariantCulture);
 		
-		waitForLength=float.Parse(iniStringArray[INI_WAIT_FOR_LENGTH]);
+		waitForLength=float.Parse(iniStringArray[INI_WAIT_FOR_LENGTH],CultureInfo.InvariantCulture);
 		
-		bodyAngleX=float.Parse(iniStringArray[INI_ANGLE_X]);
-		restTime=float.Parse(iniStringArray[INI_REST_TIME]);
-		moveSpeed=float.Parse(iniStringArray[INI_MOVE_SPEED]);
-		rotateSpeed=float.Parse(iniStringArray[INI_ROTATE_SPEED]);
-		restRotateSpeed=float.Parse(iniStringArray[INI_REST_ROTATE_SPEED]);
-		forceTurnDis=float.Parse(iniStringArray[INI_FORCE_TURN_DIS]);
+		bodyAngleX=float.Parse(iniStringArray[INI_ANGLE_X],CultureInfo.InvariantCulture);
+		restTime=float.Parse(iniStringArray[INI_REST_TIME],CultureInfo.InvariantCulture);
+		moveSpeed=float.Parse(iniStringArray[INI_MOVE_SPEED],CultureInfo.InvariantCulture);
+		rotateSpeed=float.Parse(iniStringArray[INI_ROTATE_SPEED],CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(iniStringArray[INI_REST_ROTATE_SPEED],CultureInfo.InvariantCulture);
+		forceTurnDis=float.Parse(iniStringArray[INI_FORCE_TURN_DIS],CultureInfo.InvariantCulture);
 		
-		moveAngleScopeMin=float.Parse(iniStringArray[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax=float.Parse(iniStringArray[INI_MOVE_ANGLE_MAX]);
+		moveAngleScopeMin=float.Parse(iniStringArray[INI_MOVE_ANGLE_MIN],CultureInfo.InvariantCulture);
+		moveAngleScopeMax=float.Parse(iniStringArray[INI_MOVE_ANGLE_MAX],CultureInfo.InvariantCulture);
 		
-		this.ani_moveSpeed=float.Parse(iniStringArray[INI_ANI_MOVE_SPEED]);
-		this.ani_idleSpeed=float.Parse(iniStringArray[INI_ANI_IDLE_SPEED]);
-		this.ani_attackSpeed=float.Parse(iniStringArray[INI_ANI_ATTACK_SPEED]);
+		this.ani_moveSpeed=float.Parse(iniStringArray[INI_ANI_MOVE_SPEED],CultureInfo.InvariantCulture);
+		this.ani_idleSpeed=float.Parse(iniStringArray[INI_ANI_IDLE_SPEED],CultureInfo.InvariantCulture);
+		this.ani_attackSpeed=float.Parse(iniStringArray[INI_ANI_ATTACK_SPEED],CultureInfo.InvariantCulture);
 		
-		float tempBulletPositionX=float.Parse(iniStringArray[INI_BULLET_POSITION_X]);
-		float tempBulletPositionY=float.Parse(iniStringArray[INI_BULLET_POSITION_Y]);
-		float tempBulletPositionZ=float.Parse(iniStringArray[INI_BULLET_POSITION_Z]);
+		float tempBulletPositionX=float.Parse(iniStringArray[INI_BULLET_POSITION_X],CultureInfo.InvariantCulture);
+		float tempBulletPositionY=float.Parse(iniStringArray[INI_BULLET_POSITION_Y],CultureInfo.InvariantCulture);
+		float tempBulletPositionZ=float.Parse(iniStringArray[INI_BULLET_POSITION_Z],CultureInfo.InvariantCulture);
 		
 		this.bulletCreateVec1=new Vector3(tempBulletPositionX,tempBulletPositionY,tempBulletPositionZ);
 		
