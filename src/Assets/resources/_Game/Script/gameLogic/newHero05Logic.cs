@@ -586,7 +586,7 @@ public class newHero05Logic : MonoBehaviour
         }
         else
         {
-            if (!judgePlayerIsManualState())
+            if (!judgePlayerIsManualState() && playerCurrentState != STATE_SP_ACTION)
             {
                 toStateManualWalkForewardAttack();
             }
