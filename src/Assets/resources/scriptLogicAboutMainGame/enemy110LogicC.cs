@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 //武装飞行器boss
 public class enemy110LogicC : MonoBehaviour {
@@ -532,26 +533,26 @@ public class enemy110LogicC : MonoBehaviour {
 		string iniInfo = GameEnemyIniManager.Static.getLevelEnemy ("b110", level);
 
 		string[] iniInfoList = iniInfo.Split (',');
-		totalHp = float.Parse (iniInfoList [INI_HP]);
+		totalHp = float.Parse (iniInfoList [INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 
-		attackValue1 = float.Parse (iniInfoList [INI_ATTACK_1]);
-		attackValue2 = float.Parse (iniInfoList [INI_ATTACK_2]);
+		attackValue1 = float.Parse (iniInfoList [INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2 = float.Parse (iniInfoList [INI_ATTACK_2], CultureInfo.InvariantCulture);
 
-		bodyAngleX=float.Parse(iniInfoList[INI_BODY_ANGLE_X]);
-		restRotateSpeed=float.Parse(iniInfoList[INI_REST_ROTATE_SPEED]);
+		bodyAngleX=float.Parse(iniInfoList[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(iniInfoList[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 
-		actionSpeedRate=float.Parse(iniInfoList[INI_ACTION_RATE]);
+		actionSpeedRate=float.Parse(iniInfoList[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed=0.80f*actionSpeedRate;
 
-		float vec3_1_x=float.Parse(iniInfoList[INI_BULLET_1_P_X]);
-		float vec3_1_y=float.Parse(iniInfoList[INI_BULLET_1_P_Y]);
-		float vec3_1_z=float.Parse(iniInfoList[INI_BULLET_1_P_Z]);
+		float vec3_1_x=float.Parse(iniInfoList[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float vec3_1_y=float.Parse(iniInfoList[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float vec3_1_z=float.Parse(iniInfoList[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 
 		bulletCreateVec1=new Vector3 (vec3_1_x, vec3_1_y, vec3_1_z);
-		float vec3_2_x=float.Parse(iniInfoList[INI_BULLET_2_P_X]);
-		float vec3_2_y=float.Parse(iniInfoList[INI_BULLET_2_P_Y]);
-		float vec3_2_z=float.Parse(iniInfoList[INI_BULLET_2_P_Z]);
+		float vec3_2_x=float.Parse(iniInfoList[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float vec3_2_y=float.Parse(iniInfoList[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float vec3_2_z=float.Parse(iniInfoList[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 
 		bulletCreateVec2=new Vector3 (vec3_2_x, vec3_2_y, vec3_2_z);
 
