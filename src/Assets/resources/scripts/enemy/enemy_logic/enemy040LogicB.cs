@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine.UI;
 
 public class enemy040LogicB : MonoBehaviour {
@@ -596,22 +597,22 @@ public class enemy040LogicB : MonoBehaviour {
 		string[] iniContent = iniString.Split(',') ; 
 		
 		
-		totalHp = float.Parse(iniContent[INI_HP]) ; 
+		totalHp = float.Parse(iniContent[INI_HP], CultureInfo.InvariantCulture) ; 
 		currentHp = totalHp ; 
 		
 		
-		attackValue1 = float.Parse(iniContent[INI_ATTACK]) ; 
+		attackValue1 = float.Parse(iniContent[INI_ATTACK], CultureInfo.InvariantCulture) ; 
 		
-		standStillSpeed = float.Parse(iniContent[INI_STAND_STILL_SPEED]) ;
-		restRotateSpeed = float.Parse(iniContent[INI_REST_ROTATE_SPEED]) ;
-		bodyAngleX = float.Parse(iniContent[INI_BODY_ANGLE_X]) ;
-		moveSpeed = float.Parse(iniContent[INI_MOVE_SPEED]) ;
-		aniMoveSpeed = float.Parse(iniContent[INI_ANI_MOVE_SPEED]) ;
-		roadDis = float.Parse(iniContent[INI_ROAD_DIS]) ;
+		standStillSpeed = float.Parse(iniContent[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture) ;
+		restRotateSpeed = float.Parse(iniContent[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture) ;
+		bodyAngleX = float.Parse(iniContent[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture) ;
+		moveSpeed = float.Parse(iniContent[INI_MOVE_SPEED], CultureInfo.InvariantCulture) ;
+		aniMoveSpeed = float.Parse(iniContent[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture) ;
+		roadDis = float.Parse(iniContent[INI_ROAD_DIS], CultureInfo.InvariantCulture) ;
 		
-		float bp1x = float.Parse(iniContent[INI_BULLET_POSITION_X]) ;
-		float bp1y = float.Parse(iniContent[INI_BULLET_POSITION_Y]) ; 
-		float bp1z = float.Parse(iniContent[INI_BULLET_POSITION_Z]) ;
+		float bp1x = float.Parse(iniContent[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture) ;
+		float bp1y = float.Parse(iniContent[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture) ; 
+		float bp1z = float.Parse(iniContent[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture) ;
 		
 		bulletCreateVec1 = new Vector3(bp1x , bp1y , bp1z) ;
 		
