@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy080LogicA : MonoBehaviour {
 	public const int ownFiveElement=4;			//所属五行属性
@@ -473,25 +474,25 @@ public class enemy080LogicA : MonoBehaviour {
 	public void loadLevelIni(int level){
 		ownLevel=level;
 		string[] tem0 =GameEnemyIniManager.Static.getLevelEnemy("e080",level).Split(',');
-		totalHp=float.Parse(tem0[INI_HP]);
+		totalHp=float.Parse(tem0[INI_HP],CultureInfo.InvariantCulture);
 		currentHp=totalHp;
-		attackValue=float.Parse(tem0[INI_ATTACK]);
-		attackRandom=float.Parse(tem0[INI_ATTACK_RANDOM]);
-		waitForLength=float.Parse(tem0[INI_WAIT_FOR_LENGTH]);
-		bodyAngleX=float.Parse(tem0[INI_ANGLE_X]);
-		restTime=float.Parse(tem0[INI_REST_TIME]);
-		moveSpeed=float.Parse(tem0[INI_MOVE_SPEED]);
-		rotateSpeed=float.Parse(tem0[INI_ROTATE_SPEED]);
-		restRotateSpeed=float.Parse(tem0[INI_REST_ROTATE_SPEED]);
-		forceTurnDis=float.Parse(tem0[INI_FORCE_TURN_DIS]);
-		moveAngleScopeMin=float.Parse(tem0[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax=float.Parse(tem0[INI_MOVE_ANGLE_MAX]);
-		ani_moveSpeed=float.Parse(tem0[INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed=float.Parse(tem0[INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed=float.Parse(tem0[INI_ANI_ATTACK_SPEED]);
-		float tem1=float.Parse(tem0[INI_BULLET_POSITION_X]);
-		float tem2=float.Parse(tem0[INI_BULLET_POSITION_Y]);
-		float tem3=float.Parse(tem0[INI_BULLET_POSITION_Z]);
+		attackValue=float.Parse(tem0[INI_ATTACK],CultureInfo.InvariantCulture);
+		attackRandom=float.Parse(tem0[INI_ATTACK_RANDOM],CultureInfo.InvariantCulture);
+		waitForLength=float.Parse(tem0[INI_WAIT_FOR_LENGTH],CultureInfo.InvariantCulture);
+		bodyAngleX=float.Parse(tem0[INI_ANGLE_X],CultureInfo.InvariantCulture);
+		restTime=float.Parse(tem0[INI_REST_TIME],CultureInfo.InvariantCulture);
+		moveSpeed=float.Parse(tem0[INI_MOVE_SPEED],CultureInfo.InvariantCulture);
+		rotateSpeed=float.Parse(tem0[INI_ROTATE_SPEED],CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(tem0[INI_REST_ROTATE_SPEED],CultureInfo.InvariantCulture);
+		forceTurnDis=float.Parse(tem0[INI_FORCE_TURN_DIS],CultureInfo.InvariantCulture);
+		moveAngleScopeMin=float.Parse(tem0[INI_MOVE_ANGLE_MIN],CultureInfo.InvariantCulture);
+		moveAngleScopeMax=float.Parse(tem0[INI_MOVE_ANGLE_MAX],CultureInfo.InvariantCulture);
+		ani_moveSpeed=float.Parse(tem0[INI_ANI_MOVE_SPEED],CultureInfo.InvariantCulture);
+		ani_idleSpeed=float.Parse(tem0[INI_ANI_IDLE_SPEED],CultureInfo.InvariantCulture);
+		ani_attackSpeed=float.Parse(tem0[INI_ANI_ATTACK_SPEED],CultureInfo.InvariantCulture);
+		float tem1=float.Parse(tem0[INI_BULLET_POSITION_X],CultureInfo.InvariantCulture);
+		float tem2=float.Parse(tem0[INI_BULLET_POSITION_Y],CultureInfo.InvariantCulture);
+		float tem3=float.Parse(tem0[INI_BULLET_POSITION_Z],CultureInfo.InvariantCulture);
 		bulletCreateVec1=new Vector3(tem1,tem2,tem3);
 		attackPoint1=transform.GetChild(1);
 		bulletCreateVec1=new Vector3(attackPoint1.position.x-transform.position.x,attackPoint1.position.y-transform.position.y,transform.position.z-attackPoint1.position.z);
