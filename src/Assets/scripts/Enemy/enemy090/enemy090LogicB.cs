@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using Assets.Script.Common;
 
 public class enemy090LogicB : MonoBehaviour {
@@ -450,18 +451,18 @@ public class enemy090LogicB : MonoBehaviour {
 	public void loadLevelIni (int level) {
 		string part = GameEnemyIniManager.Static.getLevelEnemy("s090", level);
 		string[] ini=part.Split(',');
-		totalHp=float.Parse(ini[INI_HP]);
+		totalHp=float.Parse(ini[INI_HP], CultureInfo.InvariantCulture);
 		currentHp=totalHp;
-		attackValue1=float.Parse(ini[INI_ATTACK]);
-		standStillSpeed=float.Parse(ini[INI_STAND_STILL_SPEED]);
-		restRotateSpeed=float.Parse(ini[INI_REST_ROTATE_SPEED]);
-		bodyAngleX=float.Parse(ini[INI_BODY_ANGLE_X]);
-		moveSpeed=float.Parse(ini[INI_MOVE_SPEED]);
-		aniMoveSpeed=float.Parse(ini[INI_ANI_MOVE_SPEED]);
-		roadDis=float.Parse(ini[INI_ROAD_DIS]);
-		float bulletPositionX2=float.Parse(ini[INI_BULLET_POSITION_X]);
-		float bulletPositionY2=float.Parse(ini[INI_BULLET_POSITION_Y]);
-		float bulletPositionZ2=float.Parse(ini[INI_BULLET_POSITION_Z]);
+		attackValue1=float.Parse(ini[INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed=float.Parse(ini[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(ini[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX=float.Parse(ini[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		moveSpeed=float.Parse(ini[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed=float.Parse(ini[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis=float.Parse(ini[INI_ROAD_DIS], CultureInfo.InvariantCulture);
+		float bulletPositionX2=float.Parse(ini[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletPositionY2=float.Parse(ini[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletPositionZ2=float.Parse(ini[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3 (bulletPositionX2, bulletPositionY2, bulletPositionZ2);
 
 		int bulletTypeCount=int.Parse(ini[INI_BULLET_TYPE_COUNT]);
