@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy010LogicA : MonoBehaviour {
        public const int ownFiveElement = 1;
@@ -473,28 +474,28 @@ public class enemy010LogicA : MonoBehaviour {
 		ownLevel = level;
 		string levelStr = GameEnemyIniManager.Static.getLevelEnemy ("e010", level);
 		string[] valueArray = levelStr.Split (',');
-		totalHp = float.Parse(valueArray[INI_HP]);
+		totalHp = float.Parse(valueArray[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue = float.Parse(valueArray[INI_ATTACK]);
-		attackRandom = float.Parse(valueArray[INI_ATTACK_RANDOM]);
-		waitForLength = float.Parse(valueArray[INI_WAIT_FOR_LENGTH]);
-		bodyAngleX = float.Parse(valueArray[INI_ANGLE_X]);
-		restTime = float.Parse (valueArray[INI_REST_TIME]);
-		moveSpeed = float.Parse(valueArray[INI_MOVE_SPEED]);
-		rotateSpeed = float.Parse(valueArray[INI_ROTATE_SPEED]);
-		restRotateSpeed = float.Parse(valueArray[INI_REST_ROTATE_SPEED]);
-		forceTurnDis = float.Parse (valueArray[INI_FORCE_TURN_DIS]);
+		attackValue = float.Parse(valueArray[INI_ATTACK], CultureInfo.InvariantCulture);
+		attackRandom = float.Parse(valueArray[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		waitForLength = float.Parse(valueArray[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(valueArray[INI_ANGLE_X], CultureInfo.InvariantCulture);
+		restTime = float.Parse (valueArray[INI_REST_TIME], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse(valueArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		rotateSpeed = float.Parse(valueArray[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(valueArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		forceTurnDis = float.Parse (valueArray[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
 		
-		moveAngleScopeMin = float.Parse(valueArray[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax = float.Parse(valueArray[INI_MOVE_ANGLE_MAX]);
-		ani_moveSpeed = float.Parse(valueArray[INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed = float.Parse(valueArray[INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed = float.Parse(valueArray[INI_ANI_ATTACK_SPEED]);
+		moveAngleScopeMin = float.Parse(valueArray[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		moveAngleScopeMax = float.Parse(valueArray[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
+		ani_moveSpeed = float.Parse(valueArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		ani_idleSpeed = float.Parse(valueArray[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		ani_attackSpeed = float.Parse(valueArray[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 
 		
-		float bulletPosX = float.Parse(valueArray[INI_BULLET_POSITION_X]);
-		float bulletPosY = float.Parse(valueArray[INI_BULLET_POSITION_Y]);
-		float bulletPosZ = float.Parse(valueArray[INI_BULLET_POSITION_Z]);
+		float bulletPosX = float.Parse(valueArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletPosY = float.Parse(valueArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletPosZ = float.Parse(valueArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec1 = new Vector3 (bulletPosX, bulletPosY, bulletPosZ);
 		attackPoint1 = transform.GetChild (1);
