@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 public class enemy170LogicC : MonoBehaviour {
 	public const int ownFiveElement = 3;
 	private const int STATE_WAIT_FOR = 0;
@@ -429,26 +430,26 @@ public class enemy170LogicC : MonoBehaviour {
 		string iniStr=GameEnemyIniManager.Static.getLevelEnemy("b170",level);
 		string[] iniStrs=iniStr.Split(',');
 		
-		totalHp=float.Parse( iniStrs[INI_HP] );
+		totalHp=float.Parse( iniStrs[INI_HP], CultureInfo.InvariantCulture );
 		currentHp=totalHp;
-		attackValue1=float.Parse( iniStrs[INI_ATTACK_1] );
-		attackValue2= float.Parse( iniStrs[INI_ATTACK_2] );
+		attackValue1=float.Parse( iniStrs[INI_ATTACK_1], CultureInfo.InvariantCulture );
+		attackValue2= float.Parse( iniStrs[INI_ATTACK_2], CultureInfo.InvariantCulture );
 		
-		bodyAngleX=float.Parse( iniStrs[INI_BODY_ANGLE_X] );
-		restRotateSpeed= float.Parse( iniStrs[INI_REST_ROTATE_SPEED] );
-		actionSpeedRate = float.Parse( iniStrs[INI_ACTION_RATE] );
+		bodyAngleX=float.Parse( iniStrs[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture );
+		restRotateSpeed= float.Parse( iniStrs[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture );
+		actionSpeedRate = float.Parse( iniStrs[INI_ACTION_RATE], CultureInfo.InvariantCulture );
 		currentActionSpeed = 0.8f * actionSpeedRate;
 		
-		float bulletP1X=float.Parse( iniStrs[INI_BULLET_1_P_X] );
-		float bulletP1Y=float.Parse( iniStrs[INI_BULLET_1_P_Y] );
-		float bulletP1Z=float.Parse( iniStrs[INI_BULLET_1_P_Z] );
+		float bulletP1X=float.Parse( iniStrs[INI_BULLET_1_P_X], CultureInfo.InvariantCulture );
+		float bulletP1Y=float.Parse( iniStrs[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture );
+		float bulletP1Z=float.Parse( iniStrs[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture );
 		
 		bulletCreateVec1=new Vector3(bulletP1X,bulletP1Y,bulletP1Z);
 		
 		
-		float bulletP2X=float.Parse( iniStrs[INI_BULLET_2_P_X] );
-		float bulletP2Y=float.Parse( iniStrs[INI_BULLET_2_P_Y] );
-		float bulletP2Z=float.Parse( iniStrs[INI_BULLET_2_P_Z] );
+		float bulletP2X=float.Parse( iniStrs[INI_BULLET_2_P_X], CultureInfo.InvariantCulture );
+		float bulletP2Y=float.Parse( iniStrs[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture );
+		float bulletP2Z=float.Parse( iniStrs[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture );
 		
 		bulletCreateVec2=new Vector3(bulletP2X,bulletP2Y,bulletP2Z);
 		
