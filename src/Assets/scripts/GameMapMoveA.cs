@@ -42,6 +42,7 @@ using UnityEngine;
 
             float cameraChangePositionX = cameraObj.transform.position.x;
             cameraChangePositionX = Mathf.Lerp(cameraChangePositionX, wantToX, 0.05f);
+            cameraObj.transform.position = new Vector3(cameraChangePositionX, cameraObj.transform.position.y, cameraObj.transform.position.z);
            
         }
 	}
