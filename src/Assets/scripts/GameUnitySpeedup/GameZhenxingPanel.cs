@@ -114,9 +114,9 @@ public class GameZhenxingPanel : MonoBehaviour {
 					GamePanelMain gameMain = gameMain_Panel.gameObject.GetComponent<GamePanelMain>();
 					string str = "挑战头目中，不可换阵！";
 					gameMain.showLessResTishi(str);
-					GameObject obj1 = _HeroWidget.transform.Find ("hero" + _PlayerId[0]).gameObject;
-					GameObject obj2 = _HeroWidget.transform.Find ("hero" + _PlayerId[1]).gameObject;
-					GameObject obj3 = _HeroWidget.transform.Find ("hero" + _PlayerId[2]).gameObject;
+					GameObject obj1 = _HeroWidget.transform.Find ("hero" + layer1HeroId).gameObject;
+					GameObject obj2 = _HeroWidget.transform.Find ("hero" + layer2HeroId).gameObject;
+					GameObject obj3 = _HeroWidget.transform.Find ("hero" + layer3HeroId).gameObject;
 					obj1.GetComponent<GameZhenLocalMove>()._localId = 0;
 					obj2.GetComponent<GameZhenLocalMove>()._localId = 0;
 					obj3.GetComponent<GameZhenLocalMove>()._localId = 0;
@@ -202,7 +202,7 @@ public class GameZhenxingPanel : MonoBehaviour {
 	private int GetFreeHeroMaxId(){
 		int count = _players.Count;
 		float max = 0;
-		int maxId = 1;
+		int maxId = -1;
 		for(int i=0;i<count;++i){
 			GameData.GamePlayer player = UiSaveDateManager.Static.getGamePlayer(_players[i]);
 			if(!_PlayerId.Contains(_players[i])&&player!=null&&userDateManger.Static.getHeroHaslockByID (_players[i])){
@@ -217,6 +217,8 @@ public class GameZhenxingPanel : MonoBehaviour {
 	}
 	private void UpZhenMaxLi(int LocalId){
 		int freeId = GetFreeHeroMaxId ();
+		if (freeId < 0)
+			return;
 		_PlayerId.Add (_players [freeId]);
 		GameObject objLocal = _HeroWidget.transform.Find ("LocalPos"+LocalId).gameObject;
 		GameObject obj = _HeroWidget.transform.Find ("hero" + _players[freeId]).gameObject;
