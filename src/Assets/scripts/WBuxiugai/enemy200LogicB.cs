@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy200LogicB : MonoBehaviour
 {
@@ -627,22 +628,22 @@ public class enemy200LogicB : MonoBehaviour
 		string[] strings = iniStr.Split(',');
  		
 		 
-		totalHp = float.Parse(strings[INI_HP]);
+		totalHp = float.Parse(strings[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
- 		attackValue1 = float.Parse(strings[INI_ATTACK]);
-		standStillSpeed = float.Parse(strings[INI_STAND_STILL_SPEED]);
+ 		attackValue1 = float.Parse(strings[INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed = float.Parse(strings[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
 		
 		
-		restRotateSpeed = float.Parse(strings[INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse(strings[INI_BODY_ANGLE_X]);
-		moveSpeed = float.Parse(strings[INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse(strings[INI_ANI_MOVE_SPEED]);
-		roadDis = float.Parse(strings[INI_ROAD_DIS]);
+		restRotateSpeed = float.Parse(strings[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(strings[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse(strings[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse(strings[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis = float.Parse(strings[INI_ROAD_DIS], CultureInfo.InvariantCulture);
  		
 		
-		float bulletPositionX1 = float.Parse(strings[INI_BULLET_POSITION_X]);
-		float bulletPositionY1 = float.Parse(strings[INI_BULLET_POSITION_Y]);
-		float bulletPositionZ1 = float.Parse(strings[INI_BULLET_POSITION_Z]);
+		float bulletPositionX1 = float.Parse(strings[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletPositionY1 = float.Parse(strings[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletPositionZ1 = float.Parse(strings[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(bulletPositionX1, bulletPositionY1, bulletPositionZ1);
 		
 		
