@@ -204,7 +204,7 @@ public class beibaoRonglianPannel : MonoBehaviour {
             pjSprite.spriteName = this.getZhuangBeiKuangimg(starLevel);
 
             UIButton itemKuangElem = GridItemPrefab.transform.Find("gouxuanBGimg").GetComponent<UIButton>();
-            NGUITools.SetActive(itemKuangElem.gameObject, false);
+            NGUITools.SetActive(itemKuangElem.gameObject, isShowSlect);
             UISprite duihaoElem = itemKuangElem.transform.Find("duihaoImg").GetComponent<UISprite>();
             NGUITools.SetActive(duihaoElem.gameObject, false);
 
