@@ -16,7 +16,7 @@ public class bossWarningUiInfo : MonoBehaviour {
     public void toPlayAppear()
     {
         gameObject = (GameObject)Instantiate(bossAppearEffect_Mould);
-        gameObject.transform.parent = gameObject.transform;
+        gameObject.transform.parent = this.transform;
     }
 
     public void toPlayDisAppear()
