@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy021LogicC : MonoBehaviour {
 	public const int ownFiveElement = 1;
@@ -615,26 +616,26 @@ public class enemy021LogicC : MonoBehaviour {
 		
 		string[] iniData = GameEnemyIniManager.Static.getLevelEnemy("b021", level).Split(',');
 		
-		totalHp = float.Parse(iniData[INI_HP]);
+		totalHp = float.Parse(iniData[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 		
-		attackValue1 = float.Parse(iniData[INI_ATTACK_1]);
-		attackValue2 = float.Parse(iniData[INI_ATTACK_2]);
+		attackValue1 = float.Parse(iniData[INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2 = float.Parse(iniData[INI_ATTACK_2], CultureInfo.InvariantCulture);
 
-		bodyAngleX = float.Parse(iniData[INI_BODY_ANGLE_X]);
-		restRotateSpeed = float.Parse(iniData[INI_REST_ROTATE_SPEED]);
+		bodyAngleX = float.Parse(iniData[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(iniData[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 		
-		actionSpeedRate = float.Parse(iniData[INI_ACTION_RATE]);
+		actionSpeedRate = float.Parse(iniData[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed = 0.8f * actionSpeedRate;
 		
-		float vec1_x = float.Parse(iniData[INI_BULLET_1_P_X]);
-		float vec1_y = float.Parse(iniData[INI_BULLET_1_P_Y]);
-		float vec1_z = float.Parse(iniData[INI_BULLET_1_P_Z]);
+		float vec1_x = float.Parse(iniData[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float vec1_y = float.Parse(iniData[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float vec1_z = float.Parse(iniData[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(vec1_x, vec1_y, vec1_z);
 		
-		float vec2_x = float.Parse(iniData[INI_BULLET_2_P_X]);
-		float vec2_y = float.Parse(iniData[INI_BULLET_2_P_Y]);
-		float vec2_z = float.Parse(iniData[INI_BULLET_2_P_Z]);
+		float vec2_x = float.Parse(iniData[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float vec2_y = float.Parse(iniData[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float vec2_z = float.Parse(iniData[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec2 = new Vector3(vec2_x, vec2_y, vec2_z);
 
 		int bullet1Total = int.Parse(iniData[INI_BULLET_1_TOTAL]);
