@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy110LogicB : MonoBehaviour 
 {
@@ -516,19 +517,19 @@ public class enemy110LogicB : MonoBehaviour
 		string iniSourceStr = GameEnemyIniManager.Static.getLevelEnemy ("s110", level);
 		string[] iniSourceArray = iniSourceStr.Split (',');
 		
-		this.totalHp = float.Parse (iniSourceArray [INI_HP]);
+		this.totalHp = float.Parse (iniSourceArray [INI_HP], CultureInfo.InvariantCulture);
 		this.currentHp = this.totalHp;
-		this.attackValue1 = float.Parse (iniSourceArray [INI_ATTACK]);
-		this.standStillSpeed = float.Parse (iniSourceArray [INI_STAND_STILL_SPEED]);
-		this.restRotateSpeed = float.Parse (iniSourceArray [INI_REST_ROTATE_SPEED]);
-		this.bodyAngleX = float.Parse (iniSourceArray [INI_BODY_ANGLE_X]);
-		this.moveSpeed = float.Parse (iniSourceArray [INI_MOVE_SPEED]);
-		this.aniMoveSpeed = float.Parse (iniSourceArray [INI_ANI_MOVE_SPEED]);
-		this.roadDis = float.Parse (iniSourceArray [INI_ROAD_DIS]);
+		this.attackValue1 = float.Parse (iniSourceArray [INI_ATTACK], CultureInfo.InvariantCulture);
+		this.standStillSpeed = float.Parse (iniSourceArray [INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		this.restRotateSpeed = float.Parse (iniSourceArray [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		this.bodyAngleX = float.Parse (iniSourceArray [INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		this.moveSpeed = float.Parse (iniSourceArray [INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		this.aniMoveSpeed = float.Parse (iniSourceArray [INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		this.roadDis = float.Parse (iniSourceArray [INI_ROAD_DIS], CultureInfo.InvariantCulture);
 		
-		float pX1 = float.Parse (iniSourceArray [INI_BULLET_POSITION_X]);
-		float pY1 = float.Parse (iniSourceArray [INI_BULLET_POSITION_Y]);
-		float pZ1 = float.Parse (iniSourceArray [INI_BULLET_POSITION_Z]);
+		float pX1 = float.Parse (iniSourceArray [INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float pY1 = float.Parse (iniSourceArray [INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float pZ1 = float.Parse (iniSourceArray [INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		this.bulletCreateVec1 = new Vector3 (pX1, pY1, pZ1);
 		
 		int bulletCount = int.Parse (iniSourceArray [INI_BULLET_TYPE_COUNT]);
