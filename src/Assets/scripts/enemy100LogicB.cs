@@ -534,19 +534,19 @@ public class enemy100LogicB : MonoBehaviour {
 		string dataTemp=GameEnemyIniManager.Static.getLevelEnemy("s100",level);
 		string[] dataArray=dataTemp.Split(',');
 		
-		totalHp=float.Parse(dataArray[INI_HP]);
+		totalHp=float.Parse(dataArray[INI_HP],System.Globalization.CultureInfo.InvariantCulture);
 		currentHp=totalHp;
-		attackValue1=float.Parse(dataArray[INI_ATTACK]);
-		standStillSpeed=float.Parse(dataArray[INI_STAND_STILL_SPEED]);
-		restRotateSpeed=float.Parse(dataArray[INI_REST_ROTATE_SPEED]);
-		bodyAngleX=float.Parse(dataArray[INI_BODY_ANGLE_X]);
-		moveSpeed=float.Parse(dataArray[INI_MOVE_SPEED]);
-		aniMoveSpeed=float.Parse(dataArray[INI_ANI_MOVE_SPEED]);
-		roadDis=float.Parse(dataArray[INI_ROAD_DIS]);
+		attackValue1=float.Parse(dataArray[INI_ATTACK],System.Globalization.CultureInfo.InvariantCulture);
+		standStillSpeed=float.Parse(dataArray[INI_STAND_STILL_SPEED],System.Globalization.CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(dataArray[INI_REST_ROTATE_SPEED],System.Globalization.CultureInfo.InvariantCulture);
+		bodyAngleX=float.Parse(dataArray[INI_BODY_ANGLE_X],System.Globalization.CultureInfo.InvariantCulture);
+		moveSpeed=float.Parse(dataArray[INI_MOVE_SPEED],System.Globalization.CultureInfo.InvariantCulture);
+		aniMoveSpeed=float.Parse(dataArray[INI_ANI_MOVE_SPEED],System.Globalization.CultureInfo.InvariantCulture);
+		roadDis=float.Parse(dataArray[INI_ROAD_DIS],System.Globalization.CultureInfo.InvariantCulture);
 		
-		float bulletX=float.Parse(dataArray[INI_BULLET_POSITION_X]);
-		float bulletY=float.Parse(dataArray[INI_BULLET_POSITION_Y]);
-		float bulletZ=float.Parse(dataArray[INI_BULLET_POSITION_Z]);
+		float bulletX=float.Parse(dataArray[INI_BULLET_POSITION_X],System.Globalization.CultureInfo.InvariantCulture);
+		float bulletY=float.Parse(dataArray[INI_BULLET_POSITION_Y],System.Globalization.CultureInfo.InvariantCulture);
+		float bulletZ=float.Parse(dataArray[INI_BULLET_POSITION_Z],System.Globalization.CultureInfo.InvariantCulture);
 		bulletCreateVec1=new Vector3(bulletX,bulletY,bulletZ);
 		
 		int bulletTypeCount=int.Parse(dataArray[INI_BULLET_TYPE_COUNT]);
