@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy120LogicB : MonoBehaviour
 {
@@ -478,20 +479,20 @@ public class enemy120LogicB : MonoBehaviour
 		string iniInfo = GameEnemyIniManager.Static.getLevelEnemy ("s120", level);
 		string[] iniArr = iniInfo.Split(',');
 		
-		totalHp = float.Parse (iniArr [INI_HP]);
+		totalHp = float.Parse (iniArr [INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 		
-		attackValue1 = float.Parse (iniArr [INI_ATTACK]);
-		standStillSpeed = float.Parse (iniArr [INI_STAND_STILL_SPEED]);
-		restRotateSpeed = float.Parse (iniArr [INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse (iniArr [INI_BODY_ANGLE_X]);
-		moveSpeed = float.Parse (iniArr [INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse (iniArr [INI_ANI_MOVE_SPEED]);
-		roadDis = float.Parse (iniArr [INI_ROAD_DIS]);
+		attackValue1 = float.Parse (iniArr [INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed = float.Parse (iniArr [INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse (iniArr [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse (iniArr [INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse (iniArr [INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse (iniArr [INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis = float.Parse (iniArr [INI_ROAD_DIS], CultureInfo.InvariantCulture);
 		
-		float bulletPositionX = float.Parse(iniArr[INI_BULLET_POSITION_X]);
-		float bulletPositionY = float.Parse(iniArr[INI_BULLET_POSITION_Y]);
-		float bulletPositionZ = float.Parse(iniArr[INI_BULLET_POSITION_Z]);
+		float bulletPositionX = float.Parse(iniArr[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletPositionY = float.Parse(iniArr[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletPositionZ = float.Parse(iniArr[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec1 = new Vector3 (bulletPositionX, bulletPositionY, bulletPositionZ);
 		
