@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy140LogicB : MonoBehaviour {
 
@@ -576,24 +577,24 @@ public class enemy140LogicB : MonoBehaviour {
 		
 		string[] iniList = iniById.Split(new char[]{','});
 		
-		totalHp = float.Parse(iniList[INI_HP]);
+		totalHp = float.Parse(iniList[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 		
-		attackValue1 = float.Parse(iniList[INI_ATTACK]);
-		standStillSpeed = float.Parse(iniList[INI_STAND_STILL_SPEED]);
-		restRotateSpeed = float.Parse(iniList[INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse(iniList[INI_BODY_ANGLE_X]);
+		attackValue1 = float.Parse(iniList[INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed = float.Parse(iniList[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(iniList[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(iniList[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
 		
-		moveSpeed = float.Parse(iniList[INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse(iniList[INI_ANI_MOVE_SPEED]);
-		roadDis = float.Parse(iniList[INI_ROAD_DIS]);
-		
-		
+		moveSpeed = float.Parse(iniList[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse(iniList[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis = float.Parse(iniList[INI_ROAD_DIS], CultureInfo.InvariantCulture);
 		
 		
-		float bulletCreaterX = float.Parse(iniList[INI_BULLET_POSITION_X]);
-		float bulletCreaterY = float.Parse(iniList[INI_BULLET_POSITION_Y]);
-		float bulletCreaterZ = float.Parse(iniList[INI_BULLET_POSITION_Z]);
+		
+		
+		float bulletCreaterX = float.Parse(iniList[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletCreaterY = float.Parse(iniList[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletCreaterZ = float.Parse(iniList[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec1 = new Vector3(bulletCreaterX,bulletCreaterY,bulletCreaterZ);
 		
