@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy160LogicC : MonoBehaviour
 {
@@ -570,24 +571,24 @@ public class enemy160LogicC : MonoBehaviour
         string levelInfo = GameEnemyIniManager.Static.getLevelEnemy("b160", level);
         string[] subInfo = levelInfo.Split(',');
 
-        totalHp = float.Parse(subInfo[INI_HP]);
+        totalHp = float.Parse(subInfo[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;
-        attackValue1 = float.Parse(subInfo[INI_ATTACK_1]);
-        attackValue2 = float.Parse(subInfo[INI_ATTACK_2]);
+        attackValue1 = float.Parse(subInfo[INI_ATTACK_1], CultureInfo.InvariantCulture);
+        attackValue2 = float.Parse(subInfo[INI_ATTACK_2], CultureInfo.InvariantCulture);
 
-        bodyAngleX = float.Parse(subInfo[INI_BODY_ANGLE_X]);
-        restRotateSpeed = float.Parse(subInfo[INI_REST_ROTATE_SPEED]);
-        actionSpeedRate = float.Parse(subInfo[INI_ACTION_RATE]);
+        bodyAngleX = float.Parse(subInfo[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+        restRotateSpeed = float.Parse(subInfo[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        actionSpeedRate = float.Parse(subInfo[INI_ACTION_RATE], CultureInfo.InvariantCulture);
         currentActionSpeed = 0.8f * actionSpeedRate;
 
-        float bulletP1X = float.Parse(subInfo[INI_BULLET_1_P_X]);
-        float bulletP1Y = float.Parse(subInfo[INI_BULLET_1_P_Y]);
-        float bulletP1Z = float.Parse(subInfo[INI_BULLET_1_P_Z]);
+        float bulletP1X = float.Parse(subInfo[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+        float bulletP1Y = float.Parse(subInfo[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+        float bulletP1Z = float.Parse(subInfo[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
         bulletCreateVec1 = new Vector3(bulletP1X, bulletP1Y, bulletP1Z);
 
-        float bulletP2X = float.Parse(subInfo[INI_BULLET_2_P_X]);
-        float bulletP2Y = float.Parse(subInfo[INI_BULLET_2_P_Y]);
-        float bulletP2Z = float.Parse(subInfo[INI_BULLET_2_P_Z]);
+        float bulletP2X = float.Parse(subInfo[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+        float bulletP2Y = float.Parse(subInfo[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+        float bulletP2Z = float.Parse(subInfo[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
         bulletCreateVec2 = new Vector3(bulletP2X, bulletP2Y, bulletP2Z);
 
         int bulletIndex1Total = int.Parse(subInfo[INI_BULLET_1_TOTAL]);
