@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy210LogicB : MonoBehaviour
 {
@@ -8,18 +9,18 @@ public class enemy210LogicB : MonoBehaviour
         string iniStr = GameEnemyIniManager.Static.getLevelEnemy("s210", level);
         string[] values = iniStr.Split(',');
 
-        totalHp = float.Parse(values[INI_HP]);
+        totalHp = float.Parse(values[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;
-        attackValue1 = float.Parse(values[INI_ATTACK]);
-        standStillSpeed = float.Parse(values[INI_STAND_STILL_SPEED]);
-        restRotateSpeed = float.Parse(values[INI_REST_ROTATE_SPEED]);
-        bodyAngleX = float.Parse(values[INI_BODY_ANGLE_X]);
-        moveSpeed = float.Parse(values[INI_MOVE_SPEED]);
-        aniMoveSpeed = float.Parse(values[INI_ANI_MOVE_SPEED]);
-        roadDis = float.Parse(values[INI_ROAD_DIS]);
-        float bulletPosition_x = float.Parse(values[INI_BULLET_POSITION_X]);
-        float bulletPosition_y = float.Parse(values[INI_BULLET_POSITION_Y]);
-        float bulletPosition_z = float.Parse(values[INI_BULLET_POSITION_Z]);
+        attackValue1 = float.Parse(values[INI_ATTACK], CultureInfo.InvariantCulture);
+        standStillSpeed = float.Parse(values[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+        restRotateSpeed = float.Parse(values[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        bodyAngleX = float.Parse(values[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+        moveSpeed = float.Parse(values[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        aniMoveSpeed = float.Parse(values[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        roadDis = float.Parse(values[INI_ROAD_DIS], CultureInfo.InvariantCulture);
+        float bulletPosition_x = float.Parse(values[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+        float bulletPosition_y = float.Parse(values[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+        float bulletPosition_z = float.Parse(values[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
         bulletCreateVec1 = new Vector3(bulletPosition_x, bulletPosition_y, bulletPosition_z);
 
         int bulletTypeCount = int.Parse(values[INI_BULLET_TYPE_COUNT]);
