@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy180LogicB : MonoBehaviour
 {
@@ -470,20 +471,20 @@ public class enemy180LogicB : MonoBehaviour
     {
         string[] iniArray = GameEnemyIniManager.Static.getLevelEnemy("s180", level).Split(',');
 
-        totalHp = float.Parse(iniArray[INI_HP]);
+        totalHp = float.Parse(iniArray[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;
 
-        attackValue1 = float.Parse(iniArray[INI_ATTACK]);
-        standStillSpeed = float.Parse(iniArray[INI_STAND_STILL_SPEED]);
-        restRotateSpeed = float.Parse(iniArray[INI_REST_ROTATE_SPEED]);
-        bodyAngleX = float.Parse(iniArray[INI_BODY_ANGLE_X]);
-        moveSpeed = float.Parse(iniArray[INI_MOVE_SPEED]);
-        aniMoveSpeed = float.Parse(iniArray[INI_ANI_MOVE_SPEED]);
-        roadDis = float.Parse(iniArray[INI_ROAD_DIS]);
+        attackValue1 = float.Parse(iniArray[INI_ATTACK], CultureInfo.InvariantCulture);
+        standStillSpeed = float.Parse(iniArray[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+        restRotateSpeed = float.Parse(iniArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        bodyAngleX = float.Parse(iniArray[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+        moveSpeed = float.Parse(iniArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        aniMoveSpeed = float.Parse(iniArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        roadDis = float.Parse(iniArray[INI_ROAD_DIS], CultureInfo.InvariantCulture);
 
-        float bulletPositionX = float.Parse(iniArray[INI_BULLET_POSITION_X]);
-        float bulletPositionY = float.Parse(iniArray[INI_BULLET_POSITION_Y]);
-        float bulletPositionZ = float.Parse(iniArray[INI_BULLET_POSITION_Z]);
+        float bulletPositionX = float.Parse(iniArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+        float bulletPositionY = float.Parse(iniArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+        float bulletPositionZ = float.Parse(iniArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 
         bulletCreateVec1 = new Vector3(bulletPositionX, bulletPositionY, bulletPositionZ);
 
