@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 //-------------------------------------
 //
 /// <summary>
@@ -501,18 +502,18 @@ public class enemy060LogicB : MonoBehaviour {
 	public void loadLevelIni(int level){
 		string tmpString = GameEnemyIniManager.Static.getLevelEnemy("s060",level);
 		string[] tmpIniArray = tmpString.Split(',');
-		totalHp = float.Parse(tmpIniArray[INI_HP]);
+		totalHp = float.Parse(tmpIniArray[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse(tmpIniArray[INI_ATTACK]);
-		standStillSpeed = float.Parse(tmpIniArray[INI_STAND_STILL_SPEED]);
-		restRotateSpeed = float.Parse(tmpIniArray[INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse(tmpIniArray[INI_BODY_ANGLE_X]);
-		moveSpeed = float.Parse(tmpIniArray[INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse(tmpIniArray[INI_ANI_MOVE_SPEED]);
-		roadDis = float.Parse(tmpIniArray[INI_ROAD_DIS]);
-		float tmpPositionX1 = float.Parse(tmpIniArray[INI_BULLET_POSITION_X]);
-		float tmpPositionY1 = float.Parse(tmpIniArray[INI_BULLET_POSITION_Y]);
-		float tmpPositionZ1 = float.Parse(tmpIniArray[INI_BULLET_POSITION_Z]);
+		attackValue1 = float.Parse(tmpIniArray[INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed = float.Parse(tmpIniArray[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(tmpIniArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(tmpIniArray[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse(tmpIniArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse(tmpIniArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis = float.Parse(tmpIniArray[INI_ROAD_DIS], CultureInfo.InvariantCulture);
+		float tmpPositionX1 = float.Parse(tmpIniArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float tmpPositionY1 = float.Parse(tmpIniArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float tmpPositionZ1 = float.Parse(tmpIniArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(tmpPositionX1,tmpPositionY1,tmpPositionZ1);
 		int tmpBulletTypeCount = int.Parse(tmpIniArray[INI_BULLET_TYPE_COUNT]);
 		ownBulletIndexList = new List<int>();
