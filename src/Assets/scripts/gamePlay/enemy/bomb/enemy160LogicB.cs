@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;//使用泛型，用于加载关卡ini
+using System.Globalization;
 
 public class enemy160LogicB : MonoBehaviour {
 	public const int ownFiveElement=3;
@@ -461,22 +462,22 @@ public class enemy160LogicB : MonoBehaviour {
 	public void loadLevelIni(int level){
 		string[] enemyIni;
 		enemyIni=GameEnemyIniManager.Static.getLevelEnemy("s160", level).Split(',');
-		totalHp=float.Parse(enemyIni[INI_HP]);
+		totalHp=float.Parse(enemyIni[INI_HP], CultureInfo.InvariantCulture);
 		currentHp=totalHp;
-		attackValue1=float.Parse(enemyIni[INI_ATTACK]);
-		standStillSpeed=float.Parse(enemyIni[INI_STAND_STILL_SPEED]);
-		restRotateSpeed=float.Parse(enemyIni[INI_REST_ROTATE_SPEED]);
-		bodyAngleX=float.Parse(enemyIni[INI_BODY_ANGLE_X]);
+		attackValue1=float.Parse(enemyIni[INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed=float.Parse(enemyIni[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(enemyIni[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX=float.Parse(enemyIni[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
 
-		moveSpeed=float.Parse(enemyIni[INI_MOVE_SPEED]);
+		moveSpeed=float.Parse(enemyIni[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
 
-		aniMoveSpeed=float.Parse(enemyIni[INI_ANI_MOVE_SPEED]);
+		aniMoveSpeed=float.Parse(enemyIni[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
 
-		roadDis=float.Parse(enemyIni[INI_ROAD_DIS]);
+		roadDis=float.Parse(enemyIni[INI_ROAD_DIS], CultureInfo.InvariantCulture);
 
-		float bulletPositionX=float.Parse(enemyIni[INI_BULLET_POSITION_X]);
-		float bulletPositionY=float.Parse(enemyIni[INI_BULLET_POSITION_Y]);
-		float bulletPositionZ=float.Parse(enemyIni[INI_BULLET_POSITION_Z]);
+		float bulletPositionX=float.Parse(enemyIni[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletPositionY=float.Parse(enemyIni[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletPositionZ=float.Parse(enemyIni[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1=new Vector3(bulletPositionX, bulletPositionY, bulletPositionZ);
 
 		//加载子弹key，类型为动态
