@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy090LogicC : MonoBehaviour
 {
@@ -523,23 +524,23 @@ public class enemy090LogicC : MonoBehaviour
     {
         string[] dataListChoose = GameEnemyIniManager.Static.getLevelEnemy("b090", level).Split(',');
 
-        totalHp = float.Parse(dataListChoose[INI_HP]);
+        totalHp = float.Parse(dataListChoose[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;
-        attackValue1 = float.Parse(dataListChoose[INI_ATTACK_1]);
-        attackValue2 = float.Parse(dataListChoose[INI_ATTACK_2]);
-        bodyAngleX = float.Parse(dataListChoose[INI_BODY_ANGLE_X]);
-        restRotateSpeed = float.Parse(dataListChoose[INI_REST_ROTATE_SPEED]);
-        actionSpeedRate = float.Parse(dataListChoose[INI_ACTION_RATE]);
+        attackValue1 = float.Parse(dataListChoose[INI_ATTACK_1], CultureInfo.InvariantCulture);
+        attackValue2 = float.Parse(dataListChoose[INI_ATTACK_2], CultureInfo.InvariantCulture);
+        bodyAngleX = float.Parse(dataListChoose[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+        restRotateSpeed = float.Parse(dataListChoose[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        actionSpeedRate = float.Parse(dataListChoose[INI_ACTION_RATE], CultureInfo.InvariantCulture);
         currentActionSpeed = 0.8f * actionSpeedRate;
 
-        float ini_bullet_1_p_x = float.Parse(dataListChoose[INI_BULLET_1_P_X]);
-        float ini_bullet_1_p_y = float.Parse(dataListChoose[INI_BULLET_1_P_Y]);
-        float ini_bullet_1_p_z = float.Parse(dataListChoose[INI_BULLET_1_P_Z]);
+        float ini_bullet_1_p_x = float.Parse(dataListChoose[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+        float ini_bullet_1_p_y = float.Parse(dataListChoose[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+        float ini_bullet_1_p_z = float.Parse(dataListChoose[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
         bulletCreateVec1 = new Vector3(ini_bullet_1_p_x, ini_bullet_1_p_y, ini_bullet_1_p_z);
 
-        float ini_bullet_2_p_x = float.Parse(dataListChoose[INI_BULLET_2_P_X]);
-        float ini_bullet_2_p_y = float.Parse(dataListChoose[INI_BULLET_2_P_Y]);
-        float ini_bullet_2_p_z = float.Parse(dataListChoose[INI_BULLET_2_P_Z]);
+        float ini_bullet_2_p_x = float.Parse(dataListChoose[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+        float ini_bullet_2_p_y = float.Parse(dataListChoose[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+        float ini_bullet_2_p_z = float.Parse(dataListChoose[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
         bulletCreateVec2 = new Vector3(ini_bullet_2_p_x, ini_bullet_2_p_y, ini_bullet_2_p_z);
 
         int ini_bullet_1_total = int.Parse(dataListChoose[INI_BULLET_1_TOTAL]);
