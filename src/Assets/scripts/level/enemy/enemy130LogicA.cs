@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy130LogicA : MonoBehaviour {
 	public const int ownFiveElement = 2;
@@ -633,33 +634,33 @@ public class enemy130LogicA : MonoBehaviour {
 		string iniInfo = GameEnemyIniManager.Static.getLevelEnemy("e130", level);
 		string[] values = iniInfo.Split(',');
 		
-		totalHp = float.Parse(values[INI_HP]);
+		totalHp = float.Parse(values[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 		
-		attackValue = float.Parse(values[INI_ATTACK]);
-		attackRandom = float.Parse(values[INI_ATTACK_RANDOM]);
-		waitForLength = float.Parse(values[INI_WAIT_FOR_LENGTH]);
+		attackValue = float.Parse(values[INI_ATTACK], CultureInfo.InvariantCulture);
+		attackRandom = float.Parse(values[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		waitForLength = float.Parse(values[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
 		
-		bodyAngleX = float.Parse(values[INI_ANGLE_X]);
-		restTime = float.Parse(values[INI_REST_TIME]);
+		bodyAngleX = float.Parse(values[INI_ANGLE_X], CultureInfo.InvariantCulture);
+		restTime = float.Parse(values[INI_REST_TIME], CultureInfo.InvariantCulture);
 
-		moveSpeed = float.Parse(values[INI_MOVE_SPEED]);
-		rotateSpeed = float.Parse(values[INI_ROTATE_SPEED]);
-		restRotateSpeed = float.Parse(values[INI_REST_ROTATE_SPEED]);
+		moveSpeed = float.Parse(values[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		rotateSpeed = float.Parse(values[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(values[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 
-		forceTurnDis = float.Parse(values[INI_FORCE_TURN_DIS]);
+		forceTurnDis = float.Parse(values[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
 		
-		moveAngleScopeMin = float.Parse(values[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax = float.Parse(values[INI_MOVE_ANGLE_MAX]);
+		moveAngleScopeMin = float.Parse(values[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		moveAngleScopeMax = float.Parse(values[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
 
-		ani_moveSpeed = float.Parse(values[INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed = float.Parse(values[INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed = float.Parse(values[INI_ANI_ATTACK_SPEED]);
+		ani_moveSpeed = float.Parse(values[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		ani_idleSpeed = float.Parse(values[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		ani_attackSpeed = float.Parse(values[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 
 		// 技能1
-		float x = float.Parse(values[INI_BULLET_POSITION_X]);
-		float y = float.Parse(values[INI_BULLET_POSITION_Y]);
-		float z = float.Parse(values[INI_BULLET_POSITION_Z]);
+		float x = float.Parse(values[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float y = float.Parse(values[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float z = float.Parse(values[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(x, y, z);
 
 		// 取得子弹发射口相对于自身的偏移量
