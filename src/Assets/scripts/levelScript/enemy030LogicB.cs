@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy030LogicB : MonoBehaviour {
 	public const int ownFiveElement = 4;
@@ -523,23 +524,23 @@ public class enemy030LogicB : MonoBehaviour {
 	public void loadLevelIni(int level){
 		string[] tempArray = GameEnemyIniManager.Static.getLevelEnemy("s030",level).Split(',');
 		
-		totalHp = float.Parse(tempArray[INI_HP]);
+		totalHp = float.Parse(tempArray[INI_HP], CultureInfo.InvariantCulture);
 		
 		currentHp = totalHp;
 		
-		attackValue1 = float.Parse(tempArray[INI_ATTACK]);
+		attackValue1 = float.Parse(tempArray[INI_ATTACK], CultureInfo.InvariantCulture);
 
-		standStillSpeed = float.Parse(tempArray[INI_STAND_STILL_SPEED]);
-		restRotateSpeed = float.Parse(tempArray[INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse(tempArray[INI_BODY_ANGLE_X]);
+		standStillSpeed = float.Parse(tempArray[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(tempArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(tempArray[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
 
-		moveSpeed = float.Parse(tempArray[INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse(tempArray[INI_ANI_MOVE_SPEED]);
-		roadDis = float.Parse(tempArray[INI_ROAD_DIS]);
+		moveSpeed = float.Parse(tempArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse(tempArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis = float.Parse(tempArray[INI_ROAD_DIS], CultureInfo.InvariantCulture);
 			
-		float bulletCreatePositionX = float.Parse(tempArray[INI_BULLET_POSITION_X]);
-		float bulletCreatePositionY = float.Parse(tempArray[INI_BULLET_POSITION_Y]);
-		float bulletCreatePositionZ = float.Parse(tempArray[INI_BULLET_POSITION_Z]);
+		float bulletCreatePositionX = float.Parse(tempArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletCreatePositionY = float.Parse(tempArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletCreatePositionZ = float.Parse(tempArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 			
 		bulletCreateVec1 = new Vector3(bulletCreatePositionX,bulletCreatePositionY,bulletCreatePositionZ);
 			
