@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using VacuumShaders.CurvedWorld;
 
 public class enemy190LogicC : MonoBehaviour
@@ -566,23 +567,23 @@ public class enemy190LogicC : MonoBehaviour
         string[] dataArray = iniData.Split(',');
 
         //最大生命值
-        totalHp = float.Parse(dataArray[INI_HP]);
+        totalHp = float.Parse(dataArray[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;
-        attackValue1 = float.Parse(dataArray[INI_ATTACK_1]);
-        attackValue2 = float.Parse(dataArray[INI_ATTACK_2]);
-        bodyAngleX = float.Parse(dataArray[INI_BODY_ANGLE_X]);
-        restRotateSpeed = float.Parse(dataArray[INI_REST_ROTATE_SPEED]);
-        actionSpeedRate = float.Parse(dataArray[INI_ACTION_RATE]);
+        attackValue1 = float.Parse(dataArray[INI_ATTACK_1], CultureInfo.InvariantCulture);
+        attackValue2 = float.Parse(dataArray[INI_ATTACK_2], CultureInfo.InvariantCulture);
+        bodyAngleX = float.Parse(dataArray[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+        restRotateSpeed = float.Parse(dataArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        actionSpeedRate = float.Parse(dataArray[INI_ACTION_RATE], CultureInfo.InvariantCulture);
         currentActionSpeed = 0.8f * actionSpeedRate;
 
-        float bulletP1X = float.Parse(dataArray[INI_BULLET_1_P_X]);
-        float bulletP1Y = float.Parse(dataArray[INI_BULLET_1_P_Y]);
-        float bulletP1Z = float.Parse(dataArray[INI_BULLET_1_P_Z]);
+        float bulletP1X = float.Parse(dataArray[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+        float bulletP1Y = float.Parse(dataArray[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+        float bulletP1Z = float.Parse(dataArray[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
         bulletCreateVec1 = new Vector3(bulletP1X, bulletP1Y, bulletP1Z);
 
-        float bulletP2X = float.Parse(dataArray[INI_BULLET_2_P_X]);
-        float bulletP2Y = float.Parse(dataArray[INI_BULLET_2_P_Y]);
-        float bulletP2Z = float.Parse(dataArray[INI_BULLET_2_P_Z]);
+        float bulletP2X = float.Parse(dataArray[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+        float bulletP2Y = float.Parse(dataArray[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+        float bulletP2Z = float.Parse(dataArray[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
         bulletCreateVec2 = new Vector3(bulletP2X, bulletP2Y, bulletP2Z);
 
 
