@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 public class enemy130LogicC : MonoBehaviour
 {
 	public const int ownFiveElement = 2;
@@ -510,24 +511,24 @@ public class enemy130LogicC : MonoBehaviour
 	{
 		string iniConfig = GameEnemyIniManager.Static.getLevelEnemy("b130",level);
 		string[] iniAttr = iniConfig.Split(',');
-		totalHp = float.Parse(iniAttr[INI_HP]);
+		totalHp = float.Parse(iniAttr[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 		
-		attackValue1 = float.Parse(iniAttr[INI_ATTACK_1]);
-		attackValue2 = float.Parse(iniAttr[INI_ATTACK_2]);
-		bodyAngleX = float.Parse(iniAttr[INI_BODY_ANGLE_X]);
-		restRotateSpeed = float.Parse(iniAttr[INI_REST_ROTATE_SPEED]);
-		actionSpeedRate = float.Parse(iniAttr[INI_ACTION_RATE]);
+		attackValue1 = float.Parse(iniAttr[INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2 = float.Parse(iniAttr[INI_ATTACK_2], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(iniAttr[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(iniAttr[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		actionSpeedRate = float.Parse(iniAttr[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed = 0.8f * actionSpeedRate;		
 		
-		float tempX = float.Parse(iniAttr[INI_BULLET_1_P_X]);
-		float tempY = float.Parse(iniAttr[INI_BULLET_1_P_Y]);
-		float tempZ = float.Parse(iniAttr[INI_BULLET_1_P_Z]);
+		float tempX = float.Parse(iniAttr[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float tempY = float.Parse(iniAttr[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float tempZ = float.Parse(iniAttr[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(tempX,tempY,tempZ);
 				
-		tempX = float.Parse(iniAttr[INI_BULLET_2_P_X]);
-		tempY = float.Parse(iniAttr[INI_BULLET_2_P_Y]);
-		tempZ = float.Parse(iniAttr[INI_BULLET_2_P_Z]);		
+		tempX = float.Parse(iniAttr[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		tempY = float.Parse(iniAttr[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		tempZ = float.Parse(iniAttr[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);		
 		bulletCreateVec2 = new Vector3(tempX,tempY,tempZ);
 		//===create own bullet index===		
 		int bulletTotalStage1 = int.Parse(iniAttr[INI_BULLET_1_TOTAL]);
