@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 public class enemy050LogicC : MonoBehaviour
 {
@@ -409,22 +410,22 @@ public class enemy050LogicC : MonoBehaviour
 	public void loadLevelIni(int level){
 		string t1 = GameEnemyIniManager.Static.getLevelEnemy("b050", level);
 		string[] t2 = t1.Split(',');
-		totalHp = float.Parse(t2[INI_HP]);
+		totalHp = float.Parse(t2[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse(t2[INI_ATTACK_1]);
-		attackValue2 = float.Parse(t2[INI_ATTACK_2]);
-		bodyAngleX = float.Parse(t2[INI_BODY_ANGLE_X]);
-		restRotateSpeed = float.Parse(t2[INI_REST_ROTATE_SPEED]);
-		actionSpeedRate = float.Parse(t2[INI_ACTION_RATE]);
+		attackValue1 = float.Parse(t2[INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2 = float.Parse(t2[INI_ATTACK_2], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(t2[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(t2[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		actionSpeedRate = float.Parse(t2[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed = 0.8f * actionSpeedRate;
 		
-		float t3 = float.Parse(t2[INI_BULLET_1_P_X]);
-		float t4 = float.Parse(t2[INI_BULLET_1_P_Y]);
-		float t5 = float.Parse(t2[INI_BULLET_1_P_Z]);
+		float t3 = float.Parse(t2[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float t4 = float.Parse(t2[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float t5 = float.Parse(t2[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(t3,t4,t5);
-		float t6 = float.Parse(t2[INI_BULLET_2_P_X]);
-		float t7 = float.Parse(t2[INI_BULLET_2_P_Y]);
-		float t8 = float.Parse(t2[INI_BULLET_2_P_Z]);
+		float t6 = float.Parse(t2[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float t7 = float.Parse(t2[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float t8 = float.Parse(t2[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec2 = new Vector3(t6,t7,t8);
 		int t9 = int.Parse(t2[INI_BULLET_1_TOTAL]);
 		int t10 = int.Parse(t2[INI_BULLET_2_TOTAL]);
