@@ -591,6 +591,9 @@ public class newHero11Logic : MonoBehaviour {
 		if (playerCurrentState == STATE_AUTO_JUMP) {
 			return;
 		}
+		if (playerCurrentState == STATE_SP_ACTION) {
+			return;
+		}
 		if(playerManagerScript.Static.getIsAutoControl()){
 			if(judgePlayerIsManualState()){
 				toStateAutoWalkForwardNotAttack ();
