@@ -160,7 +160,7 @@ public class GetInfoManager : MonoBehaviour {
 
 
 
-		if(currentState == STATE_HIDE || currentState == STATE_NULL){
+		if(currentState == STATE_HIDE || currentState == STATE_NULL || currentState == STATE_ROLL_END){
 			this.ownWidget.alpha = 1;
 			this.toStateWaitJudge ();
 		}
