@@ -297,7 +297,7 @@ public class GamePanelMain : MonoBehaviour
             }
             else if (needAddNum < -maxNum)
             {
-                speed = needAddNum + maxNum;
+                speed = -needAddNum - maxNum;
             }
 
             if (needAddNum > 0)
@@ -336,7 +336,7 @@ public class GamePanelMain : MonoBehaviour
             }
             else if (needAddNum < -maxNum)
             {
-                speed = needAddNum + maxNum;
+                speed = -needAddNum - maxNum;
             }
             if (needAddNum > 0)
             {
@@ -375,7 +375,7 @@ public class GamePanelMain : MonoBehaviour
             }
             else if (needAddNum < -maxNum)
             {
-                speed = needAddNum + maxNum;
+                speed = -needAddNum - maxNum;
             }
             if (needAddNum > 0)
             {
@@ -414,7 +414,7 @@ public class GamePanelMain : MonoBehaviour
             }
             else if (needAddNum < -maxNum)
             {
-                speed = needAddNum + maxNum;
+                speed = -needAddNum - maxNum;
             }
             if (needAddNum > 0)
             {
@@ -452,7 +452,7 @@ public class GamePanelMain : MonoBehaviour
             }
             else if (needAddNum < -maxNum)
             {
-                speed = needAddNum + maxNum;
+                speed = -needAddNum - maxNum;
             }
             if (needAddNum > 0)
             {
