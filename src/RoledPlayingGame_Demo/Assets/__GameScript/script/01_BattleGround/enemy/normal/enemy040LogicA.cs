@@ -464,7 +464,6 @@ public class enemy040LogicA : MonoBehaviour {
 		}
 		//killEnemy
 		playerManagerScript.Static.receiveMessagePlayerKilledNormalEnemy(heroId,transform.position);
-		GameEffectCreator.Static.toCreateEnemyDeadAni(transform.position,1,ownTextureMaterial.mainTexture);
 		if (bulletCreater1!=null && bulletCreater1.activeSelf) {
 			bulletCreater1.SendMessage("toStateDead");
 		}
