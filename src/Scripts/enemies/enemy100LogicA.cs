@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 
@@ -724,28 +725,28 @@ public class enemy100LogicA : MonoBehaviour {
 
         string[] tempArray = GameEnemyIniManager.Static.getLevelEnemy("e100", level).Split(',');
 
-        totalHp = float.Parse(tempArray[INI_HP]);
+        totalHp = float.Parse(tempArray[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;									//浮点数，生命上限
-        attackValue = float.Parse(tempArray[INI_ATTACK]);
-        attackRandom = float.Parse(tempArray[INI_ATTACK_RANDOM]);
-        waitForLength = float.Parse(tempArray[INI_WAIT_FOR_LENGTH]);
-        bodyAngleX = float.Parse(tempArray[INI_ANGLE_X]);
-        restTime = float.Parse(tempArray[INI_REST_TIME]);
-        moveSpeed = float.Parse(tempArray[INI_MOVE_SPEED]);
-        rotateSpeed = float.Parse(tempArray[INI_ROTATE_SPEED]);
-        restRotateSpeed = float.Parse(tempArray[INI_REST_ROTATE_SPEED]);
-        forceTurnDis = float.Parse(tempArray[INI_FORCE_TURN_DIS]);
-        moveAngleScopeMin = float.Parse(tempArray[INI_MOVE_ANGLE_MIN]);								//浮点数，面对玩家，最大移动角度范围
-        moveAngleScopeMax = float.Parse(tempArray[INI_MOVE_ANGLE_MAX]);								//浮点数，背对玩家，最大移动角度范围
-        ani_moveSpeed = float.Parse(tempArray[INI_ANI_MOVE_SPEED]);
-        ani_idleSpeed = float.Parse(tempArray[INI_ANI_IDLE_SPEED]);
-        ani_attackSpeed = float.Parse(tempArray[INI_ANI_ATTACK_SPEED]);
+        attackValue = float.Parse(tempArray[INI_ATTACK], CultureInfo.InvariantCulture);
+        attackRandom = float.Parse(tempArray[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+        waitForLength = float.Parse(tempArray[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+        bodyAngleX = float.Parse(tempArray[INI_ANGLE_X], CultureInfo.InvariantCulture);
+        restTime = float.Parse(tempArray[INI_REST_TIME], CultureInfo.InvariantCulture);
+        moveSpeed = float.Parse(tempArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        rotateSpeed = float.Parse(tempArray[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        restRotateSpeed = float.Parse(tempArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        forceTurnDis = float.Parse(tempArray[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+        moveAngleScopeMin = float.Parse(tempArray[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);								//浮点数，面对玩家，最大移动角度范围
+        moveAngleScopeMax = float.Parse(tempArray[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);								//浮点数，背对玩家，最大移动角度范围
+        ani_moveSpeed = float.Parse(tempArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        ani_idleSpeed = float.Parse(tempArray[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+        ani_attackSpeed = float.Parse(tempArray[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 
 
 
-        float temp1_1_1 = float.Parse(tempArray[INI_BULLET_POSITION_X]);
-        float temp1_1_2 = float.Parse(tempArray[INI_BULLET_POSITION_Y]);
-        float temp1_1_3 = float.Parse(tempArray[INI_BULLET_POSITION_Z]);
+        float temp1_1_1 = float.Parse(tempArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+        float temp1_1_2 = float.Parse(tempArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+        float temp1_1_3 = float.Parse(tempArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
         bulletCreateVec1 = new Vector3(temp1_1_1, temp1_1_2, temp1_1_3);
 
 
