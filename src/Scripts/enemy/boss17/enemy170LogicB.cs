@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class enemy170LogicB : MonoBehaviour {
@@ -617,27 +618,27 @@ public class enemy170LogicB : MonoBehaviour {
 		char[] charSpilt = {','};
 		string[] enemyIni = ini.Split(charSpilt);
 		
-		totalHp = float.Parse(enemyIni[INI_HP]);
+		totalHp = float.Parse(enemyIni[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 
-		attackValue1 = float.Parse(enemyIni[INI_ATTACK]);
+		attackValue1 = float.Parse(enemyIni[INI_ATTACK], CultureInfo.InvariantCulture);
 
-		standStillSpeed = float.Parse(enemyIni[INI_STAND_STILL_SPEED]);
+		standStillSpeed = float.Parse(enemyIni[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
 		
-		restRotateSpeed = float.Parse(enemyIni[INI_REST_ROTATE_SPEED]);
+		restRotateSpeed = float.Parse(enemyIni[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 		
-		bodyAngleX = float.Parse(enemyIni[INI_BODY_ANGLE_X]);
+		bodyAngleX = float.Parse(enemyIni[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
 
-		moveSpeed = float.Parse(enemyIni[INI_MOVE_SPEED]);
+		moveSpeed = float.Parse(enemyIni[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
 
-		aniMoveSpeed = float.Parse(enemyIni[INI_ANI_MOVE_SPEED]);
+		aniMoveSpeed = float.Parse(enemyIni[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
 
-		roadDis = float.Parse(enemyIni[INI_ROAD_DIS]);
+		roadDis = float.Parse(enemyIni[INI_ROAD_DIS], CultureInfo.InvariantCulture);
 		
 
-		float posX = float.Parse(enemyIni[INI_BULLET_POSITION_X]);
-		float posY = float.Parse(enemyIni[INI_BULLET_POSITION_Y]);
-		float posZ = float.Parse(enemyIni[INI_BULLET_POSITION_Z]);
+		float posX = float.Parse(enemyIni[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float posY = float.Parse(enemyIni[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float posZ = float.Parse(enemyIni[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec1 = new Vector3(posX, posY, posZ);
 		
