@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy021LogicB : MonoBehaviour
 {
@@ -429,18 +430,18 @@ public class enemy021LogicB : MonoBehaviour
     public void loadLevelIni(int level)
     {
         string[] ages = GameEnemyIniManager.Static.getLevelEnemy("s021", level).Split(',');
-        this.totalHp = float.Parse(ages[INI_HP]);
+        this.totalHp = float.Parse(ages[INI_HP], CultureInfo.InvariantCulture);
         this.currentHp = this.totalHp;
-        this.attackValue1 = float.Parse(ages[INI_ATTACK]);
-        this.standStillSpeed =float.Parse(ages[INI_STAND_STILL_SPEED]);
-        this.restRotateSpeed = float.Parse(ages[INI_REST_ROTATE_SPEED]);
-        this.bodyAngleX = float.Parse(ages[INI_BODY_ANGLE_X]);
-        this.moveSpeed = float.Parse(ages[INI_MOVE_SPEED]);
-        this.aniMoveSpeed = float.Parse(ages[INI_ANI_MOVE_SPEED]);
-        this.roadDis = float.Parse(ages[INI_ROAD_DIS]);
-        float bulletPositionx= float.Parse(ages[INI_BULLET_POSITION_X]);
-        float bulletPositiony = float.Parse(ages[INI_BULLET_POSITION_Y]);
-        float bulletPositionz = float.Parse(ages[INI_BULLET_POSITION_Z]);
+        this.attackValue1 = float.Parse(ages[INI_ATTACK], CultureInfo.InvariantCulture);
+        this.standStillSpeed =float.Parse(ages[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+        this.restRotateSpeed = float.Parse(ages[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        this.bodyAngleX = float.Parse(ages[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+        this.moveSpeed = float.Parse(ages[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        this.aniMoveSpeed = float.Parse(ages[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        this.roadDis = float.Parse(ages[INI_ROAD_DIS], CultureInfo.InvariantCulture);
+        float bulletPositionx= float.Parse(ages[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+        float bulletPositiony = float.Parse(ages[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+        float bulletPositionz = float.Parse(ages[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
         this.bulletCreateVec1 =new Vector3(bulletPositionx,bulletPositiony,bulletPositionz);
 
         int bulletTypeCount = int.Parse(ages[INI_BULLET_TYPE_COUNT]);
