@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class enemy021LogicA : MonoBehaviour
 {
@@ -627,27 +628,27 @@ public class enemy021LogicA : MonoBehaviour
         string getS = GameEnemyIniManager.Static.getLevelEnemy("e021", level);
         string[] info = getS.Split(',');
 
-        totalHp = float.Parse(info[INI_HP]);
+        totalHp = float.Parse(info[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;
-        attackValue = float.Parse(info[INI_ATTACK]);
-        attackRandom = float.Parse(info[INI_ATTACK_RANDOM]);
-        waitForLength = float.Parse(info[INI_WAIT_FOR_LENGTH]);
-        bodyAngleX = float.Parse(info[INI_ANGLE_X]);
-        restTime = float.Parse(info[INI_REST_TIME]);
-        moveSpeed = float.Parse(info[INI_MOVE_SPEED]);
-        rotateSpeed = float.Parse(info[INI_ROTATE_SPEED]);
-        restRotateSpeed = float.Parse(info[INI_REST_ROTATE_SPEED]);
-        forceTurnDis = float.Parse(info[INI_FORCE_TURN_DIS]);
-        moveAngleScopeMin = float.Parse(info[INI_MOVE_ANGLE_MIN]);
-        moveAngleScopeMax = float.Parse(info[INI_MOVE_ANGLE_MAX]);
+        attackValue = float.Parse(info[INI_ATTACK], CultureInfo.InvariantCulture);
+        attackRandom = float.Parse(info[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+        waitForLength = float.Parse(info[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+        bodyAngleX = float.Parse(info[INI_ANGLE_X], CultureInfo.InvariantCulture);
+        restTime = float.Parse(info[INI_REST_TIME], CultureInfo.InvariantCulture);
+        moveSpeed = float.Parse(info[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        rotateSpeed = float.Parse(info[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        restRotateSpeed = float.Parse(info[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        forceTurnDis = float.Parse(info[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+        moveAngleScopeMin = float.Parse(info[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+        moveAngleScopeMax = float.Parse(info[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
 
-        ani_moveSpeed = float.Parse(info[INI_ANI_MOVE_SPEED]);
-        ani_idleSpeed = float.Parse(info[INI_ANI_IDLE_SPEED]);
-        ani_attackSpeed = float.Parse(info[INI_ANI_ATTACK_SPEED]);
+        ani_moveSpeed = float.Parse(info[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        ani_idleSpeed = float.Parse(info[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+        ani_attackSpeed = float.Parse(info[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 
-        float px = float.Parse(info[INI_BULLET_POSITION_X]);
-        float py = float.Parse(info[INI_BULLET_POSITION_Y]);
-        float pz = float.Parse(info[INI_BULLET_POSITION_Z]);
+        float px = float.Parse(info[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+        float py = float.Parse(info[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+        float pz = float.Parse(info[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
         bulletCreateVec1 = new Vector3(px, py, pz);
 
         attackPoint1 = transform.GetChild(1);
