@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy110LogicA : MonoBehaviour {
 	private float moveAniEffectMin;
@@ -505,28 +506,28 @@ public class enemy110LogicA : MonoBehaviour {
 		this.ownLevel = level;
 		string indexLevelContent = GameEnemyIniManager.Static.getLevelEnemy ("e110", level);
 		string[] iniValue = indexLevelContent.Split (',');
-		this.totalHp = float.Parse (iniValue [enemy110LogicA.INI_HP]);
+		this.totalHp = float.Parse (iniValue [enemy110LogicA.INI_HP], CultureInfo.InvariantCulture);
 		this.currentHp = this.totalHp;
-		this.attackValue = float.Parse (iniValue [enemy110LogicA.INI_ATTACK]);
-		this.attackRandom = float.Parse (iniValue [enemy110LogicA.INI_ATTACK_RANDOM]);
-		this.waitForLength = float.Parse (iniValue [enemy110LogicA.INI_WAIT_FOR_LENGTH]);
-		this.bodyAngleX = float.Parse (iniValue [enemy110LogicA.INI_ANGLE_X]);
-		this.restTime = float.Parse (iniValue [enemy110LogicA.INI_REST_TIME]);
-		this.moveSpeed = float.Parse (iniValue [enemy110LogicA.INI_MOVE_SPEED]);
-		this.rotateSpeed = float.Parse (iniValue [enemy110LogicA.INI_ROTATE_SPEED]);
-		this.restRotateSpeed = float.Parse (iniValue [enemy110LogicA.INI_REST_ROTATE_SPEED]);
-		this.forceTurnDis = float.Parse (iniValue [enemy110LogicA.INI_FORCE_TURN_DIS]);
+		this.attackValue = float.Parse (iniValue [enemy110LogicA.INI_ATTACK], CultureInfo.InvariantCulture);
+		this.attackRandom = float.Parse (iniValue [enemy110LogicA.INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		this.waitForLength = float.Parse (iniValue [enemy110LogicA.INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+		this.bodyAngleX = float.Parse (iniValue [enemy110LogicA.INI_ANGLE_X], CultureInfo.InvariantCulture);
+		this.restTime = float.Parse (iniValue [enemy110LogicA.INI_REST_TIME], CultureInfo.InvariantCulture);
+		this.moveSpeed = float.Parse (iniValue [enemy110LogicA.INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		this.rotateSpeed = float.Parse (iniValue [enemy110LogicA.INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		this.restRotateSpeed = float.Parse (iniValue [enemy110LogicA.INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		this.forceTurnDis = float.Parse (iniValue [enemy110LogicA.INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
 
-		this.moveAngleScopeMin = float.Parse (iniValue [enemy110LogicA.INI_MOVE_ANGLE_MIN]);
-		this.moveAngleScopeMax = float.Parse (iniValue [enemy110LogicA.INI_MOVE_ANGLE_MAX]);
+		this.moveAngleScopeMin = float.Parse (iniValue [enemy110LogicA.INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		this.moveAngleScopeMax = float.Parse (iniValue [enemy110LogicA.INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
 
-		this.ani_moveSpeed = float.Parse(iniValue [enemy110LogicA.INI_ANI_MOVE_SPEED]);
-		this.ani_idleSpeed = float.Parse(iniValue [enemy110LogicA.INI_ANI_IDLE_SPEED]);
-		this.ani_attackSpeed = float.Parse(iniValue [enemy110LogicA.INI_ANI_ATTACK_SPEED]);
+		this.ani_moveSpeed = float.Parse(iniValue [enemy110LogicA.INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		this.ani_idleSpeed = float.Parse(iniValue [enemy110LogicA.INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		this.ani_attackSpeed = float.Parse(iniValue [enemy110LogicA.INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 
-		float offsetX1 = float.Parse (iniValue [enemy110LogicA.INI_BULLET_POSITION_X]);
-		float offsetY1 = float.Parse (iniValue [enemy110LogicA.INI_BULLET_POSITION_Y]);
-		float offsetZ1 = float.Parse (iniValue [enemy110LogicA.INI_BULLET_POSITION_Z]);
+		float offsetX1 = float.Parse (iniValue [enemy110LogicA.INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float offsetY1 = float.Parse (iniValue [enemy110LogicA.INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float offsetZ1 = float.Parse (iniValue [enemy110LogicA.INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		this.bulletCreateVec1 = new Vector3 (offsetX1, offsetY1, offsetZ1);
 
 		this.attackPoint1 = this.transform.GetChild (1);
