@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class enemy010LogicB : MonoBehaviour {
@@ -657,23 +658,23 @@ public class enemy010LogicB : MonoBehaviour {
 		string iniData = GameEnemyIniManager.Static.getLevelEnemy("s010",level);
 		string[] temArray = iniData.Split(',');
 
-		totalHp = float.Parse(temArray [INI_HP]);
+		totalHp = float.Parse(temArray [INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 
-		attackValue1 = float.Parse (temArray [INI_ATTACK]);
-		standStillSpeed = float.Parse (temArray [INI_STAND_STILL_SPEED]);
+		attackValue1 = float.Parse (temArray [INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed = float.Parse (temArray [INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
 
-		restRotateSpeed = float.Parse (temArray [INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse(temArray [INI_BODY_ANGLE_X]);
+		restRotateSpeed = float.Parse (temArray [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(temArray [INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
 
-		moveSpeed = float.Parse (temArray[INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse (temArray [INI_ANI_MOVE_SPEED]);
-		roadDis = float.Parse (temArray [INI_ROAD_DIS]);
+		moveSpeed = float.Parse (temArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse (temArray [INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis = float.Parse (temArray [INI_ROAD_DIS], CultureInfo.InvariantCulture);
 
 
-		float x1 = float.Parse (temArray [INI_BULLET_POSITION_X]);
-		float y1 = float.Parse (temArray [INI_BULLET_POSITION_Y]);
-		float z1 = float.Parse (temArray [INI_BULLET_POSITION_Z]);
+		float x1 = float.Parse (temArray [INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float y1 = float.Parse (temArray [INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float z1 = float.Parse (temArray [INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 
 		bulletCreateVec1 = new Vector3 (x1, y1, z1);
 
