@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class enemy020LogicB : MonoBehaviour
 {
@@ -453,29 +454,29 @@ public class enemy020LogicB : MonoBehaviour
 	public void loadLevelIni(int level){
 		string[] ss=GameEnemyIniManager.Static.getLevelEnemy("s020",level).Split(new char[]{','});
 
-		totalHp=float.Parse(ss[INI_HP]);
+		totalHp=float.Parse(ss[INI_HP],CultureInfo.InvariantCulture);
 		
 		currentHp=totalHp;
 		
-		attackValue1=float.Parse(ss[INI_ATTACK]);
+		attackValue1=float.Parse(ss[INI_ATTACK],CultureInfo.InvariantCulture);
 
-		standStillSpeed=float.Parse(ss[INI_STAND_STILL_SPEED]);
+		standStillSpeed=float.Parse(ss[INI_STAND_STILL_SPEED],CultureInfo.InvariantCulture);
 		
-		restRotateSpeed=float.Parse(ss[INI_REST_ROTATE_SPEED]);
+		restRotateSpeed=float.Parse(ss[INI_REST_ROTATE_SPEED],CultureInfo.InvariantCulture);
 
-		bodyAngleX=float.Parse(ss[INI_BODY_ANGLE_X]);
+		bodyAngleX=float.Parse(ss[INI_BODY_ANGLE_X],CultureInfo.InvariantCulture);
 
-		moveSpeed=float.Parse(ss[INI_MOVE_SPEED]);
+		moveSpeed=float.Parse(ss[INI_MOVE_SPEED],CultureInfo.InvariantCulture);
 
-		aniMoveSpeed=float.Parse(ss[INI_ANI_MOVE_SPEED]);
+		aniMoveSpeed=float.Parse(ss[INI_ANI_MOVE_SPEED],CultureInfo.InvariantCulture);
 
-		roadDis=float.Parse(ss[INI_ROAD_DIS]);
+		roadDis=float.Parse(ss[INI_ROAD_DIS],CultureInfo.InvariantCulture);
 
-		float temp1=float.Parse(ss[INI_BULLET_POSITION_X]);
+		float temp1=float.Parse(ss[INI_BULLET_POSITION_X],CultureInfo.InvariantCulture);
 
-		float temp2=float.Parse(ss[INI_BULLET_POSITION_Y]);
+		float temp2=float.Parse(ss[INI_BULLET_POSITION_Y],CultureInfo.InvariantCulture);
 
-		float temp3=float.Parse(ss[INI_BULLET_POSITION_Z]);
+		float temp3=float.Parse(ss[INI_BULLET_POSITION_Z],CultureInfo.InvariantCulture);
 
 		bulletCreateVec1=new Vector3(temp1,temp2,temp3);
 		int bulletTypeCount=int.Parse(ss[INI_BULLET_TYPE_COUNT]);
