@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy070LogicB : MonoBehaviour
 {
@@ -547,21 +548,21 @@ public class enemy070LogicB : MonoBehaviour
 	{
 		string[] iniStrTempArray = GameEnemyIniManager.Static.getLevelEnemy ("s070",level).Split (',');
 
-		totalHp = float.Parse (iniStrTempArray [INI_HP]);
+		totalHp = float.Parse (iniStrTempArray [INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 
-		attackValue1 = float.Parse (iniStrTempArray [INI_ATTACK]);
+		attackValue1 = float.Parse (iniStrTempArray [INI_ATTACK], CultureInfo.InvariantCulture);
 
-		standStillSpeed = float.Parse (iniStrTempArray [INI_STAND_STILL_SPEED]);
-		restRotateSpeed = float.Parse (iniStrTempArray [INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse (iniStrTempArray [INI_BODY_ANGLE_X]);
-		moveSpeed = float.Parse (iniStrTempArray [INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse (iniStrTempArray [INI_ANI_MOVE_SPEED]);
-		roadDis = float.Parse (iniStrTempArray [INI_ROAD_DIS]);
+		standStillSpeed = float.Parse (iniStrTempArray [INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse (iniStrTempArray [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse (iniStrTempArray [INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse (iniStrTempArray [INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse (iniStrTempArray [INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis = float.Parse (iniStrTempArray [INI_ROAD_DIS], CultureInfo.InvariantCulture);
 
-		float posX = float.Parse (iniStrTempArray [INI_BULLET_POSITION_X]);
-		float posY = float.Parse (iniStrTempArray [INI_BULLET_POSITION_Y]);
-		float posZ = float.Parse (iniStrTempArray [INI_BULLET_POSITION_Z]);
+		float posX = float.Parse (iniStrTempArray [INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float posY = float.Parse (iniStrTempArray [INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float posZ = float.Parse (iniStrTempArray [INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 
 		bulletCreateVec1 = new Vector3 (posX, posY, posZ);
 
