@@ -69,7 +69,7 @@ public class shopScript : MonoBehaviour {
 			bool  isRight = (Input.mousePosition.x - lastPosition.x) > 0;
 			if(isRight){
 				do_rightSelctRenwu();
-			}else{
+			}else if((Input.mousePosition.x - lastPosition.x) < 0){
 				do_lifetSelctRenwu();
 			}
  			 
@@ -88,7 +88,7 @@ public class shopScript : MonoBehaviour {
 				bool  isRight = (Input.mousePosition.x - lastPosition.x) > 0;
 				if(isRight){
 					do_rightSelctRenwu();
-				}else{
+				}else if((Input.mousePosition.x - lastPosition.x) < 0){
 					do_lifetSelctRenwu();
 				}
  			}
@@ -354,6 +354,7 @@ public class shopScript : MonoBehaviour {
 
 	public void be_renWuScrollViewHeadClick(GameObject buttonTemp){
 		int headID = int.Parse (buttonTemp.name);
+		curheadId = headID;
 		print ("be_renWuScrollViewHeadClick  ID "+headID);
 		float posX=-(headID-1)*750 - 55;
 		nextScrollPos = new Vector3 (posX, -110, 0);
