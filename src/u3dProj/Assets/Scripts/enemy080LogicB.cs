@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 public class enemy080LogicB : MonoBehaviour
@@ -448,18 +449,18 @@ public class enemy080LogicB : MonoBehaviour
 	public void loadLevelIni(int  level)
 	{
 		String[] iniStrArray = GameEnemyIniManager.Static.getLevelEnemy("s080",level).Split(',');
-		totalHp = float.Parse(iniStrArray[INI_HP]);
+		totalHp = float.Parse(iniStrArray[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse(iniStrArray[INI_ATTACK]);
-		standStillSpeed = float.Parse(iniStrArray[INI_STAND_STILL_SPEED]);
-		restRotateSpeed = float.Parse(iniStrArray[INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse(iniStrArray[INI_BODY_ANGLE_X]);
-		moveSpeed = float.Parse(iniStrArray[INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse(iniStrArray[INI_ANI_MOVE_SPEED]);
-		roadDis= float.Parse(iniStrArray[INI_ROAD_DIS]);
-		float bx = float.Parse(iniStrArray[INI_BULLET_POSITION_X]);
-		float by = float.Parse(iniStrArray[INI_BULLET_POSITION_Y]);
-		float bz = float.Parse(iniStrArray[INI_BULLET_POSITION_Z]);
+		attackValue1 = float.Parse(iniStrArray[INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed = float.Parse(iniStrArray[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(iniStrArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(iniStrArray[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse(iniStrArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse(iniStrArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis= float.Parse(iniStrArray[INI_ROAD_DIS], CultureInfo.InvariantCulture);
+		float bx = float.Parse(iniStrArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float by = float.Parse(iniStrArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bz = float.Parse(iniStrArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(bx,by,bz);
 		int bulletTypeCount = int.Parse(iniStrArray[INI_BULLET_TYPE_COUNT]);
 		ownBulletIndexList = new List<int>();
