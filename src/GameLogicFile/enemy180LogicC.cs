@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy180LogicC: MonoBehaviour {
   public const int ownFiveElement= 5;
@@ -557,25 +558,25 @@ public void setHeroId(int valueP) {
         string levelEnemy = GameEnemyIniManager.Static.getLevelEnemy("b180",level);
         string[] iniStr = levelEnemy.Split(new char[]{','});
 
-        totalHp = float.Parse(iniStr[INI_HP]);
+        totalHp = float.Parse(iniStr[INI_HP], CultureInfo.InvariantCulture);
         currentHp = totalHp;
-        attackValue1 = float.Parse(iniStr[INI_ATTACK_1]);
-        attackValue2 = float.Parse(iniStr[INI_ATTACK_2]);
-        bodyAngleX = float.Parse(iniStr[INI_BODY_ANGLE_X]);
+        attackValue1 = float.Parse(iniStr[INI_ATTACK_1], CultureInfo.InvariantCulture);
+        attackValue2 = float.Parse(iniStr[INI_ATTACK_2], CultureInfo.InvariantCulture);
+        bodyAngleX = float.Parse(iniStr[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
         
-        restRotateSpeed = float.Parse(iniStr[INI_REST_ROTATE_SPEED]);
+        restRotateSpeed = float.Parse(iniStr[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 
-        actionSpeedRate = float.Parse(iniStr[INI_ACTION_RATE]);
+        actionSpeedRate = float.Parse(iniStr[INI_ACTION_RATE], CultureInfo.InvariantCulture);
         currentActionSpeed = 0.8f * actionSpeedRate;
  
-        float pX = float.Parse(iniStr[INI_BULLET_1_P_X]);
-        float pY = float.Parse(iniStr[INI_BULLET_1_P_Y]);
-        float pZ = float.Parse(iniStr[INI_BULLET_1_P_Z]);
+        float pX = float.Parse(iniStr[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+        float pY = float.Parse(iniStr[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+        float pZ = float.Parse(iniStr[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
         bulletCreateVec1 = new Vector3(pX,pY,pZ);
 
-        float pX2 = float.Parse(iniStr[INI_BULLET_2_P_X]);
-        float pY2 = float.Parse(iniStr[INI_BULLET_2_P_Y]);
-        float pZ2 = float.Parse(iniStr[INI_BULLET_2_P_Z]);
+        float pX2 = float.Parse(iniStr[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+        float pY2 = float.Parse(iniStr[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+        float pZ2 = float.Parse(iniStr[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
         bulletCreateVec2 = new Vector3(pX2,pY2,pZ2);
         
         int bullet1Total = int.Parse(iniStr[INI_BULLET_1_TOTAL]);

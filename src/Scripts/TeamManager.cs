@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// 小队的逻辑管理相关;在创建RoleHero 之前创建；
@@ -49,7 +50,7 @@ public class TeamManager : MonoBehaviour
     {
 
         int level = int.Parse( strArray[ 0 ] );
-        float needExp = float.Parse(strArray[1]);
+        float needExp = float.Parse(strArray[1], CultureInfo.InvariantCulture);
         TeamLevelUp ele = new TeamLevelUp();
         ele.level = level;
         ele.needExp = needExp;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using LitJson;
+using System.Globalization;
 
 public class GameEnemyCreate : MonoBehaviour
 {
@@ -225,7 +226,7 @@ public class GameEnemyCreate : MonoBehaviour
 		string[] strArray = getScaleList(fileLine);
 		foreach(string str in strArray)
 		{
-			enemyScaleList.Add(float.Parse(str));
+			enemyScaleList.Add(float.Parse(str, CultureInfo.InvariantCulture));
 		}
 	}
 

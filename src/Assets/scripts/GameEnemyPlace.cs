@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class GameEnemyPlace : MonoBehaviour {
 
@@ -84,12 +85,12 @@ public class GameEnemyPlace : MonoBehaviour {
 			{
 				placeInfo.ownType = PlaceInfo.TYPE_NORMAL;
 				placeInfo.normalCreateCount = int.Parse(tempArray[1]);
-				placeInfo.normalCreateLength = float.Parse(tempArray[2]);
+				placeInfo.normalCreateLength = float.Parse(tempArray[2], CultureInfo.InvariantCulture);
 			}
 			else if(type.CompareTo("empty") == 0)
 			{
 				placeInfo.ownType = PlaceInfo.TYPE_EMPTY;
-				placeInfo.emptyLength = float.Parse(tempArray[1]);
+				placeInfo.emptyLength = float.Parse(tempArray[1], CultureInfo.InvariantCulture);
 			}
 			else if(type.CompareTo("smallBoss") == 0)
 			{

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class GameMapController : MonoBehaviour {
 	public static GameMapController Static;
@@ -187,7 +188,7 @@ public class GameMapController : MonoBehaviour {
 	}
 
 	private float getFloat(int line,int index){
-		return float.Parse( this.getString(line,index) );
+		return float.Parse( this.getString(line,index) , CultureInfo.InvariantCulture);
 	}
 	//重组下面是为方便上面方法的处理
 	

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 public class GamePassManager : MonoBehaviour {
@@ -260,7 +261,7 @@ public class GamePassManager : MonoBehaviour {
 		string[] temp = str.Split(new char[]{'#'});
 		
 		int type  	= int.Parse(temp[0]);
-		float value	= float.Parse(temp[1]);
+		float value	= float.Parse(temp[1], CultureInfo.InvariantCulture);
 
 		if(type == DROP_ZUAN_SHI)
 		{			

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class RandomBoxCreator : MonoBehaviour {
 
@@ -99,7 +100,7 @@ public class RandomBoxCreator : MonoBehaviour {
 		int dropType = int.Parse (strArray[0]);
 
 		//掉落数量
-		float dropValue = float.Parse (strArray[1]);
+		float dropValue = float.Parse (strArray[1], CultureInfo.InvariantCulture);
 
 
 		if (dropType == DROP_EMPTY) {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 //战斗场景地图管理器
 public class PkMapManager : MonoBehaviour
@@ -45,7 +46,7 @@ public class PkMapManager : MonoBehaviour
         mapIndex = UnityEngine.Random.Range(mapIndexRandomMin, mapIndexRandomMax + 1);
         string strMap = PkMapCsvReader.Static.getMapStringByIndex(mapIndex);
         string[] allStr = strMap.Split(',');
-        float length = float.Parse(allStr[0]);
+        float length = float.Parse(allStr[0], CultureInfo.InvariantCulture);
         string[] blockStr = allStr[1].Split('#');
         for (int i = 0, len = blockStr.Length; i < len; i++)
         {

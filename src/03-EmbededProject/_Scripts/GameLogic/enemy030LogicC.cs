@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy030LogicC : MonoBehaviour {
 	public const int ownFiveElement=4;//当前元素编号
@@ -477,25 +478,25 @@ public class enemy030LogicC : MonoBehaviour {
 	public void loadLevelIni(int level){
 		string[] attr=GameEnemyIniManager.Static.getLevelEnemy("b030",level).Split(',');
 		
-		totalHp=float.Parse(attr[INI_HP]);
+		totalHp=float.Parse(attr[INI_HP], CultureInfo.InvariantCulture);
 		currentHp=totalHp;
-		attackValue1=float.Parse(attr[INI_ATTACK_1]);
-		attackValue2=float.Parse(attr[INI_ATTACK_2]);
+		attackValue1=float.Parse(attr[INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2=float.Parse(attr[INI_ATTACK_2], CultureInfo.InvariantCulture);
 		
-		bodyAngleX=float.Parse(attr[INI_BODY_ANGLE_X]);
-		restRotateSpeed=float.Parse(attr[INI_REST_ROTATE_SPEED]);
-		actionSpeedRate=float.Parse(attr[INI_ACTION_RATE]);
+		bodyAngleX=float.Parse(attr[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(attr[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		actionSpeedRate=float.Parse(attr[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed=0.8f*actionSpeedRate;
 		
 		//枪从左到右（骷髅侧视）
-		float BULLET_1_X=float.Parse(attr[INI_BULLET_1_P_X]);
-		float BULLET_1_Y=float.Parse(attr[INI_BULLET_1_P_Y]);
-		float BULLET_1_Z=float.Parse(attr[INI_BULLET_1_P_Z]);
+		float BULLET_1_X=float.Parse(attr[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float BULLET_1_Y=float.Parse(attr[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float BULLET_1_Z=float.Parse(attr[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1=new Vector3(BULLET_1_X,BULLET_1_Y,BULLET_1_Z);
 		
-		float BULLET_2_X=float.Parse(attr[INI_BULLET_2_P_X]);
-		float BULLET_2_Y=float.Parse(attr[INI_BULLET_2_P_Y]);
-		float BULLET_2_Z=float.Parse(attr[INI_BULLET_2_P_Z]);
+		float BULLET_2_X=float.Parse(attr[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float BULLET_2_Y=float.Parse(attr[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float BULLET_2_Z=float.Parse(attr[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec2=new Vector3(BULLET_2_X,BULLET_2_Y,BULLET_2_Z);
 		
 		int total1=int.Parse(attr[INI_BULLET_1_TOTAL]);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy210LogicC : MonoBehaviour
 {
@@ -471,22 +472,22 @@ public class enemy210LogicC : MonoBehaviour
 	public void loadLevelIni(int level){		
 		string tIni=GameEnemyIniManager.Static.getLevelEnemy("b210",level);
 		string[] tIniArray=tIni.Split(new char[]{','});
-		totalHp=float.Parse(tIniArray[INI_HP]);
+		totalHp=float.Parse(tIniArray[INI_HP], CultureInfo.InvariantCulture);
 		currentHp=totalHp;	
-		attackValue1=float.Parse(tIniArray[INI_ATTACK_1]);		
-		attackValue2=float.Parse(tIniArray[INI_ATTACK_2]);		
-		bodyAngleX=float.Parse(tIniArray[INI_BODY_ANGLE_X]);
-		restRotateSpeed=float.Parse(tIniArray[INI_REST_ROTATE_SPEED]);
-		actionSpeedRate=float.Parse(tIniArray[INI_ACTION_RATE]);
+		attackValue1=float.Parse(tIniArray[INI_ATTACK_1], CultureInfo.InvariantCulture);		
+		attackValue2=float.Parse(tIniArray[INI_ATTACK_2], CultureInfo.InvariantCulture);		
+		bodyAngleX=float.Parse(tIniArray[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(tIniArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		actionSpeedRate=float.Parse(tIniArray[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed=0.8f*actionSpeedRate;
-		float tX=float.Parse(tIniArray[INI_BULLET_1_P_X]);
-		float tY=float.Parse(tIniArray[INI_BULLET_1_P_Y]);
-		float tZ=float.Parse(tIniArray[INI_BULLET_1_P_Z]);
+		float tX=float.Parse(tIniArray[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float tY=float.Parse(tIniArray[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float tZ=float.Parse(tIniArray[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1=new Vector3(tX,tY,tZ);
 		
-		float tX2=float.Parse(tIniArray[INI_BULLET_2_P_X]);
-		float tY2=float.Parse(tIniArray[INI_BULLET_2_P_Y]);
-		float tZ2=float.Parse(tIniArray[INI_BULLET_2_P_Z]);
+		float tX2=float.Parse(tIniArray[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float tY2=float.Parse(tIniArray[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float tZ2=float.Parse(tIniArray[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec2=new Vector3(tX2,tY2,tZ2);
 		
 		int tTotal1=int.Parse(tIniArray[INI_BULLET_1_TOTAL]);	

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy140LogicC : MonoBehaviour
 {
@@ -539,25 +540,25 @@ public class enemy140LogicC : MonoBehaviour
 	public void loadLevelIni(int level)
 	{
 		string[] strAry = GameEnemyIniManager.Static.getLevelEnemy("b140", level).Split(',');
-		totalHp = float.Parse(strAry[INI_HP]);
+		totalHp = float.Parse(strAry[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 		
-		attackValue1 = float.Parse(strAry[INI_ATTACK_1]);
-		attackValue2 = float.Parse(strAry[INI_ATTACK_2]);
+		attackValue1 = float.Parse(strAry[INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2 = float.Parse(strAry[INI_ATTACK_2], CultureInfo.InvariantCulture);
 
-		bodyAngleX = float.Parse(strAry[INI_BODY_ANGLE_X]);
-		restRotateSpeed = float.Parse(strAry[INI_REST_ROTATE_SPEED]);
-		actionSpeedRate = float.Parse(strAry[INI_ACTION_RATE]);
+		bodyAngleX = float.Parse(strAry[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(strAry[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		actionSpeedRate = float.Parse(strAry[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed = 0.8f * actionSpeedRate;
 
-		float bullet_1_p_x = float.Parse(strAry[INI_BULLET_1_P_X]);
-		float bullet_1_p_y = float.Parse(strAry[INI_BULLET_1_P_Y]);
-		float bullet_1_p_z = float.Parse(strAry[INI_BULLET_1_P_Z]);
+		float bullet_1_p_x = float.Parse(strAry[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float bullet_1_p_y = float.Parse(strAry[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float bullet_1_p_z = float.Parse(strAry[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(bullet_1_p_x, bullet_1_p_y, bullet_1_p_z);
 
-		float bullet_2_p_x = float.Parse(strAry[INI_BULLET_2_P_X]);
-		float bullet_2_p_y = float.Parse(strAry[INI_BULLET_2_P_Y]);
-		float bullet_2_p_z = float.Parse(strAry[INI_BULLET_2_P_Z]);
+		float bullet_2_p_x = float.Parse(strAry[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float bullet_2_p_y = float.Parse(strAry[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float bullet_2_p_z = float.Parse(strAry[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec2 = new Vector3(bullet_2_p_x, bullet_2_p_y, bullet_2_p_z);
 
 		int totalBulletCount1 = int.Parse(strAry[INI_BULLET_1_TOTAL]);

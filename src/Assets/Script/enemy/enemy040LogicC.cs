@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 public class enemy040LogicC : MonoBehaviour
 {
@@ -599,31 +600,31 @@ public class enemy040LogicC : MonoBehaviour
 	{
 		string [] iniInfos=GameEnemyIniManager.Static.getLevelEnemy("b040",level).Split(new char[]{','});
 
-		totalHp=float.Parse(iniInfos[INI_HP]);
+		totalHp=float.Parse(iniInfos[INI_HP], CultureInfo.InvariantCulture);
 		currentHp=totalHp;
 
-		attackValue1=float.Parse(iniInfos[INI_ATTACK_1]);
+		attackValue1=float.Parse(iniInfos[INI_ATTACK_1], CultureInfo.InvariantCulture);
 
-		attackValue2=float.Parse(iniInfos[INI_ATTACK_2]);
+		attackValue2=float.Parse(iniInfos[INI_ATTACK_2], CultureInfo.InvariantCulture);
 		
-		bodyAngleX=float.Parse(iniInfos[INI_BODY_ANGLE_X]);
+		bodyAngleX=float.Parse(iniInfos[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
 
-		restRotateSpeed=float.Parse(iniInfos[INI_REST_ROTATE_SPEED]);
+		restRotateSpeed=float.Parse(iniInfos[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 
-		actionSpeedRate=float.Parse(iniInfos[INI_ACTION_RATE]);
+		actionSpeedRate=float.Parse(iniInfos[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 
 		currentActionSpeed=0.8f*actionSpeedRate;
 
 
-		float bulletPX1=float.Parse(iniInfos[INI_BULLET_1_P_X]);
-		float bulletPY1=float.Parse(iniInfos[INI_BULLET_1_P_Y]);
-		float bulletPZ1=float.Parse(iniInfos[INI_BULLET_1_P_Z]);
+		float bulletPX1=float.Parse(iniInfos[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float bulletPY1=float.Parse(iniInfos[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float bulletPZ1=float.Parse(iniInfos[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 
 		bulletCreateVec1=new Vector3(bulletPX1,bulletPY1,bulletPZ1);
 
-		float bulletPX2=float.Parse(iniInfos[INI_BULLET_2_P_X]);
-		float bulletPY2=float.Parse(iniInfos[INI_BULLET_2_P_Y]);
-		float bulletPZ2=float.Parse(iniInfos[INI_BULLET_2_P_Z]);
+		float bulletPX2=float.Parse(iniInfos[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float bulletPY2=float.Parse(iniInfos[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float bulletPZ2=float.Parse(iniInfos[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec2=new Vector3(bulletPX2,bulletPY2,bulletPZ2);
 

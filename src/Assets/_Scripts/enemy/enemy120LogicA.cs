@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy120LogicA : MonoBehaviour {
 
@@ -658,27 +659,27 @@ public class enemy120LogicA : MonoBehaviour {
 		string iniStr = GameEnemyIniManager.Static.getLevelEnemy("e120",level);
 		string []iniArr = iniStr.Split(',');
 		
-		totalHp = float.Parse(iniArr[INI_HP]);
+		totalHp = float.Parse(iniArr[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 		
-		attackValue = float.Parse(iniArr[INI_ATTACK]);
-		attackRandom = float.Parse(iniArr[INI_ATTACK_RANDOM]);
-		waitForLength = float.Parse(iniArr[INI_WAIT_FOR_LENGTH]);
-		bodyAngleX = float.Parse(iniArr[INI_ANGLE_X]);
-		restTime = float.Parse(iniArr[INI_REST_TIME]);
-		moveSpeed = float.Parse(iniArr[INI_MOVE_SPEED]);
-		rotateSpeed = float.Parse(iniArr[INI_ROTATE_SPEED]);
-		restRotateSpeed = float.Parse(iniArr[INI_REST_ROTATE_SPEED]);
-		forceTurnDis = float.Parse(iniArr[INI_FORCE_TURN_DIS]);
-		moveAngleScopeMin = float.Parse(iniArr[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax = float.Parse(iniArr[INI_MOVE_ANGLE_MAX]);
-		ani_moveSpeed = float.Parse(iniArr[INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed = float.Parse(iniArr[INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed = float.Parse(iniArr[INI_ANI_ATTACK_SPEED]);
+		attackValue = float.Parse(iniArr[INI_ATTACK], CultureInfo.InvariantCulture);
+		attackRandom = float.Parse(iniArr[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		waitForLength = float.Parse(iniArr[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(iniArr[INI_ANGLE_X], CultureInfo.InvariantCulture);
+		restTime = float.Parse(iniArr[INI_REST_TIME], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse(iniArr[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		rotateSpeed = float.Parse(iniArr[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(iniArr[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		forceTurnDis = float.Parse(iniArr[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+		moveAngleScopeMin = float.Parse(iniArr[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		moveAngleScopeMax = float.Parse(iniArr[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
+		ani_moveSpeed = float.Parse(iniArr[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		ani_idleSpeed = float.Parse(iniArr[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		ani_attackSpeed = float.Parse(iniArr[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 		
-		float bulletCreatePositionX = float.Parse(iniArr[INI_BULLET_POSITION_X]);
-		float bulletCreatePositionY = float.Parse(iniArr[INI_BULLET_POSITION_Y]);
-		float bulletCreatePositionZ = float.Parse(iniArr[INI_BULLET_POSITION_Z]);
+		float bulletCreatePositionX = float.Parse(iniArr[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletCreatePositionY = float.Parse(iniArr[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletCreatePositionZ = float.Parse(iniArr[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(bulletCreatePositionX,bulletCreatePositionY,bulletCreatePositionZ);
 
 		attackPoint1 = this.transform.GetChild(1);

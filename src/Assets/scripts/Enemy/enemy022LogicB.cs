@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy022LogicB : MonoBehaviour {
 
@@ -415,19 +416,19 @@ public class enemy022LogicB : MonoBehaviour {
 	/// </summary>
 	public void loadLevelIni(int level){
 		string[] enemyData = GameEnemyIniManager.Static.getLevelEnemy ("s022",level).Split(',');
-		totalHp = float.Parse (enemyData [INI_HP]);
+		totalHp = float.Parse (enemyData [INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse (enemyData [INI_ATTACK]);
-		standStillSpeed = float.Parse (enemyData [INI_STAND_STILL_SPEED]);
-		restRotateSpeed = float.Parse (enemyData [INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse (enemyData [INI_BODY_ANGLE_X]);
-		moveSpeed = float.Parse (enemyData [INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse (enemyData [INI_ANI_MOVE_SPEED]);
-		roadDis = float.Parse (enemyData [INI_ROAD_DIS]);
+		attackValue1 = float.Parse (enemyData [INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed = float.Parse (enemyData [INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse (enemyData [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse (enemyData [INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse (enemyData [INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse (enemyData [INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis = float.Parse (enemyData [INI_ROAD_DIS], CultureInfo.InvariantCulture);
 
-		float tmpPositionX = float.Parse (enemyData [INI_BULLET_POSITION_X]);
-		float tmpPositionY = float.Parse (enemyData [INI_BULLET_POSITION_Y]);
-		float tmpPositionZ = float.Parse (enemyData [INI_BULLET_POSITION_Z]);
+		float tmpPositionX = float.Parse (enemyData [INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float tmpPositionY = float.Parse (enemyData [INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float tmpPositionZ = float.Parse (enemyData [INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3 (tmpPositionX,tmpPositionY,tmpPositionZ);
 		int bulletCount = int.Parse (enemyData [INI_BULLET_TYPE_COUNT]);
 		ownBulletIndexList = new List<int> ();

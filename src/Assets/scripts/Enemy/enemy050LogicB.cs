@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 public class enemy050LogicB : MonoBehaviour
 {
@@ -680,19 +681,19 @@ public class enemy050LogicB : MonoBehaviour
         iniArray = iniStr.Split(','); //返回的是一个根据逗号分割的string数组
 
         //配置转换
-        this.totalHp = float.Parse(iniArray[INI_HP]);
+        this.totalHp = float.Parse(iniArray[INI_HP], CultureInfo.InvariantCulture);
         this.currentHp = this.totalHp;
-        this.attackValue1 = float.Parse(iniArray[INI_ATTACK]);
-        this.standStillSpeed = float.Parse(iniArray[INI_STAND_STILL_SPEED]);
-        this.restRotateSpeed = float.Parse(iniArray[INI_REST_ROTATE_SPEED]);
-        this.bodyAngleX = float.Parse(iniArray[INI_BODY_ANGLE_X]);
-        this.moveSpeed = float.Parse(iniArray[INI_MOVE_SPEED]);
-        this.aniMoveSpeed = float.Parse(iniArray[INI_ANI_MOVE_SPEED]);
-        this.roadDis = float.Parse(iniArray[INI_ROAD_DIS]);
+        this.attackValue1 = float.Parse(iniArray[INI_ATTACK], CultureInfo.InvariantCulture);
+        this.standStillSpeed = float.Parse(iniArray[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+        this.restRotateSpeed = float.Parse(iniArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+        this.bodyAngleX = float.Parse(iniArray[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+        this.moveSpeed = float.Parse(iniArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        this.aniMoveSpeed = float.Parse(iniArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+        this.roadDis = float.Parse(iniArray[INI_ROAD_DIS], CultureInfo.InvariantCulture);
 
-        float bulletCreateX = float.Parse(iniArray[INI_BULLET_POSITION_X]);
-        float bulletCreateY = float.Parse(iniArray[INI_BULLET_POSITION_Y]);
-        float bulletCreateZ = float.Parse(iniArray[INI_BULLET_POSITION_Z]);
+        float bulletCreateX = float.Parse(iniArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+        float bulletCreateY = float.Parse(iniArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+        float bulletCreateZ = float.Parse(iniArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
         this.bulletCreateVec1 = new Vector3(bulletCreateX, bulletCreateY, bulletCreateZ);
 
         int bulletTypeCount = int.Parse(iniArray[INI_BULLET_TYPE_COUNT]);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Boss022的逻辑类.
@@ -836,27 +837,27 @@ public class enemy022LogicC : MonoBehaviour
 			
 			string [] str = GameEnemyIniManager.Static.getLevelEnemy("b022",level).Split(new char[]{','});
 
-            totalHp = float.Parse(str[INI_HP]);
+            totalHp = float.Parse(str[INI_HP], CultureInfo.InvariantCulture);
             currentHp = totalHp;
 
-            attackValue1 = float.Parse(str[INI_ATTACK_1]);
-            attackValue2 = float.Parse(str[INI_ATTACK_2]);
+            attackValue1 = float.Parse(str[INI_ATTACK_1], CultureInfo.InvariantCulture);
+            attackValue2 = float.Parse(str[INI_ATTACK_2], CultureInfo.InvariantCulture);
 
-            bodyAngleX = float.Parse(str[INI_BODY_ANGLE_X]);
+            bodyAngleX = float.Parse(str[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
 
-            restRotateSpeed = float.Parse(str[INI_REST_ROTATE_SPEED]);
+            restRotateSpeed = float.Parse(str[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 
-			actionSpeedRate = float.Parse(str[INI_ACTION_RATE]);
+			actionSpeedRate = float.Parse(str[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 			currentActionSpeed = 0.8f * actionSpeedRate;
 
-            float bullet1PositionX = float.Parse(str[INI_BULLET_1_P_X]);
-            float bullet1PositionY = float.Parse(str[INI_BULLET_1_P_Y]);
-            float bullet1PositionZ = float.Parse(str[INI_BULLET_1_P_Z]);
+            float bullet1PositionX = float.Parse(str[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+            float bullet1PositionY = float.Parse(str[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+            float bullet1PositionZ = float.Parse(str[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
             bulletCreateVec1 = new Vector3(bullet1PositionX,bullet1PositionY,bullet1PositionZ);
 
-            float bullet2PositionX = float.Parse(str[INI_BULLET_2_P_X]);
-            float bullet2PositionY = float.Parse(str[INI_BULLET_2_P_Y]);
-            float bullet2PositionZ = float.Parse(str[INI_BULLET_2_P_Z]);
+            float bullet2PositionX = float.Parse(str[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+            float bullet2PositionY = float.Parse(str[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+            float bullet2PositionZ = float.Parse(str[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 			bulletCreateVec2 = new Vector3(bullet2PositionX,bullet2PositionY,bullet2PositionZ);
 
             int bulletTotal1 = int.Parse(str[INI_BULLET_1_TOTAL]);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy090LogicA : MonoBehaviour
 {
@@ -573,40 +574,40 @@ public class enemy090LogicA : MonoBehaviour
 
 		string[] recordArray=iniRecord.Split(',');
 
-		totalHp=float.Parse(recordArray[INI_HP]);
+		totalHp=float.Parse(recordArray[INI_HP], CultureInfo.InvariantCulture);
 		currentHp=totalHp;
-		attackValue=float.Parse(recordArray[INI_ATTACK]);
+		attackValue=float.Parse(recordArray[INI_ATTACK], CultureInfo.InvariantCulture);
 		
-		attackRandom=float.Parse(recordArray[INI_ATTACK_RANDOM]);
+		attackRandom=float.Parse(recordArray[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
 	
-		waitForLength=float.Parse(recordArray[INI_WAIT_FOR_LENGTH]);
+		waitForLength=float.Parse(recordArray[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
 		
-		bodyAngleX=float.Parse(recordArray[INI_ANGLE_X]);
+		bodyAngleX=float.Parse(recordArray[INI_ANGLE_X], CultureInfo.InvariantCulture);
 		
-		restTime=float.Parse(recordArray[INI_REST_TIME]);
+		restTime=float.Parse(recordArray[INI_REST_TIME], CultureInfo.InvariantCulture);
 		
-		moveSpeed=float.Parse(recordArray[INI_MOVE_SPEED]);
+		moveSpeed=float.Parse(recordArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
 		
-		rotateSpeed=float.Parse(recordArray[INI_ROTATE_SPEED]);
+		rotateSpeed=float.Parse(recordArray[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
 		
-		restRotateSpeed=float.Parse(recordArray[INI_REST_ROTATE_SPEED]);
+		restRotateSpeed=float.Parse(recordArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 		
-		forceTurnDis=float.Parse(recordArray[INI_FORCE_TURN_DIS]);
+		forceTurnDis=float.Parse(recordArray[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
 		
-		moveAngleScopeMin=float.Parse(recordArray[INI_MOVE_ANGLE_MIN]);
+		moveAngleScopeMin=float.Parse(recordArray[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
 		
-		moveAngleScopeMax=float.Parse(recordArray[INI_MOVE_ANGLE_MAX]);
+		moveAngleScopeMax=float.Parse(recordArray[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
 		
-		ani_moveSpeed=float.Parse(recordArray[INI_ANI_MOVE_SPEED]);
+		ani_moveSpeed=float.Parse(recordArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
 		
-		ani_idleSpeed=float.Parse(recordArray[INI_ANI_IDLE_SPEED]);
+		ani_idleSpeed=float.Parse(recordArray[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
 		
-		ani_attackSpeed=float.Parse(recordArray[INI_ANI_ATTACK_SPEED]);
+		ani_attackSpeed=float.Parse(recordArray[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 		
 		
-		float bpX=float.Parse(recordArray[INI_BULLET_POSITION_X]);
-		float bpY=float.Parse(recordArray[INI_BULLET_POSITION_Y]);
-		float bpZ=float.Parse(recordArray[INI_BULLET_POSITION_Z]);
+		float bpX=float.Parse(recordArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bpY=float.Parse(recordArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bpZ=float.Parse(recordArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1=new Vector3(bpX,bpY,bpZ);
 	
 		attackPoint1=this.transform.GetChild(1);

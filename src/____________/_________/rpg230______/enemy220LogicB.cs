@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy220LogicB : MonoBehaviour {
 
@@ -586,20 +587,20 @@ public class enemy220LogicB : MonoBehaviour {
 		string [] arrayFabao = GameEnemyIniManager.Static.getLevelEnemy ("s220", level).Split (',');
 
 
-		totalHp = float.Parse (arrayFabao [INI_HP]);
+		totalHp = float.Parse (arrayFabao [INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse (arrayFabao [INI_ATTACK]);
-		standStillSpeed = float.Parse (arrayFabao [INI_STAND_STILL_SPEED]);
-		restRotateSpeed = float.Parse (arrayFabao [INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse (arrayFabao [INI_BODY_ANGLE_X]);
-		moveSpeed = float.Parse (arrayFabao [INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse (arrayFabao [INI_ANI_MOVE_SPEED]);
-		roadDis = float.Parse (arrayFabao [INI_ROAD_DIS]);
+		attackValue1 = float.Parse (arrayFabao [INI_ATTACK], CultureInfo.InvariantCulture);
+		standStillSpeed = float.Parse (arrayFabao [INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse (arrayFabao [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse (arrayFabao [INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse (arrayFabao [INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse (arrayFabao [INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		roadDis = float.Parse (arrayFabao [INI_ROAD_DIS], CultureInfo.InvariantCulture);
 
 		//创建子弹位置
-		float createPosX = float.Parse (arrayFabao [INI_BULLET_POSITION_X]);
-		float createPosY = float.Parse (arrayFabao [INI_BULLET_POSITION_Y]);
-		float createPosZ = float.Parse (arrayFabao [INI_BULLET_POSITION_Z]);
+		float createPosX = float.Parse (arrayFabao [INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float createPosY = float.Parse (arrayFabao [INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float createPosZ = float.Parse (arrayFabao [INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(createPosX, createPosY, createPosZ);
 
 		

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy120LogicC : MonoBehaviour {
 
@@ -360,29 +361,29 @@ public class enemy120LogicC : MonoBehaviour {
 
 		string[] levels = levelIni.Split (',');
 
-		this.totalHp = float.Parse (levels [INI_HP]);
+		this.totalHp = float.Parse (levels [INI_HP], CultureInfo.InvariantCulture);
 		this.currentHp = totalHp;
 
-		this.attackValue1 = float.Parse(levels[INI_ATTACK_1]);
+		this.attackValue1 = float.Parse(levels[INI_ATTACK_1], CultureInfo.InvariantCulture);
 
-		this.attackValue2 = float.Parse(levels[INI_ATTACK_2]);
+		this.attackValue2 = float.Parse(levels[INI_ATTACK_2], CultureInfo.InvariantCulture);
 
-		this.bodyAngleX = float.Parse(levels[INI_BODY_ANGLE_X]);
+		this.bodyAngleX = float.Parse(levels[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
 
-		this.restRotateSpeed 				= float.Parse(levels[4]);
+		this.restRotateSpeed 				= float.Parse(levels[4], CultureInfo.InvariantCulture);
 
-		this.actionSpeedRate = float.Parse(levels[INI_ACTION_RATE]); //-通用
+		this.actionSpeedRate = float.Parse(levels[INI_ACTION_RATE], CultureInfo.InvariantCulture); //-通用
 		this.currentActionSpeed = 0.8f * actionSpeedRate;
 		
-		float attackPointVec1X 				= float.Parse(levels[6]);
-		float attackPointVec1Y 				= float.Parse(levels[7]);
-		float attackPointVec1Z 				= float.Parse(levels[8]);
+		float attackPointVec1X 				= float.Parse(levels[6], CultureInfo.InvariantCulture);
+		float attackPointVec1Y 				= float.Parse(levels[7], CultureInfo.InvariantCulture);
+		float attackPointVec1Z 				= float.Parse(levels[8], CultureInfo.InvariantCulture);
 		
 		this.bulletCreateVec1 				= new Vector3(attackPointVec1X,attackPointVec1Y,attackPointVec1Z);
 		
-		float attackPointVec2X 				= float.Parse(levels[INI_BULLET_2_P_X]);
-		float attackPointVec2Y 				= float.Parse(levels[INI_BULLET_2_P_Y]);
-		float attackPointVec2Z 				= float.Parse(levels[INI_BULLET_2_P_Z]);
+		float attackPointVec2X 				= float.Parse(levels[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float attackPointVec2Y 				= float.Parse(levels[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float attackPointVec2Z 				= float.Parse(levels[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		
 		this.bulletCreateVec2 				= new Vector3(attackPointVec2X,attackPointVec2Y,attackPointVec2Z);
 		

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy210LogicA : MonoBehaviour {
 
@@ -526,27 +527,27 @@ public class enemy210LogicA : MonoBehaviour {
 		    string enemyString = GameEnemyIniManager.Static.getLevelEnemy("e210",level);
 		    string[] enemyStringArray = enemyString.Split(',');
 		
-		    totalHp = float.Parse(enemyStringArray[INI_HP]);
+		    totalHp = float.Parse(enemyStringArray[INI_HP], CultureInfo.InvariantCulture);
 		    currentHp = totalHp;
-		    attackValue = float.Parse(enemyStringArray[INI_ATTACK]);
-		    attackRandom = float.Parse(enemyStringArray[INI_ATTACK_RANDOM]);
-		    waitForLength = float.Parse(enemyStringArray[INI_WAIT_FOR_LENGTH]);
-		    bodyAngleX = float.Parse(enemyStringArray[INI_ANGLE_X]);
-		    restTime = float.Parse(enemyStringArray[INI_REST_TIME]);
-		    moveSpeed = float.Parse(enemyStringArray[INI_MOVE_SPEED]);
-		    rotateSpeed = float.Parse(enemyStringArray[INI_ROTATE_SPEED]);
-		    restRotateSpeed = float.Parse(enemyStringArray[INI_REST_ROTATE_SPEED]);
-		    forceTurnDis = float.Parse(enemyStringArray[INI_FORCE_TURN_DIS]);
-		    moveAngleScopeMin = float.Parse(enemyStringArray[INI_MOVE_ANGLE_MIN]);
-		    moveAngleScopeMax = float.Parse(enemyStringArray[INI_MOVE_ANGLE_MAX]);
+		    attackValue = float.Parse(enemyStringArray[INI_ATTACK], CultureInfo.InvariantCulture);
+		    attackRandom = float.Parse(enemyStringArray[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		    waitForLength = float.Parse(enemyStringArray[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+		    bodyAngleX = float.Parse(enemyStringArray[INI_ANGLE_X], CultureInfo.InvariantCulture);
+		    restTime = float.Parse(enemyStringArray[INI_REST_TIME], CultureInfo.InvariantCulture);
+		    moveSpeed = float.Parse(enemyStringArray[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		    rotateSpeed = float.Parse(enemyStringArray[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		    restRotateSpeed = float.Parse(enemyStringArray[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		    forceTurnDis = float.Parse(enemyStringArray[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+		    moveAngleScopeMin = float.Parse(enemyStringArray[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		    moveAngleScopeMax = float.Parse(enemyStringArray[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
 		    
-		    ani_moveSpeed = float.Parse(enemyStringArray[INI_ANI_MOVE_SPEED]);
-		    ani_idleSpeed = float.Parse(enemyStringArray[INI_ANI_IDLE_SPEED]);
-		    ani_attackSpeed = float.Parse(enemyStringArray[INI_ANI_ATTACK_SPEED]);
+		    ani_moveSpeed = float.Parse(enemyStringArray[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		    ani_idleSpeed = float.Parse(enemyStringArray[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		    ani_attackSpeed = float.Parse(enemyStringArray[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 		    
-		    float bulletPosX = float.Parse(enemyStringArray[INI_BULLET_POSITION_X]);
-		    float bulletPosY = float.Parse(enemyStringArray[INI_BULLET_POSITION_Y]);
-		    float bulletPosZ = float.Parse(enemyStringArray[INI_BULLET_POSITION_Z]);
+		    float bulletPosX = float.Parse(enemyStringArray[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		    float bulletPosY = float.Parse(enemyStringArray[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		    float bulletPosZ = float.Parse(enemyStringArray[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		    bulletCreateVec1 = new Vector3(bulletPosX,bulletPosY,bulletPosZ);
 		
 		    attackPoint1 = transform.GetChild(1);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy150LogicA : MonoBehaviour {
 
@@ -596,27 +597,27 @@ public class enemy150LogicA : MonoBehaviour {
 		ownLevel = level;
 		string iniStr = GameEnemyIniManager.Static.getLevelEnemy ("e150", level);
 		string[] iniStrArray1 = iniStr.Split (',');
-		totalHp = float.Parse (iniStrArray1 [INI_HP]);
+		totalHp = float.Parse (iniStrArray1 [INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 		
-		attackValue = float.Parse (iniStrArray1 [INI_ATTACK]);
-		attackRandom = float.Parse (iniStrArray1 [INI_ATTACK_RANDOM]);
-		waitForLength = float.Parse (iniStrArray1 [INI_WAIT_FOR_LENGTH]);
-		bodyAngleX = float.Parse (iniStrArray1 [INI_ANGLE_X]);
-		restTime= float.Parse (iniStrArray1[INI_REST_TIME]);
+		attackValue = float.Parse (iniStrArray1 [INI_ATTACK], CultureInfo.InvariantCulture);
+		attackRandom = float.Parse (iniStrArray1 [INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		waitForLength = float.Parse (iniStrArray1 [INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse (iniStrArray1 [INI_ANGLE_X], CultureInfo.InvariantCulture);
+		restTime= float.Parse (iniStrArray1[INI_REST_TIME], CultureInfo.InvariantCulture);
 		
-		moveSpeed = float.Parse (iniStrArray1 [INI_MOVE_SPEED]);
-		rotateSpeed = float.Parse (iniStrArray1 [INI_ROTATE_SPEED]);
-		restRotateSpeed = float.Parse (iniStrArray1 [INI_REST_ROTATE_SPEED]);
-		forceTurnDis = float.Parse (iniStrArray1 [INI_FORCE_TURN_DIS]);
-		moveAngleScopeMin = float.Parse (iniStrArray1 [INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax = float.Parse (iniStrArray1 [INI_MOVE_ANGLE_MAX]);
-		ani_moveSpeed = float.Parse (iniStrArray1 [INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed = float.Parse (iniStrArray1 [INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed = float.Parse (iniStrArray1 [INI_ANI_ATTACK_SPEED]);
-		float v1 = float.Parse (iniStrArray1 [INI_BULLET_POSITION_X]);
-		float v2 = float.Parse (iniStrArray1 [INI_BULLET_POSITION_Y]);
-		float v3 = float.Parse (iniStrArray1 [INI_BULLET_POSITION_Z]);
+		moveSpeed = float.Parse (iniStrArray1 [INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		rotateSpeed = float.Parse (iniStrArray1 [INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse (iniStrArray1 [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		forceTurnDis = float.Parse (iniStrArray1 [INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+		moveAngleScopeMin = float.Parse (iniStrArray1 [INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		moveAngleScopeMax = float.Parse (iniStrArray1 [INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
+		ani_moveSpeed = float.Parse (iniStrArray1 [INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		ani_idleSpeed = float.Parse (iniStrArray1 [INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		ani_attackSpeed = float.Parse (iniStrArray1 [INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
+		float v1 = float.Parse (iniStrArray1 [INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float v2 = float.Parse (iniStrArray1 [INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float v3 = float.Parse (iniStrArray1 [INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 
 		bulletCreateVec1 = new Vector3 (v1, v2, v3);
 

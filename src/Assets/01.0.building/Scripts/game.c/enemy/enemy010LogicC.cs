@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 public class enemy010LogicC : MonoBehaviour {
@@ -533,27 +534,27 @@ public class enemy010LogicC : MonoBehaviour {
 		string tempLevelIni = GameEnemyIniManager.Static.getLevelEnemy ("b010", level);
 		string[] tempIniArr = tempLevelIni.Split (new char[]{ ',' });
 		//hp
-		this.totalHp = float.Parse (tempIniArr [INI_HP]);
+		this.totalHp = float.Parse (tempIniArr [INI_HP], CultureInfo.InvariantCulture);
 		this.currentHp = this.totalHp;
 		//attack
-		this.attackValue1 = float.Parse (tempIniArr [INI_ATTACK_1]);
-		this.attackValue2 = float.Parse (tempIniArr [INI_ATTACK_2]);
+		this.attackValue1 = float.Parse (tempIniArr [INI_ATTACK_1], CultureInfo.InvariantCulture);
+		this.attackValue2 = float.Parse (tempIniArr [INI_ATTACK_2], CultureInfo.InvariantCulture);
 
-		this.bodyAngleX = float.Parse (tempIniArr [INI_BODY_ANGLE_X]);
-		this.restRotateSpeed = float.Parse (tempIniArr [INI_REST_ROTATE_SPEED]);
-		this.actionSpeedRate = float.Parse (tempIniArr [INI_ACTION_RATE]);
+		this.bodyAngleX = float.Parse (tempIniArr [INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		this.restRotateSpeed = float.Parse (tempIniArr [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		this.actionSpeedRate = float.Parse (tempIniArr [INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		this.currentActionSpeed = 0.8f * actionSpeedRate;
 		
 		
 		//bullets 子弹起始位置
-		float bullet1X = float.Parse (tempIniArr [INI_BULLET_1_P_X]);
-		float bullet1Y = float.Parse (tempIniArr [INI_BULLET_1_P_Y]);
-		float bullet1Z = float.Parse (tempIniArr [INI_BULLET_1_P_Z]);
+		float bullet1X = float.Parse (tempIniArr [INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float bullet1Y = float.Parse (tempIniArr [INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float bullet1Z = float.Parse (tempIniArr [INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		this.bulletCreateVec1 = new Vector3 (bullet1X, bullet1Y, bullet1Z);
 		//bullets起始位置
-		float bullet2X = float.Parse (tempIniArr [INI_BULLET_2_P_X]);
-		float bullet2Y = float.Parse (tempIniArr [INI_BULLET_2_P_Y]);
-		float bullet2Z = float.Parse (tempIniArr [INI_BULLET_2_P_Z]);
+		float bullet2X = float.Parse (tempIniArr [INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float bullet2Y = float.Parse (tempIniArr [INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float bullet2Z = float.Parse (tempIniArr [INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		this.bulletCreateVec2 = new Vector3 (bullet2X, bullet2Y, bullet2Z);
 		//子弹种类
 		int totalBullet1 = int.Parse (tempIniArr[INI_BULLET_1_TOTAL]);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy020LogicA : MonoBehaviour {
 
@@ -552,40 +553,40 @@ public class enemy020LogicA : MonoBehaviour {
 		string[] strings=enemyAttrib.Split(new char[]{','});
 
 		//设置初始化的参数，血量
-		totalHp=float.Parse(strings[INI_HP]);
+		totalHp=float.Parse(strings[INI_HP], CultureInfo.InvariantCulture);
 		currentHp=totalHp;
 		//设置攻击值
-		attackValue=float.Parse(strings[INI_ATTACK]);
+		attackValue=float.Parse(strings[INI_ATTACK], CultureInfo.InvariantCulture);
 		//设置攻击概率
-		attackRandom=float.Parse (strings[INI_ATTACK_RANDOM]);
+		attackRandom=float.Parse (strings[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
 		//等待的位置
-		waitForLength=float.Parse(strings[INI_WAIT_FOR_LENGTH]);
+		waitForLength=float.Parse(strings[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
 		//身体的角度
-		bodyAngleX=float.Parse(strings[INI_ANGLE_X]);
+		bodyAngleX=float.Parse(strings[INI_ANGLE_X], CultureInfo.InvariantCulture);
 		//休息的时间
-		restTime=float.Parse(strings[INI_REST_TIME]);
+		restTime=float.Parse(strings[INI_REST_TIME], CultureInfo.InvariantCulture);
 		//移动速度
-		moveSpeed=float.Parse(strings[INI_MOVE_SPEED]);
+		moveSpeed=float.Parse(strings[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
 		//旋转速度
-		rotateSpeed=float.Parse(strings[INI_ROTATE_SPEED]);
+		rotateSpeed=float.Parse(strings[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
 		//休息转头速度
-		restRotateSpeed=float.Parse(strings[INI_REST_ROTATE_SPEED]);
+		restRotateSpeed=float.Parse(strings[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 		//被迫转向的距离
-		forceTurnDis=float.Parse(strings[INI_FORCE_TURN_DIS]);
+		forceTurnDis=float.Parse(strings[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
 		//移动的角度最小值
-		moveAngleScopeMin=float.Parse(strings[INI_MOVE_ANGLE_MIN]);
+		moveAngleScopeMin=float.Parse(strings[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
 		//移动的角度的最大值
-		moveAngleScopeMax=float.Parse(strings[INI_MOVE_ANGLE_MAX]);
+		moveAngleScopeMax=float.Parse(strings[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
 		//动画_移动速度
-		ani_moveSpeed=float.Parse(strings[INI_ANI_MOVE_SPEED]);
+		ani_moveSpeed=float.Parse(strings[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
 		//动画_待机速度
-		ani_idleSpeed=float.Parse(strings[INI_ANI_IDLE_SPEED]);
+		ani_idleSpeed=float.Parse(strings[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
 		//动画_攻击速度
-		ani_attackSpeed=float.Parse(strings[INI_ANI_ATTACK_SPEED]);
+		ani_attackSpeed=float.Parse(strings[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 		//子弹创建的位置
-		float sp1x=float.Parse(strings[INI_BULLET_POSITION_X]);
-		float sp1y=float.Parse(strings[INI_BULLET_POSITION_Y]);
-		float sp1z=float.Parse(strings[INI_BULLET_POSITION_Z]);
+		float sp1x=float.Parse(strings[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float sp1y=float.Parse(strings[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float sp1z=float.Parse(strings[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1=new Vector3(sp1x,sp1y,sp1z);
 
 		attackPoint1=this.transform.GetChild(1);//点

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy100LogicC : MonoBehaviour {
 	public const int ownFiveElement = 3;
@@ -500,26 +501,26 @@ public class enemy100LogicC : MonoBehaviour {
 	public void loadLevelIni(int level){
 		string[] iniString = GameEnemyIniManager.Static.getLevelEnemy("b100",level).Split(',');
 	
-		totalHp = float.Parse(iniString[INI_HP]);
+		totalHp = float.Parse(iniString[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 		
-		attackValue1 = float.Parse(iniString[INI_ATTACK_1]);
-		attackValue2 = float.Parse(iniString[INI_ATTACK_2]);
+		attackValue1 = float.Parse(iniString[INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2 = float.Parse(iniString[INI_ATTACK_2], CultureInfo.InvariantCulture);
 		
-		bodyAngleX = float.Parse(iniString[INI_BODY_ANGLE_X]);
-		restRotateSpeed = float.Parse(iniString[INI_REST_ROTATE_SPEED]);
+		bodyAngleX = float.Parse(iniString[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(iniString[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
 		
-		actionSpeedRate = float.Parse(iniString[INI_ACTION_RATE]);
+		actionSpeedRate = float.Parse(iniString[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed = 0.8f*actionSpeedRate;
 		
-		float bulletCreateVec1_x = float.Parse(iniString[INI_BULLET_1_P_X]);
-		float bulletCreateVec1_y = float.Parse(iniString[INI_BULLET_1_P_Y]);
-		float bulletCreateVec1_z = float.Parse(iniString[INI_BULLET_1_P_Z]);
+		float bulletCreateVec1_x = float.Parse(iniString[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float bulletCreateVec1_y = float.Parse(iniString[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float bulletCreateVec1_z = float.Parse(iniString[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(bulletCreateVec1_x,bulletCreateVec1_y,bulletCreateVec1_z);
 		
-		float bulletCreateVec2_x = float.Parse(iniString[INI_BULLET_2_P_X]);
-		float bulletCreateVec2_y = float.Parse(iniString[INI_BULLET_2_P_Y]);
-		float bulletCreateVec2_z = float.Parse(iniString[INI_BULLET_2_P_Z]);
+		float bulletCreateVec2_x = float.Parse(iniString[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float bulletCreateVec2_y = float.Parse(iniString[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float bulletCreateVec2_z = float.Parse(iniString[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec2 = new Vector3(bulletCreateVec2_x,bulletCreateVec2_y,bulletCreateVec2_z);
 		

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy022LogicA : MonoBehaviour {
 
@@ -537,27 +538,27 @@ public class enemy022LogicA : MonoBehaviour {
 	public void loadLevelIni(int level){
 		ownLevel=level;
 		string[] ini=GameEnemyIniManager.Static.getLevelEnemy("e022",level).Split(',');
-		totalHp=float.Parse(ini[INI_HP]);
+		totalHp=float.Parse(ini[INI_HP], CultureInfo.InvariantCulture);
 		currentHp=totalHp;
-		attackValue=float.Parse(ini[INI_ATTACK]);
-		attackRandom=float.Parse(ini[INI_ATTACK_RANDOM]);
-		waitForLength=float.Parse(ini[INI_WAIT_FOR_LENGTH]);
-		bodyAngleX=float.Parse(ini[INI_ANGLE_X]);
-		restTime=float.Parse(ini[INI_REST_TIME]);
-		moveSpeed=float.Parse(ini[INI_MOVE_SPEED]);
-		rotateSpeed=float.Parse(ini[INI_ROTATE_SPEED]);
-		restRotateSpeed=float.Parse(ini[INI_REST_ROTATE_SPEED]);
-		forceTurnDis=float.Parse(ini[INI_FORCE_TURN_DIS]);
-		moveAngleScopeMin=float.Parse(ini[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax=float.Parse(ini[INI_MOVE_ANGLE_MAX]);
+		attackValue=float.Parse(ini[INI_ATTACK], CultureInfo.InvariantCulture);
+		attackRandom=float.Parse(ini[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		waitForLength=float.Parse(ini[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+		bodyAngleX=float.Parse(ini[INI_ANGLE_X], CultureInfo.InvariantCulture);
+		restTime=float.Parse(ini[INI_REST_TIME], CultureInfo.InvariantCulture);
+		moveSpeed=float.Parse(ini[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		rotateSpeed=float.Parse(ini[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(ini[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		forceTurnDis=float.Parse(ini[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+		moveAngleScopeMin=float.Parse(ini[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		moveAngleScopeMax=float.Parse(ini[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
 		
-		ani_moveSpeed=float.Parse(ini[INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed=float.Parse(ini[INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed=float.Parse(ini[INI_ANI_ATTACK_SPEED]);
+		ani_moveSpeed=float.Parse(ini[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		ani_idleSpeed=float.Parse(ini[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		ani_attackSpeed=float.Parse(ini[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 		
-		float t_x=float.Parse(ini[INI_BULLET_POSITION_X]);
-		float t_y=float.Parse(ini[INI_BULLET_POSITION_Y]);
-		float t_z=float.Parse(ini[INI_BULLET_POSITION_Z]);
+		float t_x=float.Parse(ini[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float t_y=float.Parse(ini[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float t_z=float.Parse(ini[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec1=new Vector3(t_x,t_y,t_z);
 		

@@ -1,6 +1,7 @@
 using UnityEngine;
 using LitJson;
 using System;
+using System.Globalization;
 
 public class shopScript : MonoBehaviour {
 	public GameObject shopPanel;
@@ -151,8 +152,8 @@ public class shopScript : MonoBehaviour {
 			UISprite img_item = jinbi_widget.transform.Find("img_item"+i).GetComponent<UISprite> ();
 			if(i<=tabelLen){
 				UILabel numLabel = img_item.transform.Find("numLabel").GetComponent<UILabel> ();
-				double totalNum=double.Parse(dateTableManger.Static.getValueByIDandItem ("shop_gold.json", i, "Total"));
-				double payNum=double.Parse(dateTableManger.Static.getValueByIDandItem ("shop_gold.json", i, "Price"));
+				double totalNum=double.Parse(dateTableManger.Static.getValueByIDandItem ("shop_gold.json", i, "Total"), CultureInfo.InvariantCulture);
+				double payNum=double.Parse(dateTableManger.Static.getValueByIDandItem ("shop_gold.json", i, "Price"), CultureInfo.InvariantCulture);
 				double zengsongNum=totalNum-payNum;
 				numLabel.text ="x"+payNum;
 				UISprite img_zengsong = img_item.transform.Find("img_zengsong").GetComponent<UISprite> ();

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy070LogicC : MonoBehaviour {
 	public const int ownFiveElement = 3;
@@ -543,26 +544,26 @@ public class enemy070LogicC : MonoBehaviour {
 
 	public void loadLevelIni(int level){
 		string[] iniDatas = GameEnemyIniManager.Static.getLevelEnemy("b070",level).Split (',');
-		totalHp = float.Parse(iniDatas[INI_HP]);
+		totalHp = float.Parse(iniDatas[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
 
-		attackValue1 = float.Parse (iniDatas [INI_ATTACK_1]);
-		attackValue2 = float.Parse (iniDatas [INI_ATTACK_2]);
+		attackValue1 = float.Parse (iniDatas [INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2 = float.Parse (iniDatas [INI_ATTACK_2], CultureInfo.InvariantCulture);
 
-		bodyAngleX = float.Parse (iniDatas [INI_BODY_ANGLE_X]);
-		restRotateSpeed = float.Parse (iniDatas [INI_REST_ROTATE_SPEED]);
-		actionSpeedRate = float.Parse (iniDatas [INI_ACTION_RATE]);
+		bodyAngleX = float.Parse (iniDatas [INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse (iniDatas [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		actionSpeedRate = float.Parse (iniDatas [INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed = 0.8f * actionSpeedRate;
 
-		float buletX = float.Parse (iniDatas [INI_BULLET_1_P_X]);
-		float buletY = float.Parse (iniDatas [INI_BULLET_1_P_Y]);
-		float buletZ = float.Parse (iniDatas [INI_BULLET_1_P_Z]);
+		float buletX = float.Parse (iniDatas [INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float buletY = float.Parse (iniDatas [INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float buletZ = float.Parse (iniDatas [INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3 (buletX, buletY, buletZ);
 
 
-		float buletX2 = float.Parse (iniDatas [INI_BULLET_2_P_X]);
-		float buletY2 = float.Parse (iniDatas [INI_BULLET_2_P_Y]);
-		float buletZ2 = float.Parse (iniDatas [INI_BULLET_2_P_Z]);
+		float buletX2 = float.Parse (iniDatas [INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float buletY2 = float.Parse (iniDatas [INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float buletZ2 = float.Parse (iniDatas [INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec2 = new Vector3 (buletX2, buletY2, buletZ2);
 
 		int bullet1Total = int.Parse (iniDatas [INI_BULLET_1_TOTAL]);

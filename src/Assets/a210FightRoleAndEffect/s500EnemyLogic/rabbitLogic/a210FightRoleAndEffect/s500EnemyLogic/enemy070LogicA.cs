@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class enemy070LogicA : MonoBehaviour {
 
@@ -528,26 +529,26 @@ public class enemy070LogicA : MonoBehaviour {
 
         string[] valueList = GameEnemyIniManager.Static.getLevelEnemy("e070",level).Split(new char[]{ ',' });
 
-		totalHp = float.Parse (valueList [INI_HP]);
+		totalHp = float.Parse (valueList [INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue = float.Parse (valueList [INI_ATTACK]);
-		attackRandom = float.Parse (valueList [INI_ATTACK_RANDOM]);
-		waitForLength = float.Parse (valueList [INI_WAIT_FOR_LENGTH]);
-		bodyAngleX = float.Parse (valueList [INI_ANGLE_X]);
-		restTime = float.Parse (valueList [INI_REST_TIME]);
-		moveSpeed = float.Parse (valueList [INI_MOVE_SPEED]);
-		rotateSpeed = float.Parse (valueList [INI_ROTATE_SPEED]);
-		restRotateSpeed = float.Parse (valueList [INI_REST_ROTATE_SPEED]);
-		forceTurnDis = float.Parse (valueList [INI_FORCE_TURN_DIS]);
-		moveAngleScopeMin = float.Parse (valueList [INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax = float.Parse (valueList [INI_MOVE_ANGLE_MAX]);
-		ani_moveSpeed = float.Parse(valueList [INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed = float.Parse (valueList [INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed = float.Parse (valueList [INI_ANI_ATTACK_SPEED]);
+		attackValue = float.Parse (valueList [INI_ATTACK], CultureInfo.InvariantCulture);
+		attackRandom = float.Parse (valueList [INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		waitForLength = float.Parse (valueList [INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse (valueList [INI_ANGLE_X], CultureInfo.InvariantCulture);
+		restTime = float.Parse (valueList [INI_REST_TIME], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse (valueList [INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		rotateSpeed = float.Parse (valueList [INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse (valueList [INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		forceTurnDis = float.Parse (valueList [INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+		moveAngleScopeMin = float.Parse (valueList [INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		moveAngleScopeMax = float.Parse (valueList [INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
+		ani_moveSpeed = float.Parse(valueList [INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		ani_idleSpeed = float.Parse (valueList [INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		ani_attackSpeed = float.Parse (valueList [INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 
-		float bullet1PX = float.Parse (valueList [INI_BULLET_POSITION_X]);
-		float bullet1PY = float.Parse (valueList [INI_BULLET_POSITION_Y]);
-		float bullet1PZ = float.Parse (valueList [INI_BULLET_POSITION_Z]);
+		float bullet1PX = float.Parse (valueList [INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bullet1PY = float.Parse (valueList [INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bullet1PZ = float.Parse (valueList [INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		this.bulletCreateVec1 = new Vector3 (bullet1PX, bullet1PY, bullet1PZ);//发射子弹位置偏移量
 
 		attackPoint1 = this.transform.GetChild(1);

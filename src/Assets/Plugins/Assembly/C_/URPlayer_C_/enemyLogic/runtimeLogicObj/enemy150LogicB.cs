@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class enemy150LogicB : MonoBehaviour
 {
@@ -488,22 +489,22 @@ public class enemy150LogicB : MonoBehaviour
 	{
 		string[] ini = GameEnemyIniManager.Static.getLevelEnemy("s150", level).Split(',');
 		
-		totalHp = float.Parse(ini[INI_HP]);
+		totalHp = float.Parse(ini[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse(ini[INI_ATTACK]);
+		attackValue1 = float.Parse(ini[INI_ATTACK], CultureInfo.InvariantCulture);
 		
-		standStillSpeed = float.Parse(ini[INI_STAND_STILL_SPEED]);
+		standStillSpeed = float.Parse(ini[INI_STAND_STILL_SPEED], CultureInfo.InvariantCulture);
 		
-		restRotateSpeed = float.Parse(ini[INI_REST_ROTATE_SPEED]);
-		bodyAngleX = float.Parse(ini[INI_BODY_ANGLE_X]);
-		moveSpeed = float.Parse(ini[INI_MOVE_SPEED]);
-		aniMoveSpeed = float.Parse(ini[INI_ANI_MOVE_SPEED]);
+		restRotateSpeed = float.Parse(ini[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(ini[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		moveSpeed = float.Parse(ini[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		aniMoveSpeed = float.Parse(ini[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
 		
-		roadDis = float.Parse(ini[INI_ROAD_DIS]);
+		roadDis = float.Parse(ini[INI_ROAD_DIS], CultureInfo.InvariantCulture);
 		
-		float bulletPosX = float.Parse(ini[INI_BULLET_POSITION_X]);
-		float bulletPosY = float.Parse(ini[INI_BULLET_POSITION_Y]);
-		float bulletPosZ = float.Parse(ini[INI_BULLET_POSITION_Z]);
+		float bulletPosX = float.Parse(ini[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bulletPosY = float.Parse(ini[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bulletPosZ = float.Parse(ini[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3(bulletPosX, bulletPosY, bulletPosZ);
 		
 		int bulletTypeCount = int.Parse(ini[INI_BULLET_TYPE_COUNT]);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
+using System.Globalization;
 
 public class enemy050LogicA : MonoBehaviour
 {
@@ -575,27 +576,27 @@ public class enemy050LogicA : MonoBehaviour
 	public void loadLevelIni(int level){
 		ownLevel=level;
 		string[] iniStringList=GameEnemyIniManager.Static.getLevelEnemy("e050",level).Split(',');
-		totalHp=float.Parse(iniStringList[INI_HP]);
+		totalHp=float.Parse(iniStringList[INI_HP], CultureInfo.InvariantCulture);
 		currentHp=totalHp;
-		attackValue=float.Parse(iniStringList[INI_ATTACK]);
-		attackRandom=float.Parse(iniStringList[INI_ATTACK_RANDOM]);
-		waitForLength=float.Parse(iniStringList[INI_WAIT_FOR_LENGTH]);
-		bodyAngleX=float.Parse(iniStringList[INI_ANGLE_X]);
-		restTime=float.Parse(iniStringList[INI_REST_TIME]);
-		moveSpeed=float.Parse(iniStringList[INI_MOVE_SPEED]);
-		rotateSpeed=float.Parse(iniStringList[INI_ROTATE_SPEED]);
-		restRotateSpeed=float.Parse(iniStringList[INI_REST_ROTATE_SPEED]);
-		forceTurnDis=float.Parse(iniStringList[INI_FORCE_TURN_DIS]);
-		moveAngleScopeMin=float.Parse(iniStringList[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax=float.Parse(iniStringList[INI_MOVE_ANGLE_MAX]);
-		ani_moveSpeed=float.Parse(iniStringList[INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed=float.Parse(iniStringList[INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed=float.Parse(iniStringList[INI_ANI_ATTACK_SPEED]);
+		attackValue=float.Parse(iniStringList[INI_ATTACK], CultureInfo.InvariantCulture);
+		attackRandom=float.Parse(iniStringList[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		waitForLength=float.Parse(iniStringList[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+		bodyAngleX=float.Parse(iniStringList[INI_ANGLE_X], CultureInfo.InvariantCulture);
+		restTime=float.Parse(iniStringList[INI_REST_TIME], CultureInfo.InvariantCulture);
+		moveSpeed=float.Parse(iniStringList[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		rotateSpeed=float.Parse(iniStringList[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(iniStringList[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		forceTurnDis=float.Parse(iniStringList[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+		moveAngleScopeMin=float.Parse(iniStringList[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		moveAngleScopeMax=float.Parse(iniStringList[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
+		ani_moveSpeed=float.Parse(iniStringList[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		ani_idleSpeed=float.Parse(iniStringList[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		ani_attackSpeed=float.Parse(iniStringList[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
 		
 		//子弹发射点
-		float ox=float.Parse(iniStringList[INI_BULLET_POSITION_X]);
-		float oy=float.Parse(iniStringList[INI_BULLET_POSITION_Y]);
-		float oz=float.Parse(iniStringList[INI_BULLET_POSITION_Z]);
+		float ox=float.Parse(iniStringList[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float oy=float.Parse(iniStringList[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float oz=float.Parse(iniStringList[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1=new Vector3(ox,oy,oz);
 		//根据已知数据，得到发射偏移量
 		attackPoint1=transform.GetChild(1);//固定第二个子物体为攻击节点

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy040LogicA : MonoBehaviour {
 	//五行_自己
@@ -508,25 +509,25 @@ public class enemy040LogicA : MonoBehaviour {
 		ownLevel=level;
 		string tempStr=GameEnemyIniManager.Static.getLevelEnemy("e040",level);
 		string[] rowStr=tempStr.Split(',');
-		totalHp=float.Parse(rowStr[INI_HP]);
+		totalHp=float.Parse(rowStr[INI_HP], CultureInfo.InvariantCulture);
 		currentHp=totalHp;
-		attackValue=float.Parse(rowStr[INI_ATTACK]);		
-		attackRandom=float.Parse(rowStr[INI_ATTACK_RANDOM]);
-		waitForLength=float.Parse(rowStr[INI_WAIT_FOR_LENGTH]);
-		bodyAngleX=float.Parse(rowStr[INI_ANGLE_X]);
-		restTime=float.Parse(rowStr[INI_REST_TIME]);
-		moveSpeed=float.Parse(rowStr[INI_MOVE_SPEED]);
-		rotateSpeed=float.Parse(rowStr[INI_ROTATE_SPEED]);
-		restRotateSpeed=float.Parse(rowStr[INI_REST_ROTATE_SPEED]);
-		forceTurnDis=float.Parse(rowStr[INI_FORCE_TURN_DIS]);
-		moveAngleScopeMin=float.Parse(rowStr[INI_MOVE_ANGLE_MIN]);
-		moveAngleScopeMax=float.Parse(rowStr[INI_MOVE_ANGLE_MAX]);
-		ani_moveSpeed=float.Parse(rowStr[INI_ANI_MOVE_SPEED]);
-		ani_idleSpeed=float.Parse(rowStr[INI_ANI_IDLE_SPEED]);
-		ani_attackSpeed=float.Parse(rowStr[INI_ANI_ATTACK_SPEED]);
-		float bullet_position_x=float.Parse(rowStr[INI_BULLET_POSITION_X]);
-		float bullet_position_y=float.Parse(rowStr[INI_BULLET_POSITION_Y]);
-		float bullet_position_z=float.Parse(rowStr[INI_BULLET_POSITION_Z]);
+		attackValue=float.Parse(rowStr[INI_ATTACK], CultureInfo.InvariantCulture);		
+		attackRandom=float.Parse(rowStr[INI_ATTACK_RANDOM], CultureInfo.InvariantCulture);
+		waitForLength=float.Parse(rowStr[INI_WAIT_FOR_LENGTH], CultureInfo.InvariantCulture);
+		bodyAngleX=float.Parse(rowStr[INI_ANGLE_X], CultureInfo.InvariantCulture);
+		restTime=float.Parse(rowStr[INI_REST_TIME], CultureInfo.InvariantCulture);
+		moveSpeed=float.Parse(rowStr[INI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		rotateSpeed=float.Parse(rowStr[INI_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		restRotateSpeed=float.Parse(rowStr[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		forceTurnDis=float.Parse(rowStr[INI_FORCE_TURN_DIS], CultureInfo.InvariantCulture);
+		moveAngleScopeMin=float.Parse(rowStr[INI_MOVE_ANGLE_MIN], CultureInfo.InvariantCulture);
+		moveAngleScopeMax=float.Parse(rowStr[INI_MOVE_ANGLE_MAX], CultureInfo.InvariantCulture);
+		ani_moveSpeed=float.Parse(rowStr[INI_ANI_MOVE_SPEED], CultureInfo.InvariantCulture);
+		ani_idleSpeed=float.Parse(rowStr[INI_ANI_IDLE_SPEED], CultureInfo.InvariantCulture);
+		ani_attackSpeed=float.Parse(rowStr[INI_ANI_ATTACK_SPEED], CultureInfo.InvariantCulture);
+		float bullet_position_x=float.Parse(rowStr[INI_BULLET_POSITION_X], CultureInfo.InvariantCulture);
+		float bullet_position_y=float.Parse(rowStr[INI_BULLET_POSITION_Y], CultureInfo.InvariantCulture);
+		float bullet_position_z=float.Parse(rowStr[INI_BULLET_POSITION_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1=new Vector3(bullet_position_x,bullet_position_y,bullet_position_z);	
 		attackPoint1=transform.GetChild(1);
 		bulletCreateVec1=new Vector3(

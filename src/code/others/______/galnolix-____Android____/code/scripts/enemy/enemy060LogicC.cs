@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// 飞机的逻辑
@@ -530,23 +531,23 @@ public class enemy060LogicC: MonoBehaviour
 		string[] lvStrArr = lvStr.Split(delimiterChars);
 		
 		//使用源状态初始化敌人
-		totalHp = float.Parse(lvStrArr[INI_HP]);
+		totalHp = float.Parse(lvStrArr[INI_HP], CultureInfo.InvariantCulture);
 		currentHp = totalHp;
-		attackValue1 = float.Parse(lvStrArr[INI_ATTACK_1]);
-		attackValue2 = float.Parse(lvStrArr[INI_ATTACK_2]);
-		bodyAngleX = float.Parse(lvStrArr[INI_BODY_ANGLE_X]);
-		restRotateSpeed = float.Parse(lvStrArr[INI_REST_ROTATE_SPEED]);
-		actionSpeedRate = float.Parse(lvStrArr[INI_ACTION_RATE]);
+		attackValue1 = float.Parse(lvStrArr[INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2 = float.Parse(lvStrArr[INI_ATTACK_2], CultureInfo.InvariantCulture);
+		bodyAngleX = float.Parse(lvStrArr[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed = float.Parse(lvStrArr[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		actionSpeedRate = float.Parse(lvStrArr[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed = 0.8f*actionSpeedRate;
 		
-		float bullet1PosX = float.Parse(lvStrArr[INI_BULLET_1_P_X]);
-		float bullet1PosY = float.Parse(lvStrArr[INI_BULLET_1_P_Y]);
-		float bullet1PosZ = float.Parse(lvStrArr[INI_BULLET_1_P_Z]);
+		float bullet1PosX = float.Parse(lvStrArr[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float bullet1PosY = float.Parse(lvStrArr[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float bullet1PosZ = float.Parse(lvStrArr[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec1 = new Vector3 (bullet1PosX, bullet1PosY, bullet1PosZ);
 		
-		float bullet2PosX = float.Parse(lvStrArr[INI_BULLET_2_P_X]);
-		float bullet2PosY = float.Parse(lvStrArr[INI_BULLET_2_P_Y]);
-		float bullet2PosZ = float.Parse(lvStrArr[INI_BULLET_2_P_Z]);
+		float bullet2PosX = float.Parse(lvStrArr[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float bullet2PosY = float.Parse(lvStrArr[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float bullet2PosZ = float.Parse(lvStrArr[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		bulletCreateVec2 = new Vector3 (bullet2PosX, bullet2PosY, bullet2PosZ);
 		
 		int bullet1Total = int.Parse(lvStrArr[INI_BULLET_1_TOTAL]);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using VacuumShaders.CurvedWorld;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class enemy080LogicC : MonoBehaviour
 {
@@ -606,28 +607,28 @@ public class enemy080LogicC : MonoBehaviour
 		string[] iniInfoList = iniInfo.Split(',');
 	
 		
-		totalHp 		= float.Parse(iniInfoList[INI_HP]);
+		totalHp 		= float.Parse(iniInfoList[INI_HP], CultureInfo.InvariantCulture);
 		currentHp 		= totalHp;
 		
-		attackValue1	= float.Parse(iniInfoList[INI_ATTACK_1]);
-		attackValue2	= float.Parse(iniInfoList[INI_ATTACK_2]);
+		attackValue1	= float.Parse(iniInfoList[INI_ATTACK_1], CultureInfo.InvariantCulture);
+		attackValue2	= float.Parse(iniInfoList[INI_ATTACK_2], CultureInfo.InvariantCulture);
 		
-		bodyAngleX		= float.Parse(iniInfoList[INI_BODY_ANGLE_X]);
-		restRotateSpeed	= float.Parse(iniInfoList[INI_REST_ROTATE_SPEED]);
-		actionSpeedRate	= float.Parse(iniInfoList[INI_ACTION_RATE]);
+		bodyAngleX		= float.Parse(iniInfoList[INI_BODY_ANGLE_X], CultureInfo.InvariantCulture);
+		restRotateSpeed	= float.Parse(iniInfoList[INI_REST_ROTATE_SPEED], CultureInfo.InvariantCulture);
+		actionSpeedRate	= float.Parse(iniInfoList[INI_ACTION_RATE], CultureInfo.InvariantCulture);
 		currentActionSpeed = 0.8f * actionSpeedRate;
 		
 		//bullet_1
-		float p1_x		= float.Parse(iniInfoList[INI_BULLET_1_P_X]);
-		float p1_y		= float.Parse(iniInfoList[INI_BULLET_1_P_Y]);
-		float p1_z		= float.Parse(iniInfoList[INI_BULLET_1_P_Z]);
+		float p1_x		= float.Parse(iniInfoList[INI_BULLET_1_P_X], CultureInfo.InvariantCulture);
+		float p1_y		= float.Parse(iniInfoList[INI_BULLET_1_P_Y], CultureInfo.InvariantCulture);
+		float p1_z		= float.Parse(iniInfoList[INI_BULLET_1_P_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec1 = new Vector3(p1_x,p1_y,p1_z);
 		
 		//bullet_2
-		float p2_x		= float.Parse(iniInfoList[INI_BULLET_2_P_X]);
-		float p2_y		= float.Parse(iniInfoList[INI_BULLET_2_P_Y]);
-		float p2_z		= float.Parse(iniInfoList[INI_BULLET_2_P_Z]);
+		float p2_x		= float.Parse(iniInfoList[INI_BULLET_2_P_X], CultureInfo.InvariantCulture);
+		float p2_y		= float.Parse(iniInfoList[INI_BULLET_2_P_Y], CultureInfo.InvariantCulture);
+		float p2_z		= float.Parse(iniInfoList[INI_BULLET_2_P_Z], CultureInfo.InvariantCulture);
 		
 		bulletCreateVec2 = new Vector3(p2_x,p2_y,p2_z);
 		
