@@ -591,7 +591,7 @@ public class newHero12Logic : MonoBehaviour {
 		} else {
 			//currently auto
 
-			if (!judgePlayerIsManualState ()) {
+			if (!judgePlayerIsManualState () && playerCurrentState != STATE_SP_ACTION) {
 				toStateManualWalkForewardAttack () ;
 			}
 		}

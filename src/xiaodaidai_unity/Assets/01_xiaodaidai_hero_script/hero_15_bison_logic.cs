@@ -554,7 +554,7 @@ public class newHero15Logic : MonoBehaviour
 			}
 		} else{
 			//
-			if( !judgePlayerIsManualState () ){
+			if( !judgePlayerIsManualState () && playerCurrentState != STATE_SP_ACTION ){
 				toStateManualWalkForewardAttack ();
 			}
 		}

@@ -706,7 +706,7 @@ public class hero02Logic : MonoBehaviour
         }
         else
         {
-            if (!judgePlayerIsManualState())
+            if (!judgePlayerIsManualState() && playerCurrentState != STATE_SP_ACTION)
             {
                 toStateManualWalkForewardAttack();
             }

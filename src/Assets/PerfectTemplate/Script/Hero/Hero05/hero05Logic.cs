@@ -421,7 +421,7 @@ public class hero05Logic : MonoBehaviour {
 			if (judgePlayerIsManualState ()) {
 				toStateAutoWalkForwardNotAttack ();
 			}
-		} else if (judgePlayerIsManualState () == false) {
+		} else if (judgePlayerIsManualState () == false && playerCurrentState != STATE_SP_ACTION) {
 			toStateManualWalkForewardAttack ();
 		}
 	}
