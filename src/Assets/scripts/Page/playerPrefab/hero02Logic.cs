@@ -2482,6 +2482,10 @@ public class hero02Logic : MonoBehaviour
         if (playerManagerScript.Static.getIsAutoControl())
         {
             toStateAutoLockEnemyStand();
+            if (playerCurrentState == STATE_BIG_SKILL_ACTION)
+            {
+                toStateAutoWalkForwardNotAttack();
+            }
         }
         else
         {
