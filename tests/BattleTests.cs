@@ -3,6 +3,7 @@
 // pickups and drops (J18), damage numbers and effects (J19): each run in the host's scene through the game's own classes.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -108,7 +109,7 @@ namespace Tests
 			return team;
 		}
 		static float Hp(MonoBehaviour hero) { object v = Host.Kit.Get(hero, "heroValueInfo"); return (float)v.GetType().GetMethod("getCurrentHp").Invoke(v, null); }
-		const int HERO_STATE_JUMP = 161;
+		const int HERO_STATE_JUMP = 161, HERO_STATE_SP = 171;
 
 		// ---- J3, J5: waves and the team's fire ----------------------------------------------------------------------------
 
@@ -214,6 +215,40 @@ namespace Tests
 				Assert.Equal(0, GameEnemyCreate.Static.transform.childCount);
 			}
 			Assert.Empty(EngineLoop.exceptions.GetRange(errors, EngineLoop.exceptions.Count - errors));
+		}
+
+		// on a device whose locale writes decimals with a comma, every enemy kind reads its level table's dot decimals as written
+		[Fact]
+		public void EnemyKindsReadTheirTablesAlikeOnACommaDecimalLocale()
+		{
+			Battle();
+			HoldWaves();
+			CultureInfo was = CultureInfo.CurrentCulture;
+			try
+			{
+				foreach (object[] row in EnemyIds())
+					foreach (string path in new[] { "enemy/e", "boss/s", "boss/b" })
+					{
+						string name = path.Substring(path.Length - 1) + row[0];
+						GameEnemyIniManager.Static.toLoadEnemyIni(name);
+						GameObject g = UnityEngine.Object.Instantiate((GameObject)Resources.Load(path + row[0]));
+						MonoBehaviour logic = Logic(g, "enemy");
+						if (logic == null) continue;   // b230: no enemy230LogicC
+						var read = new List<object>[2];
+						for (int i = 0; i < 2; i++)
+						{
+							CultureInfo.CurrentCulture = i == 0 ? CultureInfo.InvariantCulture : new CultureInfo("de-DE");
+							g.SendMessage("loadLevelIni", 1);
+							read[i] = new List<object>();
+							foreach (FieldInfo f in logic.GetType().GetFields(F))
+								if (f.FieldType == typeof(float) || f.FieldType == typeof(Vector3)) read[i].Add((name + "." + f.Name, f.GetValue(logic)));
+						}
+						CultureInfo.CurrentCulture = was;
+						Assert.Equal(read[0], read[1]);
+						UnityEngine.Object.Destroy(g);
+					}
+			}
+			finally { CultureInfo.CurrentCulture = was; }
 		}
 
 		// the enemy fights the team with hero bullets held back until it has fired; then the team shoots it down
@@ -338,6 +373,24 @@ namespace Tests
 			}, 25), "the bullets hit");
 			Assert.False(playerManagerScript.Static.getIsAutoControl());
 			Assert.False(jumped);
+			Input.SetMouseButton(0, false);
+		}
+
+		// under manual control a hero's special attack plays on instead of being turned back into a walk the next frame
+		[Fact]
+		public void UnderManualControlTheSpecialAttackPlaysOn()
+		{
+			Battle();
+			Input.SetMousePosition(new Vector3(640, 300, 0));
+			Input.SetMouseButton(0, true);
+			EngineLoop.Step();
+			List<MonoBehaviour> team = Team();
+			foreach (MonoBehaviour h in team) Host.Kit.Set(h, "currentSpValueCount", 1f);
+			MonoBehaviour sp = null;
+			Assert.True(Play.RunUntil(() => (sp = team.Find(h => (int)Host.Kit.Get(h, "playerCurrentState") == HERO_STATE_SP)) != null, 10));
+			Play.Run(0.3f);
+			Assert.False(playerManagerScript.Static.getIsAutoControl());
+			Assert.Equal(HERO_STATE_SP, (int)Host.Kit.Get(sp, "playerCurrentState"));
 			Input.SetMouseButton(0, false);
 		}
 
