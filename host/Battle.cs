@@ -1,4 +1,4 @@
-// The host's "battle" command (issue 10): the battle at a glance, read from the game's own objects. The team (what each hero
+// The host's "battle" command: the battle at a glance, read from the game's own objects. The team (what each hero
 // does, hp, anger), the enemies (kind, state, hp), the bullets in flight, hit effects and damage numbers showing, and the
 // counters the battle moves: kills left, coins, stones, team level and exp, the bag, the map and the controls.
 using System.Collections.Generic;

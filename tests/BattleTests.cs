@@ -1,4 +1,4 @@
-// The battle (issue 10): heroes shoot (J3), the map scrolls and paces (J4), waves spawn (J5), every enemy kind attacks, is
+// The battle: heroes shoot (J3), the map scrolls and paces (J4), waves spawn (J5), every enemy kind attacks, is
 // hit and dies (J6), the enemy bullet patterns hit or are dodged (J7), big skill (J8), drag steering (J9), team exp (J17),
 // pickups and drops (J18), damage numbers and effects (J19): each run in the host's scene through the game's own classes.
 using System;

@@ -1,4 +1,4 @@
-// Menus (issue 12): new game, save and load (J2), the main menu and hero panel (J12), bag and smelting (J13), shop and
+// Menus: new game, save and load (J2), the main menu and hero panel (J12), bag and smelting (J13), shop and
 // purchases (J14), ads and video rewards (J15), music and sound (J20) and quit (J24), each run in the host's scene from
 // the real buttons' handlers through the game's own classes; then the rules they rest on.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Stage flow (issue 11): boss fight and stage pass (J10), death, revive, fail and restart (J11), idle rewards (J16) and the
+// Stage flow: boss fight and stage pass (J10), death, revive, fail and restart (J11), idle rewards (J16) and the
 // tutorials of a fresh save (J21), each run in the host's scene through the game's own classes; then the rules they rest on.
 using System;
 using System.IO;
