@@ -162,7 +162,7 @@ namespace Host
 
 		static void Enemy(string path, string logic, string kind, AnimatorController ctl, bool approach)
 		{
-			if (!Has(logic)) return;    // b230 has no C class: a stage naming it gets a blank boss (see notes/3)
+			if (!Has(logic)) return;    // b230 has no C class: a stage naming it gets a blank boss
 			GameObject e = Prefab(path, "Animator " + logic + (approach ? " mapMoveScript" : ""));
 			e.GetComponent<Animator>().controller = ctl;
 			if (kind != "A") e.transform.rotation = Quaternion.Euler(0, 180, 0);   // the bosses face the team from the start
