@@ -47,7 +47,7 @@ public class PkTeamManager : MonoBehaviour
 		Vector3 positionP = PkCalculateTools.Static.getPkOriginPosition(transform, site);
 
 		GameObject mould = Resources.Load(PLAYER_MOULD_PATH + heroId.ToString("00"), typeof(GameObject)) as GameObject;
-		GameObject playerObj = (GameObject)GameObject.Instantiate(mould);
+		GameObject playerObj = GameObject.Instantiate(mould);
 		playerObj.transform.position = positionP;
 		playerObj.transform.rotation = PkCalculateTools.Static.getRotationByTeamType(pkTeam);
 		playerObj.transform.parent = transform;

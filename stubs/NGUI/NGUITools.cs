@@ -30,7 +30,7 @@ public static class NGUITools
 	// an instance of prefab under parent, at local zero with scale one, on the parent's layer
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
-		GameObject go = Object.Instantiate(prefab) as GameObject;
+		GameObject go = Object.Instantiate(prefab);
 		if (go != null && parent != null)
 		{
 			Transform t = go.transform;
