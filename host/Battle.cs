@@ -45,10 +45,9 @@ namespace Host
 				for (int i = 0; i < ec.transform.childCount; i++)
 				{
 					GameObject e = ec.transform.GetChild(i).gameObject;
-					string kind = "";
 					Component logic = null;
 					foreach (string k in new[] { "A", "B", "C" })
-						if ((logic = C(e, "enemy" + e.name.Substring(1, 3) + "Logic" + k)) != null) { kind = k; break; }
+						if ((logic = C(e, "enemy" + e.name.Substring(1, 3) + "Logic" + k)) != null) break;
 					Animator a = e.GetComponent<Animator>();
 					enemies.Add(e.name.Replace("(Clone)", "") + (logic == null ? " (no logic)" : "") + "@" + F(e.transform.position.x) + "," + F(e.transform.position.z) +
 						(a == null ? "" : " " + Prefabs.StateName(a.GetCurrentAnimatorStateInfo(0).shortNameHash)) +

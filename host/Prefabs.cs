@@ -309,8 +309,7 @@ namespace Host
 		// ---- GamePanelPrefab/*: the in-battle panels the loading state machine instantiates -------------------------------
 		static GameObject Panel(string name, string spec)
 		{
-			GameObject p = Prefab("GamePanelPrefab/" + name, "UIPanel " + spec);
-			return p;
+			return Prefab("GamePanelPrefab/" + name, "UIPanel " + spec);
 		}
 
 		static void Panels()

@@ -88,7 +88,7 @@ namespace Host
 
 			// battle HUD (objects that hide themselves in Start are created active)
 			Kid(S("enemyNumber", "enemyNumber"), "numLabel", "UILabel");
-			GameObject slider = S("guanKaSlider", "UISlider TweenPosition*2 guanKaSlider");
+			S("guanKaSlider", "UISlider TweenPosition*2 guanKaSlider");
 			GameObject stageNumber = S("guanKaNumber", "guanKaNumber");
 			Set(stageNumber, "guanKaNumber", "numLabel", Kid(stageNumber, "numLabel", "UILabel"));
 			Kid(S("gameCoin", "gameCoin"), "coinLabel", "UILabel");
@@ -96,8 +96,8 @@ namespace Host
 			OnDone(coinSprite, "TweenScale", 0, "toAnimationBigEnd");
 			OnDone(coinSprite, "TweenScale", 1, "toAnimationSmallEnd");
 			Kid(S("smallTeamUi", "UILabel smallTeamUi"), "levelLabel", "UILabel");
-			GameObject mainButton = S("mainMenuButton", "UISprite UIButton BoxCollider TweenScale*2 mainMenuButton");
-			GameObject bossButton = S("bossButton", "UISprite UIButton BoxCollider TweenPosition*2 TweenScale*2 bossButton");
+			S("mainMenuButton", "UISprite UIButton BoxCollider TweenScale*2 mainMenuButton");
+			S("bossButton", "UISprite UIButton BoxCollider TweenPosition*2 TweenScale*2 bossButton");
 			GameObject timer = S("uiTimeLogic", "TweenScale*2 uiTimeLogic");
 			for (int i = 0; i < 10; i++) Kid(timer, "t" + i, i < 8 ? "UILabel" : "UISprite");
 			GameObject info = S("guanKaUiInfo", "UIWidget TweenPosition*2 guanKaUiInfo");
