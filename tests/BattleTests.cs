@@ -317,7 +317,7 @@ namespace Tests
 			GameObject e = SpawnA(id);
 			MonoBehaviour logic = Logic(e, "enemy");
 			Assert.StartsWith(pattern + "#", GameEnemyIniManager.Static.getLevelEnemy("e" + id, 1).Split(',')[19]);
-			int element = id == "030" ? 1 : (int)logic.GetType().GetField("ownFiveElement", F).GetValue(null);   // e030's attack 1 is metal
+			int element = id == "030" ? FIVE_ELEMENT.JIN : (int)logic.GetType().GetField("ownFiveElement", F).GetValue(null);   // e030's attack 1 is metal
 			float attack = Num(logic, "attackValue");
 			List<MonoBehaviour> team = Team();
 			var hp = new Dictionary<MonoBehaviour, float>();
