@@ -62,12 +62,12 @@ public class EnemyInfoManager : MonoBehaviour
 		float minDistance = 0f;
 		for(int i = 0; i < enemyParent.childCount; i ++)
 		{
-			Transform temp = enemyParent.GetChild(i);
-			if(!judgeIsInAttackScope(temp, position.z))continue;
-			float distance = Vector3.Distance(temp.position, position);
+			Transform enemy = enemyParent.GetChild(i);
+			if(!judgeIsInAttackScope(enemy, position.z))continue;
+			float distance = Vector3.Distance(enemy.position, position);
 			if(nearest == null || distance < minDistance)
 			{
-				nearest = temp;
+				nearest = enemy;
 				minDistance = distance;
 			}
 		}
