@@ -37,7 +37,7 @@ namespace Host
 					team.Add(h.name.Replace("(Clone)", "") + "@" + F(h.transform.position.x) + "," + F(h.transform.position.z) + " " +
 						(heroStates.TryGetValue(st, out string n) ? n : st.ToString()) + " hp " + hp + " anger " + F((float)Get(logic, "currentAngerValue")));
 				}
-			Console("team", team);
+			PrintList("team", team);
 
 			var enemies = new List<string>();
 			GameObject ec = Find("GameEnemyCreate");
@@ -53,7 +53,7 @@ namespace Host
 						(a == null ? "" : " " + Prefabs.StateName(a.GetCurrentAnimatorStateInfo(0).shortNameHash)) +
 						(logic == null ? "" : " hp " + F(System.Convert.ToSingle(Get(logic, "currentHp"))) + "/" + F(System.Convert.ToSingle(Get(logic, "totalHp")))));
 				}
-			Console("enemies", enemies);
+			PrintList("enemies", enemies);
 
 			int heroBullets = Active("PlayerBulletCreator", "PlayerBulletInfo"), enemyBullets = Active("EnemyBulletCreator", "EnemyBulletInfo");
 			int hits = Active("GameEffectCreator", "EffectHitLogic");
@@ -84,7 +84,7 @@ namespace Host
 			System.Console.WriteLine("[battle] " + string.Join("; ", c));
 		}
 
-		static void Console(string what, List<string> items)
+		static void PrintList(string what, List<string> items)
 		{
 			System.Console.WriteLine("[battle] " + what + ": " + (items.Count == 0 ? "none" : string.Join(" | ", items)));
 		}
