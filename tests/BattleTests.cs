@@ -1,6 +1,6 @@
-// The battle: heroes shoot (J3), the map scrolls and paces (J4), waves spawn (J5), every enemy kind attacks, is
-// hit and dies (J6), the enemy bullet patterns hit or are dodged (J7), big skill (J8), drag steering (J9), team exp (J17),
-// pickups and drops (J18), damage numbers and effects (J19): each run in the host's scene through the game's own classes.
+// The battle: heroes shoot, the map scrolls and paces, waves spawn, every enemy kind attacks, is
+// hit and dies, the enemy bullet patterns hit or are dodged, big skill, drag steering, team exp,
+// pickups and drops, damage numbers and effects: each run in the host's scene through the game's own classes.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -111,7 +111,7 @@ namespace Tests
 		static float Hp(MonoBehaviour hero) { object v = Host.Kit.Get(hero, "heroValueInfo"); return (float)v.GetType().GetMethod("getCurrentHp").Invoke(v, null); }
 		const int HERO_STATE_JUMP = 161, HERO_STATE_SP = 171;
 
-		// ---- J3, J5: waves and the team's fire ----------------------------------------------------------------------------
+		// ---- waves and the team's fire ------------------------------------------------------------------------------------
 
 		[Fact]
 		public void StageOneWavesComeWithHpBarsAndTheTeamLocksOnAndShootsThemDown()
@@ -150,7 +150,7 @@ namespace Tests
 			Assert.Equal(GamePassManager.Static.getGuanKaCurrentEnemy().ToString("00"), GameObject.Find("enemyNumber").transform.GetChild(0).GetComponent<UILabel>().text);
 		}
 
-		// ---- J4: the road scrolls, and stops for a near enemy ---------------------------------------------------------------
+		// ---- the road scrolls, and stops for a near enemy -------------------------------------------------------------------
 
 		[Fact]
 		public void MapScrollsAndStopsWhileAnEnemyStandsInFront()
@@ -181,7 +181,7 @@ namespace Tests
 			Assert.True(Play.RunUntil(() => ec.enemyLengthCount > travelled, 1), "and the waves count the road again");
 		}
 
-		// ---- J6: every enemy kind (A normal, B small boss, C big boss) cycles, attacks, is hit and dies --------------------------
+		// ---- every enemy kind (A normal, B small boss, C big boss) cycles, attacks, is hit and dies ------------------------------
 
 		public static IEnumerable<object[]> EnemyIds()
 		{
@@ -295,7 +295,7 @@ namespace Tests
 			foreach (var kv in z) if (kv.Key != null && kv.Key.gameObject.activeSelf) Assert.True(kv.Key.transform.position.z < kv.Value, "bullet at z " + kv.Value + " flies away");
 		}
 
-		// ---- J7: the ten enemy bullet patterns reach the team: a jump, or damage by the five elements ----------------------------
+		// ---- the ten enemy bullet patterns reach the team: a jump, or damage by the five elements --------------------------------
 
 		[Theory]
 		[InlineData("010", "zx")]
@@ -416,7 +416,7 @@ namespace Tests
 			Input.SetMouseButton(0, false);
 		}
 
-		// ---- J8: a portrait touch: big skill, hurting the enemies in its range only; the camera moves, the map waits --------------
+		// ---- a portrait touch: big skill, hurting the enemies in its range only; the camera moves, the map waits ------------------
 
 		[Fact]
 		public void PortraitTouchBigSkillHurtsEnemiesInRangeWhileTheMapWaits()
@@ -478,7 +478,7 @@ namespace Tests
 			Assert.True(MapMoveManager.Static.getIsBigSkillWaiting());
 		}
 
-		// ---- J9: a drag steers the team; release returns it to auto -----------------------------------------------------------
+		// ---- a drag steers the team; release returns it to auto ---------------------------------------------------------------
 
 		[Fact]
 		public void DragSteersTheTeamAndReleaseReturnsToAuto()
@@ -503,7 +503,7 @@ namespace Tests
 			Assert.Equal(-0.7f, playerManagerScript.Static.playerLeft.transform.position.x, 1);
 		}
 
-		// ---- J17, J18: kills raise team exp; heroes pick up coins and stones; an equipment drop goes into the bag -------------------
+		// ---- kills raise team exp; heroes pick up coins and stones; an equipment drop goes into the bag -----------------------------
 
 		[Fact]
 		public void KillsRaiseTeamExpCoinsStonesAndDropEquipment()
@@ -546,7 +546,7 @@ namespace Tests
 			Assert.Equal("1010", label.text);
 		}
 
-		// ---- J19: damage numbers on a boss, hit effects that appear and go --------------------------------------------------------
+		// ---- damage numbers on a boss, hit effects that appear and go -------------------------------------------------------------
 
 		[Fact]
 		public void BossHitsShowDamageNumbersAndHitEffectsGo()

@@ -1,5 +1,5 @@
-// Menus: new game, save and load (J2), the main menu and hero panel (J12), bag and smelting (J13), shop and
-// purchases (J14), ads and video rewards (J15), music and sound (J20) and quit (J24), each run in the host's scene from
+// Menus: new game, save and load, the main menu and hero panel, bag and smelting, shop and
+// purchases, ads and video rewards, music and sound, and quit, each run in the host's scene from
 // the real buttons' handlers through the game's own classes; then the rules they rest on.
 using UnityEngine;
 using Xunit;
@@ -280,7 +280,7 @@ namespace Tests
 		}
 
 		// the save is kept for this device only: a save written elsewhere (another key) is replaced by a new game (this device's
-		// own save read back is J2's second start)
+		// own save read back is the second start of the level-up and formation test)
 		[Fact]
 		public void SaveFromAnotherDeviceIsReplacedByANewGame()
 		{

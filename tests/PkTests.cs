@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J22 the PK battle (the host's `pk` scene) and J23 the stand-alone scripts (the host's `add SCRIPT`)
+	// The PK battle (the host's `pk` scene) and the stand-alone scripts (the host's `add SCRIPT`)
 	public class PkTests
 	{
 		static void Host(params string[] command) { global::Host.Program.Do(command); }

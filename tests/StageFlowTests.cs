@@ -1,5 +1,5 @@
-// Stage flow: boss fight and stage pass (J10), death, revive, fail and restart (J11), idle rewards (J16) and the
-// tutorials of a fresh save (J21), each run in the host's scene through the game's own classes; then the rules they rest on.
+// Stage flow: boss fight and stage pass, death, revive, fail and restart, idle rewards and the
+// tutorials of a fresh save, each run in the host's scene through the game's own classes; then the rules they rest on.
 using System;
 using System.IO;
 using System.Xml.Linq;
@@ -57,7 +57,7 @@ namespace Tests
 			return root;
 		}
 
-		// ---- J10: boss fight and stage pass ---------------------------------------------------------------------------------
+		// ---- boss fight and stage pass --------------------------------------------------------------------------------------
 
 		[Fact]
 		public void BossBeatenInTimeDropsToTheSaveAndTheNextStagePlaysOnTheSameMapThenANewMap()
@@ -131,7 +131,7 @@ namespace Tests
 			}
 		}
 
-		// ---- J11: death, revive, fail, restart -----------------------------------------------------------------------------
+		// ---- death, revive, fail, restart ----------------------------------------------------------------------------------
 
 		[Fact]
 		public void WipedTeamIsOfferedTheVideoReviveAndWhenRefusedFailsAndReplaysTheStage()
@@ -241,7 +241,7 @@ namespace Tests
 			Assert.Equal(0, Heroes());
 		}
 
-		// ---- J16: idle rewards ---------------------------------------------------------------------------------------------
+		// ---- idle rewards --------------------------------------------------------------------------------------------------
 
 		static float Coin { get { return DalmebexGameSaveManager.Static.getTotalCoin(); } }
 		static float Stone { get { return DalmebexGameSaveManager.Static.getTotalStrengthenStone(); } }
@@ -314,7 +314,7 @@ namespace Tests
 			Assert.Equal("0", GuaJi(g => g.enemyEquipLabel));
 		}
 
-		// ---- J21: tutorials of a fresh save --------------------------------------------------------------------------------
+		// ---- tutorials of a fresh save -------------------------------------------------------------------------------------
 
 		[Fact]
 		public void FreshSaveWalksThroughTheMoveBigSkillAndMainButtonTutorials()
