@@ -37,7 +37,7 @@ namespace Tests
 		// ---- the jobs --------------------------------------------------------------------------------------------------------
 
 		[Fact]
-		public void J2_J12_LevelUpAndFormationAreSavedAndReadBackBySecondStart()
+		public void LevelUpAndFormationAreSavedAndReadBackBySecondStart()
 		{
 			string data = Menu();
 			Coins = 50000;
@@ -74,7 +74,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J13_DivineGearEquippedThenOldItemsSmeltedIntoStones()
+		public void DivineGearEquippedThenOldItemsSmeltedIntoStones()
 		{
 			Menu();
 			Diamonds = 600;
@@ -99,7 +99,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J14_ShopMoneyPackFailsUnlessBillingPaysThenDiamondsBuyCoins()
+		public void ShopMoneyPackFailsUnlessBillingPaysThenDiamondsBuyCoins()
 		{
 			Menu();
 			Host.Program.Do("call SdkBilling toPayNextOrder".Split(' '));   // the host's commands can't make billing pay
@@ -132,7 +132,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J15_RandomBoxVideoPreparingWithAdsOffGrantedAndCooledDownWithAdsOn()
+		public void RandomBoxVideoPreparingWithAdsOffGrantedAndCooledDownWithAdsOn()
 		{
 			try
 			{
@@ -165,7 +165,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J20_StageTrackPlaysAndMenuVolumesAreKeptForTheNextStart()
+		public void StageTrackPlaysAndMenuVolumesAreKeptForTheNextStart()
 		{
 			string data = Menu();
 			Assert.True(GameBgMusicManager.Static.bgMusicList[0].isPlaying);
@@ -186,7 +186,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J24_EscapeAsksToQuitNoClosesYesQuits()
+		public void EscapeAsksToQuitNoClosesYesQuits()
 		{
 			try
 			{
